@@ -1,0 +1,603 @@
+using H.Database;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Text;
+using H.Database;
+
+namespace H.Models
+{
+    /// <summary>
+    /// CMS Model.
+    /// </summary>
+    public class CMS : IDisposable
+    {
+        private H.Database.SqlDataAccess da;
+        public virtual H.Database.SqlDataAccess DA
+        {
+            get { return da == null ? new DA() : da; }
+            set { da = value; }
+        }
+
+        #region field properites
+        private System.Guid ch;
+        public virtual System.Guid ID
+        {
+            get { return ch; }
+            set { ch = value; }
+        }
+        private System.Nullable<int> ci;
+        public virtual System.Nullable<int> MvcSettingTypeID
+        {
+            get { return ci; }
+            set { ci = value; }
+        }
+        private System.Nullable<int> cj;
+        public virtual System.Nullable<int> SourceTypeID
+        {
+            get { return cj; }
+            set { cj = value; }
+        }
+        private string ck;
+        public virtual string Title
+        {
+            get { return ck; }
+            set { ck = value; }
+        }
+        private string cl;
+        public virtual string ImagePath
+        {
+            get { return cl; }
+            set { cl = value; }
+        }
+        private string cm;
+        public virtual string Overview
+        {
+            get { return cm; }
+            set { cm = value; }
+        }
+        private System.Guid cn;
+        public virtual System.Guid Author
+        {
+            get { return cn; }
+            set { cn = value; }
+        }
+        private System.Nullable<DateTime> co;
+        public virtual System.Nullable<DateTime> ReleaseData
+        {
+            get { return co; }
+            set { co = value; }
+        }
+        private string cp;
+        public virtual string KeyWord
+        {
+            get { return cp; }
+            set { cp = value; }
+        }
+        private string cq;
+        public virtual string Content
+        {
+            get { return cq; }
+            set { cq = value; }
+        }
+        private System.Nullable<int> cr;
+        public virtual System.Nullable<int> AccessCount
+        {
+            get { return cr; }
+            set { cr = value; }
+        }
+        private System.Nullable<System.Byte> cs;
+        public virtual System.Nullable<System.Byte> State
+        {
+            get { return cs; }
+            set { cs = value; }
+        }
+        private System.Nullable<DateTime> ct;
+        public virtual System.Nullable<DateTime> EditTime
+        {
+            get { return ct; }
+            set { ct = value; }
+        }
+        private string cu;
+        public virtual string Discription
+        {
+            get { return cu; }
+            set { cu = value; }
+        }
+
+        #endregion field properites
+
+        #region Mapped routines
+        /// <summary>
+        /// Gets the MvcSetting mapped by the field MvcSettingTypeID.
+        /// </summary>
+        private MvcSetting ____MvcSetting = null;
+        public MvcSetting MvcSettingTypeID_MappedObject
+        {
+            get
+            {
+                if (____MvcSetting == null)
+                {
+                    using (____MvcSetting = new MvcSetting())
+                    {
+                        ____MvcSetting.ID = this.MvcSettingTypeID;
+                        ____MvcSetting.Reader();
+                    }
+                }
+                return ____MvcSetting;
+            }
+            set
+            {
+                ____MvcSetting = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets the Dictionary mapped by the field SourceTypeID.
+        /// </summary>
+        private Dictionary ____Dictionary = null;
+        public Dictionary SourceTypeID_MappedObject
+        {
+            get
+            {
+                if (____Dictionary == null)
+                {
+                    using (____Dictionary = new Dictionary())
+                    {
+                        ____Dictionary.ID = this.SourceTypeID;
+                        ____Dictionary.Reader();
+                    }
+                }
+                return ____Dictionary;
+            }
+            set
+            {
+                ____Dictionary = value;
+            }
+        }
+        public static int? GetMvcSettingTypeID(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "MvcSettingTypeID");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["MvcSettingTypeID"];
+                return (System.Convert.IsDBNull(obj)) ? (int?)null : (int?)obj;
+            }
+            return null;
+        }
+        public static int? GetSourceTypeID(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "SourceTypeID");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["SourceTypeID"];
+                return (System.Convert.IsDBNull(obj)) ? (int?)null : (int?)obj;
+            }
+            return null;
+        }
+        public static string GetTitle(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "Title");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["Title"];
+                return (System.Convert.IsDBNull(obj)) ? null : (string)obj;
+            }
+            return null;
+        }
+        public static string GetImagePath(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "ImagePath");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["ImagePath"];
+                return (System.Convert.IsDBNull(obj)) ? null : (string)obj;
+            }
+            return null;
+        }
+        public static string GetOverview(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "Overview");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["Overview"];
+                return (System.Convert.IsDBNull(obj)) ? null : (string)obj;
+            }
+            return null;
+        }
+        public static System.Guid GetAuthor(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "Author");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["Author"];
+                return (System.Convert.IsDBNull(obj)) ? default(System.Guid) : (System.Guid)obj;
+            }
+            return default(System.Guid);
+        }
+        public static System.DateTime? GetReleaseData(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "ReleaseData");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["ReleaseData"];
+                return (System.Convert.IsDBNull(obj)) ? (DateTime?)null : (DateTime?)obj;
+            }
+            return null;
+        }
+        public static string GetKeyWord(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "KeyWord");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["KeyWord"];
+                return (System.Convert.IsDBNull(obj)) ? null : (string)obj;
+            }
+            return null;
+        }
+        public static string GetContent(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "Content");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["Content"];
+                return (System.Convert.IsDBNull(obj)) ? null : (string)obj;
+            }
+            return null;
+        }
+        public static int? GetAccessCount(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "AccessCount");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["AccessCount"];
+                return (System.Convert.IsDBNull(obj)) ? (int?)null : (int?)obj;
+            }
+            return null;
+        }
+        public static System.Byte? GetState(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "State");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["State"];
+                return (System.Convert.IsDBNull(obj)) ? (System.Byte?)null : (System.Byte?)obj;
+            }
+            return null;
+        }
+        public static System.DateTime? GetEditTime(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "EditTime");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["EditTime"];
+                return (System.Convert.IsDBNull(obj)) ? (DateTime?)null : (DateTime?)obj;
+            }
+            return null;
+        }
+        public static string GetDiscription(System.Guid ID)
+        {
+            DataTable Table = Reader(ID, "Discription");
+            if (Table.Rows.Count > 0)
+            {
+                object obj = Table.Rows[0]["Discription"];
+                return (System.Convert.IsDBNull(obj)) ? null : (string)obj;
+            }
+            return null;
+        }
+        public static MvcSetting GetMvcSettingTypeID_MappedObject(System.Guid ID)
+        {
+            int? cnID = GetMvcSettingTypeID(ID);
+            return cnID.HasValue ? MvcSetting.Reader(cnID.Value).ToModel<MvcSetting>() : null;
+        }
+        public static Dictionary GetSourceTypeID_MappedObject(System.Guid ID)
+        {
+            int? cnID = GetSourceTypeID(ID);
+            return cnID.HasValue ? Dictionary.Reader(cnID.Value).ToModel<Dictionary>() : null;
+        }
+        #endregion Mapped routines
+
+        #region Static thenPropertiesNameAndValue methods
+
+        public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
+        {
+            H.Database.SqlDataAccess da = new DA();
+            return da.ThenPropertiesNameAndValueExecuteIsCount<CMS>(queryPropertiesNameAndValue);
+        }
+        public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+        {
+            H.Database.SqlDataAccess da = new DA();
+            return da.ThenPropertiesNameAndValueExecuteIsQeury<CMS>(queryPropertiesNameAndValue);
+        }
+
+        public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
+        {
+            H.Database.SqlDataAccess da = new DA();
+            return da.ThenPropertiesNameAndValueExecuteIsInsert<CMS>(propertiesNameAndValue);
+        }
+
+        public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
+        {
+            H.Database.SqlDataAccess da = new DA();
+            return da.ThenPropertiesNameAndValueExecuteIsUpdate<CMS>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+        }
+
+        public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
+        {
+            H.Database.SqlDataAccess da = new DA();
+            return da.ThenPropertiesNameAndValueExecuteIsRemove<CMS>(targetPropertiesNameAndValue);
+        }
+        #endregion Static thenPropertiesNameAndValue methods
+
+        #region Static sql methods
+        public static decimal AllRowsCount()
+        {
+            string sql = "select count(0) from [CMS];";
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                return Convert.ToDecimal(s.ExecuteScaler(sql));
+            }
+        }
+        public static DataTable Query()
+        {
+            string sql = "select * from [CMS] ;";
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                return s.ExecuteDataSet(sql).Tables[0];
+            }
+        }
+        #endregion Static sql methods
+
+        #region Instance sql methods
+        public virtual bool Insert()
+        {
+            string sql = @"insert into [CMS] ([MvcSettingTypeID],[SourceTypeID],[Title],[ImagePath],[Overview],[Author],[ReleaseData],[KeyWord],[Content],[AccessCount],[State],[EditTime],[Discription])
+					values (@MvcSettingTypeID,@SourceTypeID,@Title,@ImagePath,@Overview,@Author,@ReleaseData,@KeyWord,@Content,@AccessCount,@State,@EditTime,@Discription);";
+            int cn = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("MvcSettingTypeID", this.MvcSettingTypeID), DA.CreateDbParameter("SourceTypeID", this.SourceTypeID), DA.CreateDbParameter("Title", this.Title), DA.CreateDbParameter("ImagePath", this.ImagePath), DA.CreateDbParameter("Overview", this.Overview), DA.CreateDbParameter("Author", this.Author), DA.CreateDbParameter("ReleaseData", this.ReleaseData), DA.CreateDbParameter("KeyWord", this.KeyWord), DA.CreateDbParameter("Content", this.Content), DA.CreateDbParameter("AccessCount", this.AccessCount), DA.CreateDbParameter("State", this.State), DA.CreateDbParameter("EditTime", this.EditTime), DA.CreateDbParameter("Discription", this.Discription)); return cn != -1;
+        }
+        public virtual bool Edit()
+        {
+            string sql = @"update [CMS] set
+						[MvcSettingTypeID]=@MvcSettingTypeID
+						,[SourceTypeID]=@SourceTypeID
+						,[Title]=@Title
+						,[ImagePath]=@ImagePath
+						,[Overview]=@Overview
+						,[Author]=@Author
+						,[ReleaseData]=@ReleaseData
+						,[KeyWord]=@KeyWord
+						,[Content]=@Content
+						,[AccessCount]=@AccessCount
+						,[State]=@State
+						,[EditTime]=@EditTime
+						,[Discription]=@Discription
+						where 1=1  and [ID]=@ID ;";
+            int cn = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("ID", this.ID), DA.CreateDbParameter("MvcSettingTypeID", this.MvcSettingTypeID), DA.CreateDbParameter("SourceTypeID", this.SourceTypeID), DA.CreateDbParameter("Title", this.Title), DA.CreateDbParameter("ImagePath", this.ImagePath), DA.CreateDbParameter("Overview", this.Overview), DA.CreateDbParameter("Author", this.Author), DA.CreateDbParameter("ReleaseData", this.ReleaseData), DA.CreateDbParameter("KeyWord", this.KeyWord), DA.CreateDbParameter("Content", this.Content), DA.CreateDbParameter("AccessCount", this.AccessCount), DA.CreateDbParameter("State", this.State), DA.CreateDbParameter("EditTime", this.EditTime), DA.CreateDbParameter("Discription", this.Discription)); return cn != -1;
+        }
+        public virtual bool Remove()
+        {
+            string sql = "delete [CMS] where 1=1  and [ID]=@ID ;";
+            int cn = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("ID", this.ID)); return cn != -1;
+        }
+        public static bool Remove(System.Guid ID)
+        {
+            string sql = "delete [CMS] where 1=1  and [ID]=@ID ;";
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                int cn = s.ExecuteNonQuery(sql, s.CreateDbParameter("ID", ID)); return cn != -1;
+            }
+        }
+
+        /// <summary>
+        /// Reader data by column[ID]
+        /// </summary>
+        public virtual bool Reader()
+        {
+            string sql = "select * from [CMS] where 1=1  and ID=@ID ;";
+            DataTable dt = new DataTable();
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                dt = this.DA.ExecuteDataSet(sql, s.CreateDbParameter("ID", ID)).Tables[0];
+            }
+            if (dt.Rows.Count > 0)
+            {
+                ModelConvert.CopyToMyself<CMS>(this, dt);
+                return true;
+            }
+            else { return false; }
+        }
+        public bool IsExists()
+        {
+            string sql = "if exists (select * from [CMS] where 1=1  and [ID]=@ID ) select 'true' else select 'false';";
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                return Convert.ToBoolean(s.ExecuteScaler(sql, s.CreateDbParameter("ID", ID)));
+            }
+        }
+        public static bool IsExists(System.Guid ID)
+        {
+            string sql = "if exists (select * from [CMS] where 1=1  and [ID]=@ID ) select 'true' else select 'false';";
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                return Convert.ToBoolean(s.ExecuteScaler(sql, s.CreateDbParameter("ID", ID)));
+            }
+        }
+        /// <summary>
+        /// Reader data by column[ID]
+        /// </summary>
+        public static DataTable Reader(System.Guid ID)
+        {
+            string sql = "select * from [CMS] where 1=1  and [ID]=@ID ;";
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                return s.ExecuteDataSet(sql, s.CreateDbParameter("ID", ID)).Tables[0];
+            }
+        }
+        /// <summary>
+        /// Reader data by column[ID]
+        /// </summary>
+        public static DataTable Reader(System.Guid ID, params string[] resultColumns)
+        {
+            StringBuilder sbColumns = new StringBuilder();
+            for (int i = 0; i < resultColumns.Length; i++)
+            {
+                if (i == 0) sbColumns.AppendFormat("[{0}]", resultColumns[i]);
+                else sbColumns.AppendFormat(",[{0}]", resultColumns[i]);
+            }
+            string sql = string.Format("select {0} from [CMS] where 1=1  and [ID]=@ID ;", string.IsNullOrEmpty(sbColumns.ToString()) ? "*" : sbColumns.ToString());
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                return s.ExecuteDataSet(sql, s.CreateDbParameter("ID", ID)).Tables[0];
+            }
+        }
+        public static DataTable ApartPageQuery(int startIndex, int recodeSize, H.Database.SortOrder sort)
+        {
+            string sql = string.Format(@"with temptbl as 
+					(
+						--partition by
+						select ROW_NUMBER() OVER (ORDER BY  [ID] {0} )AS Row, * from CMS
+					)
+					SELECT * FROM temptbl where Row between @startIndex and @recodeSize + @startIndex - 1;", Enum.GetName(typeof(H.Database.SortOrder), sort));
+            using (H.Database.SqlDataAccess s = new DA())
+            {
+                return s.ExecuteDataSet(sql, s.CreateDbParameter("startIndex", startIndex), s.CreateDbParameter("recodeSize", recodeSize)).Tables[0];
+            }
+        }
+        #endregion Instance sql methods
+
+        #region IDisposable 成员
+        public void Dispose()
+        {
+            this.DA.Dispose();
+        }
+        #endregion
+
+        /// <summary>
+        /// 获取当前栏目名
+        /// </summary>
+        public string MvcSettingTypeName
+        {
+            get
+            {
+                return MvcSettingTypeID.HasValue ?
+                    MvcSettingTypeID_MappedObject.Name :
+                    string.Empty;
+            }
+        }
+        /// <summary>
+        /// 文章来源
+        /// </summary>
+        public string SourceTypeName
+        {
+            get
+            {
+                return SourceTypeID.HasValue ?
+                    H.Models.Dictionary.GetName(SourceTypeID.Value) :
+                    string.Empty;
+            }
+        }
+
+
+
+
+        public CMS()
+            : this(0)
+        {
+
+        }
+        public CMS(int mvcSettingTypeID)
+        {
+            this.MvcSettingTypeID = mvcSettingTypeID;
+        }
+        /// <summary>
+        /// CMS 演示
+        /// </summary>
+        public void UpdateDemo()
+        {
+            this.DA.ThenPropertiesNameAndValueExecuteIsUpdate<CMS>(new { ID = 1 }, new { title = "test!", content = "测试一下！" });
+        }
+
+        /// <summary>
+        /// 获取指定栏目和类型的文章数量
+        /// </summary>
+        /// <param name="mvcSettingTypeID">栏目</param>
+        /// <param name="sourcesTypeID">类型</param>
+        /// <returns>文章数量</returns>
+        public static int ThenTypesCount(int? mvcSettingTypeID, int? sourcesTypeID)
+        {
+            StringBuilder sb = new StringBuilder("select count(0) from CMS where 1=1");
+            List<SqlParameter> sqlParams = new List<SqlParameter>();
+            if (mvcSettingTypeID != null)
+            {
+                sb.AppendFormat(" and mvcSettingTypeID=@mvcSettingTypeID");
+                sqlParams.Add(new SqlParameter("mvcSettingTypeID", mvcSettingTypeID));
+            }
+            if (sourcesTypeID != null)
+            {
+                sb.AppendFormat(" and SourceTypeID=@sourcesTypeID");
+                sqlParams.Add(new SqlParameter("sourcesTypeID", sourcesTypeID));
+            }
+            string sql = sb.ToString();
+            using (DA da = new DA())
+            {
+                return Convert.ToInt32(da.ExecuteScaler(sql, sqlParams.ToArray()));
+            }
+        }
+        /// <summary>
+        /// 获取指定栏目和类型的文章
+        /// </summary>
+        /// <param name="mvcSettingTypeID">栏目</param>
+        /// <param name="sourcesTypeID">类型</param>
+        /// <returns>文章</returns>
+        public static DataTable ThenTypesQuery(int? mvcSettingTypeID, int? sourcesTypeID)
+        {
+            StringBuilder sb = new StringBuilder("select * from CMS where 1=1");
+            List<SqlParameter> sqlParams = new List<SqlParameter>();
+            if (mvcSettingTypeID != null)
+            {
+                sb.AppendFormat(" and mvcSettingTypeID=@mvcSettingTypeID");
+                sqlParams.Add(new SqlParameter("mvcSettingTypeID", mvcSettingTypeID));
+            }
+            if (sourcesTypeID != null)
+            {
+                sb.AppendFormat(" and SourceTypeID=@sourcesTypeID");
+                sqlParams.Add(new SqlParameter("sourcesTypeID", sourcesTypeID));
+            }
+            string sql = sb.ToString();
+            using (DA da = new DA())
+            {
+                return da.ExecuteDataSet(sql, sqlParams.ToArray()).Tables[0];
+            }
+        }
+        /// <summary>
+        /// 获取CMS栏目文章个数。
+        /// </summary>
+        /// <returns></returns>
+        public static int ThenCMSTypeCount(int mvcSettingTypeID)
+        {
+            string sql = "select count(0) from CMS where mvcSettingTypeID = @mvcSettingTypeID;";
+            using (DA da = new DA())
+            {
+                return Convert.ToInt32(da.ExecuteScaler(sql, da.CreateDbParameter("mvcSettingTypeID", mvcSettingTypeID)));
+            }
+        }
+        /// <summary>
+        /// 获取CMS栏目文章对象。
+        /// </summary>
+        /// <returns></returns>
+        public static DataTable ThenCMSTypeApartPageQuery(int startIndex, int recodeSize, H.Database.SortOrder sort, int mvcSettingTypeID)
+        {
+            string sql = string.Format(@"with temptbl as 
+					(
+						--partition by
+						select ROW_NUMBER() OVER (ORDER BY  ReleaseData {0} )AS Row, * from CMS where mvcSettingTypeID = @mvcSettingTypeID
+					)
+					SELECT * FROM temptbl where Row between @startIndex and @recodeSize + @startIndex - 1;", Enum.GetName(typeof(H.Database.SortOrder), sort));
+            using (DA da = new DA())
+            {
+                return da.ExecuteDataSet(sql, da.CreateDbParameter("mvcSettingTypeID", mvcSettingTypeID), da.CreateDbParameter("startIndex", startIndex), da.CreateDbParameter("recodeSize", recodeSize)).Tables[0];
+            }
+        }
+    }
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using H.Database;
+
+namespace H.Models
+{
+	/// <summary>
+	/// Table Layout Analysis
+	/// </summary>
+	public class vw_aspnet_WebPartState_Shared : IDisposable
+	{
+		#region 数据属性
+		private SqlDataAccess da;
+		/// <summary>
+		/// 数据库操作对象
+		/// </summary>
+		public virtual SqlDataAccess DA
+		{
+			get { return da == null ? new DA() : da; }
+			set { da = value; }
+		}
+
+		private Guid pathId;
+		/// <summary>
+		/// pathId 
+		/// </summary>
+		public virtual Guid PathId
+		{
+			get { return pathId; }
+			set { pathId = value; }
+		}
+
+		private int? dataSize;
+		/// <summary>
+		/// dataSize 
+		/// </summary>
+		public virtual int? DataSize
+		{
+			get { return dataSize; }
+			set { dataSize = value; }
+		}
+
+		private DateTime? lastUpdatedDate;
+		/// <summary>
+		/// lastUpdatedDate 
+		/// </summary>
+		public virtual DateTime? LastUpdatedDate
+		{
+			get { return lastUpdatedDate; }
+			set { lastUpdatedDate = value; }
+		}
+
+        #endregion
+
+        #region 静态操作
+        /// <summary>
+		/// queryPropertiesNameAndValue is ID, Model or else, Query the num of data
+		/// </summary>
+		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
+		{
+			DA da = new DA();
+			return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_WebPartState_Shared>(queryPropertiesNameAndValue);
+		}
+
+		/// <summary>
+		/// queryPropertiesNameAndValue is ID, Model or else, Query the data
+		/// </summary>
+		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		{
+			DA da = new DA();
+			return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_WebPartState_Shared>(queryPropertiesNameAndValue);
+		}
+
+		/// <summary>
+		/// propertiesNameAndValue is ID, Model or else, Insert the data
+		/// </summary>
+		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
+		{
+			DA da = new DA();
+			return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_WebPartState_Shared>(propertiesNameAndValue);
+		}
+
+		/// <summary>
+		/// targetPropertiesNameAndValue is target property list, changePropertiesNameAndValue is after the change of the attribute list, To that may have the same property names separate, Update the data
+		/// </summary>
+		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
+		{
+			DA da = new DA();
+			return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_WebPartState_Shared>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+		}
+
+		/// <summary>
+		/// targetPropertiesNameAndValue is ID, Model or else, Delete the data
+		/// </summary>
+		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
+		{
+			DA da = new DA();
+			return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_WebPartState_Shared>(targetPropertiesNameAndValue);
+		}
+
+		/// <summary>
+		/// Query the number of all lines
+		/// </summary>		
+		/// <returns></returns>
+		public static Decimal AllRowsCount()
+		{
+			string sql = "select count(0) from [vw_aspnet_WebPartState_Shared];";
+			using (SqlDataAccess da = new DA())
+			{
+				return Convert.ToDecimal(da.ExecuteScaler(sql));
+			}
+		}
+
+		/// <summary>
+		/// Query all the data
+		/// </summary>		
+		/// <returns></returns>
+		public static DataTable Query()
+		{
+			string sql = "select * from [vw_aspnet_WebPartState_Shared] ;";
+			using (SqlDataAccess da = new DA())
+			{
+				return da.ExecuteDataSet(sql).Tables[0];
+			}
+		}
+
+
+        #endregion
+
+        #region 实例操作
+
+        /// <summary>
+        /// Insert the currently explicit data
+        /// </summary>
+        /// <returns></returns>
+        public virtual bool Insert()
+		{
+			string sql =
+				@"insert into [vw_aspnet_WebPartState_Shared] ([PathId],[DataSize],[LastUpdatedDate])
+					values (@PathId,@DataSize,@LastUpdatedDate);";
+			int result = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("PathId", PathId), DA.CreateDbParameter("DataSize", DataSize), DA.CreateDbParameter("LastUpdatedDate", LastUpdatedDate));
+			return (result == -1 ? false : true);
+		}
+	
+		public void Dispose()
+		{
+			this.DA.Dispose();
+		}
+      #endregion
+    }
+}

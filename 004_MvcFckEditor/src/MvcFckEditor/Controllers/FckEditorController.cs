@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using MvcFckEditor.Components;
+using System.Drawing;
+using MvcFckEditor.Models;
+
+namespace MvcFckEditor.Controllers
+{
+    public class FckEditorController : Controller
+    {
+        /// <summary>
+        /// 编辑器上传方法
+        /// </summary>
+        /// <returns></returns>
+        public string Upload()
+        {
+            string retVal = string.Empty;
+            string resourceType = Request.QueryString["Type"];
+            var c = new Config();
+            retVal = c.FileUpload(Request.Files["NewFile"], resourceType, "/", true);
+            return retVal;
+        }
+
+        /// <summary>
+        /// 文件浏览器文件上传方法
+        /// </summary>
+        /// <returns></returns>
+        public ActionResult UploadFile(string fFolder, string ftype)
+        {
+            var c = new Config();
+            this.TempData["Error"] = c.FileUpload(this.Request.Files["NewFile"], ftype, fFolder, false);
+
+            return RedirectToAction("Browser", new { currentFolder = fFolder, type = ftype });
+        }
+
+        public ActionResult Browser(string currentFolder, string type)
+        {
+            currentFolder = (currentFolder ?? "").EndsWith("/") ? currentFolder ?? "" : (currentFolder ?? "") + "/";
+            ViewData["CurrentFolder"] = currentFolder;
+            ViewData["Type"] = type;
+            switch (type)
+            {
+                case "Image":
+                    ViewData["PageTitle"] = "选择图片";
+
+                    break;
+                case "Flash":
+                    ViewData["PageTitle"] = "选择Flash";
+
+                    break;
+                default:
+                    ViewData["PageTitle"] = "选择文件";
+
+                    break;
+            }
+
+            var c = new Config();
+            var dirs = System.IO.Directory.GetDirectories(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
+            var files = System.IO.Directory.GetFiles(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
+
+            var modelList = new List<FckItemInfo>();
+
+            if (currentFolder != "/")
+            {
+                modelList.Add(new FckItemInfo
+                {
+                    Icon = c.FckBasePath + "Up.jpg",
+                    Height = 89,
+                    Width = 100,
+                    Name = "上层目录",
+                    Tip = "上层目录",
+                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + currentFolder.Substring(0, currentFolder.Substring(0, currentFolder.Length - 1).LastIndexOf('/') + 1)
+                });
+            }
+
+            foreach (var item in dirs)
+            {
+                var dinfo = new System.IO.DirectoryInfo(item);
+
+                modelList.Add(new FckItemInfo
+                {
+                    Icon = c.FckBasePath + "Folder.jpg",
+                    Height = 100,
+                    Width = 94,
+                    Name = dinfo.Name,
+                    Tip = dinfo.Name,
+                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + currentFolder + dinfo.Name
+                });
+            }
+
+            foreach (var item in files)
+            {
+
+                var fn = new System.IO.FileInfo(item);
+
+                var extensionName = fn.Extension.ToLower().Substring(1);
+                if (c.TypeConfig[type].AllowedExtensions.Contains(extensionName))
+                {
+                    try
+                    {
+                        using (var image = System.Drawing.Image.FromFile(item)) //验证是不是图片
+                        {
+                            modelList.Add(new FckItemInfo
+                            {
+                                Icon = c.UserFilesPath + currentFolder + fn.Name,
+                                Width = image.Width,
+                                Height = image.Height,
+                                Name = fn.Name,
+                                Url = "javascript:OpenFile('" + c.UserFilesPath + currentFolder + fn.Name + "');"
+                            });
+                        }
+                    }
+                    catch
+                    {
+                        var icon = c.FckBasePath + "filethumbnails/" + extensionName + ".gif";
+                        if (!System.IO.File.Exists(HttpContext.Server.MapPath(icon)))
+                        {
+                            icon = c.FckBasePath + "filethumbnails/unknown.gif";
+                        }
+
+                        modelList.Add(new FckItemInfo
+                        {
+                            Icon = icon,
+                            Height = 32,
+                            Width = 32,
+                            Name = fn.Name,
+                            Tip = fn.Name,
+                            Url = "javascript:OpenFile('" + c.UserFilesPath + currentFolder + fn.Name + "');"
+                        });
+                    }
+                }
+            }
+
+            return View(modelList);
+        }
+
+        // 创建新目录
+        public ActionResult CreateFolder(string cFolder, string newFolder, string ctype)
+        {
+            string sanitizeNewFoldre = Util.SanitizeFolderName(newFolder);
+            if (!string.IsNullOrEmpty(sanitizeNewFoldre))
+            {
+                cFolder += Util.SanitizeFolderName(newFolder);
+                var c = new Config();
+                Util.CreateDirectory(HttpContext.Server.MapPath(c.UserFilesPath + cFolder));
+            }
+
+            return RedirectToAction("Browser", new { currentFolder = cFolder, type = ctype });
+        }
+    }
+}
