@@ -2,18 +2,11 @@ using System;
 using System.Linq;
 using System.Text;
 using H;
-using H.CRUD;
-using H.Attributes;
-using H.Extensions;
-using H.Enums;
-using H.Utilities;
-using H.Models.Data;
 using System.Data;
 using System.Web.Caching;
 using System.Data.SqlClient;
 using H.Database;
-using H.Webs;
-using H.Text;
+using SortOrder = H.Database.SortOrder;
 
 namespace H.Models
 {

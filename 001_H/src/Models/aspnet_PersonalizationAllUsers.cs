@@ -4,9 +4,7 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 
-using H.Core;
 using H.Database;
-using H.Database.Model;
 
 namespace H.Models
 {

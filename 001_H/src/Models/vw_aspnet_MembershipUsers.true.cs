@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
-using H.Core;
 
 namespace H.Models
 {

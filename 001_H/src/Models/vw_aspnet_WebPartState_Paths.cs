@@ -1,5 +1,4 @@
 using System;
-using melrovex.tools;
 using System.Web.UI;
 using System.Data;
 using System.Data.SqlClient;

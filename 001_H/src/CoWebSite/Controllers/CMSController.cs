@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations;
 
 using H.Models;
 using H.Database;
-using melrovex.tools;
 using MvcPaging;
 using MvcFckEditor;
 
@@ -50,7 +49,7 @@ namespace H.CoWebSite.Controllers
             ViewData["rootMvcMenuSequence"] = KeyNumberHelper.GetRootKeyNumber(2, MvcSetting.GetMenuSequence(mvcSettingTypeID));
             ViewData["currentMvcMenuSequence"] = MvcSetting.GetMenuSequence(mvcSettingTypeID);
 
-            CMS cms = CMS.ThenCMSTypeApartPageQuery(1, 1, SortOrder.Descending, mvcSettingTypeID).ToModel<CMS>();
+            CMS cms = CMS.ThenCMSTypeApartPageQuery(1, 1, SortOrder.Desc, mvcSettingTypeID).ToModel<CMS>();
             if (cms == null)
                 cms = new CMS(mvcSettingTypeID);
             else
@@ -81,7 +80,7 @@ namespace H.CoWebSite.Controllers
                 rootCurrentPage = 1;
             int rootPageSize = pageSize.HasValue ? pageSize.Value : 10;
             int rootModelCount = Convert.ToInt32(CMS.ThenCMSTypeCount(mvcSettingTypeID));
-            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Descending, mvcSettingTypeID).ToModels<CMS>();
+            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Desc, mvcSettingTypeID).ToModels<CMS>();
             if (cmss == null)
                 cmss = new CMS[] { };
             IPagedList pagedList = cmss.ToPagedList(rootCurrentPage, rootPageSize, rootModelCount);
@@ -104,7 +103,7 @@ namespace H.CoWebSite.Controllers
                 rootCurrentPage = 1;
             int rootPageSize = pageSize.HasValue ? pageSize.Value : 6;
             int rootModelCount = Convert.ToInt32(CMS.ThenCMSTypeCount(mvcSettingTypeID));
-            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Descending, mvcSettingTypeID).ToModels<CMS>();
+            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Desc, mvcSettingTypeID).ToModels<CMS>();
             if (cmss == null)
                 cmss = new CMS[] { };
             IPagedList pagedList = cmss.ToPagedList(rootCurrentPage, rootPageSize, rootModelCount);
@@ -131,7 +130,7 @@ namespace H.CoWebSite.Controllers
             int rootPageSize = pageSize.HasValue ? pageSize.Value : 9;
 
             int rootModelCount = Convert.ToInt32(CMS.ThenCMSTypeCount(mvcSettingTypeID));
-            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Descending, mvcSettingTypeID).ToModels<CMS>();
+            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Desc, mvcSettingTypeID).ToModels<CMS>();
             if (cmss == null)
                 cmss = new CMS[] { };
             IPagedList pagedList = cmss.ToPagedList(rootCurrentPage, rootPageSize, rootModelCount);
@@ -155,7 +154,7 @@ namespace H.CoWebSite.Controllers
                 rootCurrentPage = 1;
             int rootPageSize = pageSize.HasValue ? pageSize.Value : 12;
             int rootModelCount = Convert.ToInt32(CMS.ThenCMSTypeCount(mvcSettingTypeID));
-            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Descending, mvcSettingTypeID).ToModels<CMS>();
+            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Desc, mvcSettingTypeID).ToModels<CMS>();
             if (cmss == null)
                 cmss = new CMS[] { };
             IPagedList pagedList = cmss.ToPagedList(rootCurrentPage, rootPageSize, rootModelCount);
@@ -179,7 +178,7 @@ namespace H.CoWebSite.Controllers
                 rootCurrentPage = 1;
             int rootPageSize = pageSize.HasValue ? pageSize.Value : 15;
             int rootModelCount = Convert.ToInt32(CMS.ThenCMSTypeCount(mvcSettingTypeID));
-            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Descending, mvcSettingTypeID).ToModels<CMS>();
+            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Desc, mvcSettingTypeID).ToModels<CMS>();
             if (cmss == null)
                 cmss = new CMS[] { };
             IPagedList pagedList = cmss.ToPagedList(rootCurrentPage, rootPageSize, rootModelCount);
@@ -203,7 +202,7 @@ namespace H.CoWebSite.Controllers
                 rootCurrentPage = 1;
             int rootPageSize = pageSize.HasValue ? pageSize.Value : 20;
             int rootModelCount = Convert.ToInt32(CMS.ThenCMSTypeCount(mvcSettingTypeID));
-            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Descending, mvcSettingTypeID).ToModels<CMS>();
+            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery((rootCurrentPage - 1) * rootPageSize + 1, rootPageSize, SortOrder.Desc, mvcSettingTypeID).ToModels<CMS>();
             if (cmss == null)
                 cmss = new CMS[] { };
             IPagedList pagedList = cmss.ToPagedList(rootCurrentPage, rootPageSize, rootModelCount);
@@ -234,7 +233,7 @@ namespace H.CoWebSite.Controllers
         /// <returns></returns>
         public ActionResult UC_CMSList(int startIndex, int size, int mvcSettingTypeID)
         {
-            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery(startIndex, size, SortOrder.Descending, mvcSettingTypeID).ToModels<CMS>();
+            CMS[] cmss = CMS.ThenCMSTypeApartPageQuery(startIndex, size, SortOrder.Desc, mvcSettingTypeID).ToModels<CMS>();
             ViewData.Model = cmss;
             return View();
         }

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.Mvc;
 using H.Models;
 using H.Database;
-using H.Utilities;
 using MvcPaging;
 
 namespace H.CoWebSite.Controllers

@@ -53,5 +53,32 @@ namespace H.Models
         {
             return ModelConvert.ToTable(models);
         }
+
+        public static void CopyToMyself<T>(this T myself, DataTable tb)
+        {
+            ModelConvert.CopyToMyself<T>(myself, tb);
+        }
+        public static void CopyToMyself<T>(this T myself, T objects)
+        {
+            ModelConvert.CopyToMyself<T>(myself, objects);
+        }
+
+        /// <summary>
+        /// The public property names and values of an object (an anonymous object or a model);
+        /// a dictionary is returned as it is.
+        /// </summary>
+        public static IDictionary<string, object> GetDictionary(this object obj)
+        {
+            var dictionary = obj as IDictionary<string, object>;
+            if (dictionary != null)
+                return dictionary;
+            dictionary = new Dictionary<string, object>();
+            if (obj == null)
+                return dictionary;
+            foreach (var property in obj.GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+                if (property.CanRead && property.GetIndexParameters().Length == 0)
+                    dictionary.Add(property.Name, property.GetValue(obj, null));
+            return dictionary;
+        }
     }
 }

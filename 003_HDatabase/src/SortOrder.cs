@@ -1,0 +1,13 @@
+namespace H.Database
+{
+    /// <summary>
+    /// 排序方式：成员名直接写入 ORDER BY。
+    /// </summary>
+    public enum SortOrder
+    {
+        Asc,
+        Desc,
+        asc,
+        desc
+    }
+}
