@@ -35,6 +35,7 @@ namespace H.CoWebSite.Controllers
         /// <param name="viewName"></param>
         /// <param name="masterName"></param>
         /// <returns></returns>
+        [ActionName("RedirectToView")]
         public ActionResult RedirectToPage(string viewName, string masterName)
         {
             return View(viewName, masterName);

@@ -1,0 +1,1 @@
+<%@ Application Inherits="H.CoWebSite.MvcApplication" Language="C#" %>
