@@ -205,6 +205,9 @@ CREATE TABLE [aspnet_SchemaVersions] (
 );
 GO
 
+INSERT INTO [aspnet_SchemaVersions] ([Feature],[CompatibleSchemaVersion],[IsCurrentVersion]) VALUES (N'membership', N'1', 1);
+GO
+
 CREATE TABLE [aspnet_WebEvent_Events] (
     [EventId] nvarchar(36) primary key not null default newid(),
     [EventTimeUtc] datetime null,
