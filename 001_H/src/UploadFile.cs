@@ -139,7 +139,7 @@ namespace H
 			{
 				for (int i = 0; i < allfileNameArray.Length; i++)
 				{
-					int e = allfileNameArray[i].LastIndexOf('\\');
+					int e = allfileNameArray[i].LastIndexOfAny(new char[] { '\\', '/' });
 					if (e != -1)
 					{
 						allfileNameArray[i] = allfileNameArray[i].Substring(e + 1, allfileNameArray[i].Length - e - 1);

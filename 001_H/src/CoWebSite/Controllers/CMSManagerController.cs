@@ -20,13 +20,13 @@ namespace H.CoWebSite.Controllers
         [Authorize]
         public ActionResult ManagerList(int? mvcSettingTypeID, int? page)
         {
-            if (mvcSettingTypeID != null)
+            if (mvcSettingTypeID == null)
                 mvcSettingTypeID = Request.QueryString["mvcSettingTypeID"] != null ? Convert.ToInt32(Request.QueryString["mvcSettingTypeID"]) : 0;
 
             if (mvcSettingTypeID <= 0)
                 mvcSettingTypeID = MvcSetting.GetFirstMenu().ToModel<MvcSetting>().ID;
 
-            mvcSettingTypeID = Request.QueryString["MvcSettingTypeID"] == String.Empty ? mvcSettingTypeID : Convert.ToInt32(Request.QueryString["MvcSettingTypeID"]);
+            mvcSettingTypeID = String.IsNullOrEmpty(Request.QueryString["MvcSettingTypeID"]) ? mvcSettingTypeID : Convert.ToInt32(Request.QueryString["MvcSettingTypeID"]);
             int pageIndex = page.HasValue ? page.Value : 1;
             if (pageIndex < 1) pageIndex = 1;
             int pageSize = 10;
@@ -92,7 +92,8 @@ namespace H.CoWebSite.Controllers
                 cms.KeyWord = collection["KeyWord"];
                 cms.ReleaseData = DateTime.Now;
                 cms.EditTime = DateTime.Now;
-                bl = cms.Insert();
+                // CMS.Insert leaves [ID] out; store the id that EditResourcesList is given.
+                bl = cms.DA.ThenPropertiesNameAndValueExecuteIsInsert<CMS>(new { cms.ID, cms.MvcSettingTypeID, cms.SourceTypeID, cms.Title, cms.Overview, cms.Author, cms.ReleaseData, cms.KeyWord, cms.Content, cms.EditTime });
             }
             if (bl)
                 return RedirectToAction("EditResourcesList", new { cmsid = id, mvcSettingTypeID = mvcSettingTypeID });

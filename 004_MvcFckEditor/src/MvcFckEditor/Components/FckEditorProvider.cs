@@ -42,11 +42,11 @@ namespace MvcFckEditor.Components
             try
             {
                 //根据反射创建FckEditor构造函数
-                objType = BuildManager.GetType(TypeName, true, true);
+                objType = Type.GetType(TypeName, true, true);
             }
             catch
             {
-                objType = BuildManager.GetType("MvcFckEditor.Components.DefaultFckProvider, MvcFckEditor", true, true);
+                objType = Type.GetType("MvcFckEditor.Components.DefaultFckProvider, MvcFckEditor", true, true);
             }
             return objType;
         } 

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" MasterPageFile="~/Views/Shared/Site.Master" Inherits="System.Web.Mvc.ViewPage" %>
+
+<asp:Content ContentPlaceHolderID="TitleContent" runat="server">修改状态失败</asp:Content>
+
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <h2>修改状态失败</h2>
+    <p>修改启用状态失败。</p>
+    <p><%= Html.ActionLink("返回数据字典", "Index") %></p>
+</asp:Content>

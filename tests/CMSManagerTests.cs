@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+[Collection("Site")]
+public class CMSManagerTests
+{
+    readonly SiteFixture site;
+
+    public CMSManagerTests(SiteFixture site)
+    {
+        this.site = site;
+    }
+
+    static string Unique(string prefix)
+    {
+        return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+    }
+
+    static string Find(string body, string pattern)
+    {
+        var match = Regex.Match(body, pattern);
+        Assert.True(match.Success, pattern + " not found");
+        return match.Groups[1].Value;
+    }
+
+    [Fact]
+    public void ArticleIsCreatedWithResourcesImageEditedAndRemoved()
+    {
+        var client = site.SignedIn();
+        Assert.Contains("new FCKeditor('Content')", client.Get("/CMSManager/Create?mvcSettingTypeID=1").Body);
+
+        // 添加文章后转到资源页，用它的 id 上传资源
+        var title = Unique("文章");
+        var page = client.Post("/CMSManager/Create", "Title", title, "MvcSettingTypeID", "1", "SourceTypeID", "6",
+            "Overview", "概述", "Content", "<p>正文<strong>加粗</strong></p>", "KeyWord", "测试");
+        Assert.StartsWith("/CMSManager/EditResourcesList?", page.Url);
+        var id = Find(page.Url, "cmsid=([0-9a-f-]{36})");
+        Assert.Contains(title, client.Get("/CMSManager/ManagerList?mvcSettingTypeID=1").Body);
+        Assert.Contains(title, client.Get("/news/1").Body);
+
+        var jpg = File.ReadAllBytes(Path.Combine(SiteFixture.Root, "stubs/fckeditor/Up.jpg"));
+        var resource = Unique("资源");
+        page = client.Upload("/CMSManager/EditResourcesList", "file", "pic.jpg", jpg,
+            "cmsid", id, "mvcSettingTypeID", "1", "Title", resource, "Description", "说明");
+        Assert.StartsWith("/CMSManager/EditResourcesList?", page.Url);
+        Assert.Contains(resource, page.Body);
+        var details = client.Get("/CMS/Details/" + id).Body;
+        Assert.Contains("<strong>加粗</strong>", details);
+        Assert.Contains(resource, details);
+
+        // 文章图片取自上传的 jpg
+        var imagePath = Find(client.Get("/CMSManager/EditImagePath?cmsid=" + id).Body, "(/UserFiles/Upload/" + id + "/[^\"/]+\\.jpg)\"");
+        page = client.Get("/CMSManager/BeginEditImagePath?cmsID=" + id + "&imagePath=" + Uri.EscapeDataString(imagePath));
+        Assert.StartsWith("/CMSManager/ManagerList?", page.Url);
+        Assert.Contains("当前图片：" + imagePath, client.Get("/CMSManager/EditImagePath?cmsid=" + id).Body);
+        Assert.Equal(HttpStatusCode.OK, client.Get(imagePath).Status);
+
+        var newTitle = Unique("改后");
+        Assert.Contains(title, client.Get("/CMSManager/Edit?cmsID=" + id).Body);
+        client.Post("/CMSManager/Edit?cmsID=" + id, "Title", newTitle, "MvcSettingTypeID", "1", "SourceTypeID", "7",
+            "Overview", "概述", "Content", "<p>改后正文</p>", "KeyWord", "测试");
+        details = client.Get("/CMS/Details/" + id).Body;
+        Assert.Contains(newTitle, details);
+        Assert.Contains("<p>改后正文</p>", details);
+
+        var resourceID = Find(client.Get("/CMSManager/EditResourcesList?cmsid=" + id + "&mvcSettingTypeID=1").Body, "EditResourcesInfo\\?id=([0-9a-f-]{36})");
+        var newResource = Unique("资源改名");
+        Assert.Contains(resource, client.Get("/CMSManager/EditResourcesInfo?id=" + resourceID + "&mvcSettingTypeID=1").Body);
+        client.Post("/CMSManager/EditResourcesInfo", "id", resourceID, "cmsid", id, "mvcSettingTypeID", "1", "Title", newResource, "Description", "说明");
+        Assert.Contains(newResource, client.Get("/CMS/Details/" + id).Body);
+
+        client.Get("/CMSManager/RemoveResources?id=" + resourceID + "&cmsID=" + id + "&mvcSettingTypeID=1");
+        Assert.DoesNotContain(newResource, client.Get("/CMS/Details/" + id).Body);
+        page = client.Get("/CMSManager/Remove?cmsid=" + id);
+        Assert.StartsWith("/CMSManager/ManagerList?", page.Url);
+        Assert.DoesNotContain(newTitle, page.Body);
+    }
+
+    [Fact]
+    public void EditorUploadsBrowsesAndCreatesFolders()
+    {
+        var client = site.SignedIn();
+        var name = Unique("f") + ".txt";
+        var body = client.Upload("/FckEditor/Upload?Type=File", "NewFile", name, Encoding.ASCII.GetBytes("hello")).Body;
+        var url = Find(body, "OnUploadCompleted\\(0,'(/UserFiles/[^']+)'");
+        Assert.EndsWith("/" + name, url);
+        Assert.Equal("hello", File.ReadAllText(Path.Combine(SiteFixture.Root, "001_H/src/CoWebSite" + url)));
+        Assert.Contains(name, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);
+
+        var folder = Unique("d");
+        var page = client.Post("/FckEditor/CreateFolder", "cFolder", "/", "newFolder", folder, "ctype", "File");
+        Assert.StartsWith("/FckEditor/Browser?", page.Url);
+        Assert.Contains(folder, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);
+
+        // 文件浏览器上传到新目录；不允许的类型被拒绝
+        var inFolder = Unique("g") + ".txt";
+        page = client.Upload("/FckEditor/UploadFile", "NewFile", inFolder, Encoding.ASCII.GetBytes("x"), "fFolder", "/" + folder + "/", "ftype", "File");
+        Assert.Contains(inFolder, page.Body);
+        var refused = Unique("h") + ".exe";
+        page = client.Upload("/FckEditor/UploadFile", "NewFile", refused, Encoding.ASCII.GetBytes("x"), "fFolder", "/", "ftype", "File");
+        Assert.Contains("您只能上传类型为", page.Body);
+        Assert.DoesNotContain(refused, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);
+        Assert.Contains("OnUploadCompleted(202", client.Upload("/FckEditor/Upload?Type=File", "NewFile", refused, Encoding.ASCII.GetBytes("x")).Body);
+    }
+}
