@@ -13,11 +13,6 @@ public class AdminSettingsTests
         this.site = site;
     }
 
-    static string Unique(string prefix)
-    {
-        return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-    }
-
     /// <summary>The id in the first link to `action?id=` in the table row that holds the text.</summary>
     static string IdInRow(string body, string text, string action)
     {
@@ -44,7 +39,7 @@ public class AdminSettingsTests
         Assert.StartsWith("10", keyNumber);
         Assert.Equal(4, keyNumber.Length);
 
-        var name = Unique("类型");
+        var name = SiteFixture.Unique("类型");
         var index = client.Post("/Dictionary/Create", "ID", "2", "KeyNumber", keyNumber, "Name", name, "Description", "测试类型");
         Assert.Equal("/Dictionary?id=2", index.Url);
         Assert.Contains(name, index.Body);
@@ -52,7 +47,7 @@ public class AdminSettingsTests
         var id = IdInRow(index.Body, name, "Edit");
 
         Assert.Contains(name, client.Get("/Dictionary/Edit?id=" + id + "&fid=2").Body);
-        var newName = Unique("改名");
+        var newName = SiteFixture.Unique("改名");
         index = client.Post("/Dictionary/Edit", "ID", id, "fid", "2", "KeyNumber", keyNumber, "Name", newName, "Description", "已修改");
         Assert.Equal("/Dictionary?id=2", index.Url);
         Assert.Contains(newName, index.Body);
@@ -90,7 +85,7 @@ public class AdminSettingsTests
         Assert.Equal(HttpStatusCode.OK, create.Status);
         Assert.Contains("单篇文章", create.Body);
 
-        var name = Unique("栏目");
+        var name = SiteFixture.Unique("栏目");
         var index = client.Post("/MvcSetting/Create", "KeyNumber", "19", "MTypeID", "4", "Name", name, "ControllerName", "CMS",
             "ActionName", "ViewToPage", "RouteValues", "mvcSettingTypeID=3", "ViewName", "Page", "MasterName", "Site",
             "RouteName", "", "Enable", "true", "MenuSequence", "19");
@@ -101,7 +96,7 @@ public class AdminSettingsTests
         var edit = client.Get("/MvcSetting/Edit?id=" + id);
         Assert.Contains(name, edit.Body);
         Assert.Contains("<option selected=\"selected\" value=\"4\">", edit.Body);
-        var newName = Unique("改名");
+        var newName = SiteFixture.Unique("改名");
         client.Post("/MvcSetting/Edit", "ID", id, "KeyNumber", "19", "MTypeID", "4", "Name", newName, "ControllerName", "CMS",
             "ActionName", "ViewToPage", "RouteValues", "mvcSettingTypeID=3", "ViewName", "Page", "MasterName", "Site",
             "RouteName", "", "Enable", "true", "MenuSequence", "19");
@@ -121,7 +116,7 @@ public class AdminSettingsTests
     {
         var client = site.SignedIn();
         Assert.Equal(HttpStatusCode.OK, client.Get("/RouteSetting/Create").Status);
-        var prefix = Unique("r");
+        var prefix = SiteFixture.Unique("r");
         var index = client.Post("/RouteSetting/Create", "name", prefix, "Url", prefix + "/{controller}/{action}",
             "Defaults", "controller=\"CMS\", action=\"Index\"", "Constraints", "", "Description", "测试路由",
             "State", "0", "Enable", "true", "Sequence", "9", "Namespaces", "");
@@ -178,7 +173,7 @@ public class AdminSettingsTests
         var id = IdInRow(index.Body, "网站描述", "Edit");
         Assert.Contains("公司网站", client.Get("/DbAppSetting/Edit?id=" + id).Body);
 
-        var value = Unique("描述");
+        var value = SiteFixture.Unique("描述");
         index = client.Post("/DbAppSetting/Edit", "ID", id, "Value", value, "Description", "网站的描述");
         Assert.Equal("/DbAppSetting", index.Url);
         Assert.Contains(value, RowOf(index.Body, "网站描述"));
@@ -201,7 +196,7 @@ public class AdminSettingsTests
 
         var respond = client.Get("/Msg/Respond?msgid=a1000000-0000-0000-0000-000000000001");
         Assert.Contains("网站做得很好", respond.Body);
-        var content = Unique("回复内容");
+        var content = SiteFixture.Unique("回复内容");
         var index = client.Post("/Msg/Respond", "ID", "a1000000-0000-0000-0000-000000000001", "Content", content, "MsgTypeID", "9");
         Assert.Equal("/Msg", index.Url);
 

@@ -15,11 +15,6 @@ public class CMSManagerTests
         this.site = site;
     }
 
-    static string Unique(string prefix)
-    {
-        return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
-    }
-
     static string Find(string body, string pattern)
     {
         var match = Regex.Match(body, pattern);
@@ -34,7 +29,7 @@ public class CMSManagerTests
         Assert.Contains("new FCKeditor('Content')", client.Get("/CMSManager/Create?mvcSettingTypeID=1").Body);
 
         // 添加文章后转到资源页，用它的 id 上传资源
-        var title = Unique("文章");
+        var title = SiteFixture.Unique("文章");
         var page = client.Post("/CMSManager/Create", "Title", title, "MvcSettingTypeID", "1", "SourceTypeID", "6",
             "Overview", "概述", "Content", "<p>正文<strong>加粗</strong></p>", "KeyWord", "测试");
         Assert.StartsWith("/CMSManager/EditResourcesList?", page.Url);
@@ -43,7 +38,7 @@ public class CMSManagerTests
         Assert.Contains(title, client.Get("/news/1").Body);
 
         var jpg = File.ReadAllBytes(Path.Combine(SiteFixture.Root, "stubs/fckeditor/Up.jpg"));
-        var resource = Unique("资源");
+        var resource = SiteFixture.Unique("资源");
         page = client.Upload("/CMSManager/EditResourcesList", "file", "pic.jpg", jpg,
             "cmsid", id, "mvcSettingTypeID", "1", "Title", resource, "Description", "说明");
         Assert.StartsWith("/CMSManager/EditResourcesList?", page.Url);
@@ -59,7 +54,7 @@ public class CMSManagerTests
         Assert.Contains("当前图片：" + imagePath, client.Get("/CMSManager/EditImagePath?cmsid=" + id).Body);
         Assert.Equal(HttpStatusCode.OK, client.Get(imagePath).Status);
 
-        var newTitle = Unique("改后");
+        var newTitle = SiteFixture.Unique("改后");
         Assert.Contains(title, client.Get("/CMSManager/Edit?cmsID=" + id).Body);
         client.Post("/CMSManager/Edit?cmsID=" + id, "Title", newTitle, "MvcSettingTypeID", "1", "SourceTypeID", "7",
             "Overview", "概述", "Content", "<p>改后正文</p>", "KeyWord", "测试");
@@ -68,7 +63,7 @@ public class CMSManagerTests
         Assert.Contains("<p>改后正文</p>", details);
 
         var resourceID = Find(client.Get("/CMSManager/EditResourcesList?cmsid=" + id + "&mvcSettingTypeID=1").Body, "EditResourcesInfo\\?id=([0-9a-f-]{36})");
-        var newResource = Unique("资源改名");
+        var newResource = SiteFixture.Unique("资源改名");
         Assert.Contains(resource, client.Get("/CMSManager/EditResourcesInfo?id=" + resourceID + "&mvcSettingTypeID=1").Body);
         client.Post("/CMSManager/EditResourcesInfo", "id", resourceID, "cmsid", id, "mvcSettingTypeID", "1", "Title", newResource, "Description", "说明");
         Assert.Contains(newResource, client.Get("/CMS/Details/" + id).Body);
@@ -84,23 +79,23 @@ public class CMSManagerTests
     public void EditorUploadsBrowsesAndCreatesFolders()
     {
         var client = site.SignedIn();
-        var name = Unique("f") + ".txt";
+        var name = SiteFixture.Unique("f") + ".txt";
         var body = client.Upload("/FckEditor/Upload?Type=File", "NewFile", name, Encoding.ASCII.GetBytes("hello")).Body;
         var url = Find(body, "OnUploadCompleted\\(0,'(/UserFiles/[^']+)'");
         Assert.EndsWith("/" + name, url);
         Assert.Equal("hello", File.ReadAllText(Path.Combine(SiteFixture.Root, "001_H/src/CoWebSite" + url)));
         Assert.Contains(name, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);
 
-        var folder = Unique("d");
+        var folder = SiteFixture.Unique("d");
         var page = client.Post("/FckEditor/CreateFolder", "cFolder", "/", "newFolder", folder, "ctype", "File");
         Assert.StartsWith("/FckEditor/Browser?", page.Url);
         Assert.Contains(folder, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);
 
         // 文件浏览器上传到新目录；不允许的类型被拒绝
-        var inFolder = Unique("g") + ".txt";
+        var inFolder = SiteFixture.Unique("g") + ".txt";
         page = client.Upload("/FckEditor/UploadFile", "NewFile", inFolder, Encoding.ASCII.GetBytes("x"), "fFolder", "/" + folder + "/", "ftype", "File");
         Assert.Contains(inFolder, page.Body);
-        var refused = Unique("h") + ".exe";
+        var refused = SiteFixture.Unique("h") + ".exe";
         page = client.Upload("/FckEditor/UploadFile", "NewFile", refused, Encoding.ASCII.GetBytes("x"), "fFolder", "/", "ftype", "File");
         Assert.Contains("您只能上传类型为", page.Body);
         Assert.DoesNotContain(refused, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);

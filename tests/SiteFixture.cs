@@ -39,6 +39,12 @@ public class SiteFixture : IDisposable
         throw new Exception("the site did not start");
     }
 
+    /// <summary>A name no other test uses.</summary>
+    public static string Unique(string prefix)
+    {
+        return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+    }
+
     public SiteClient NewClient()
     {
         return new SiteClient("http://127.0.0.1:" + Port);
@@ -48,7 +54,7 @@ public class SiteFixture : IDisposable
     public SiteClient SignedIn(string password = "secret1")
     {
         var client = NewClient();
-        client.UserName = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        client.UserName = Unique("u");
         var page = client.Post("/Account/Register", "userName", client.UserName, "email", client.UserName + "@example.com", "password", password, "confirmPassword", password);
         Assert.DoesNotContain("/Account/Register", page.Url);
         return client;
