@@ -65,5 +65,5 @@ CONF
 nginx -c "$tmp/nginx.conf" -e "$tmp/nginx/error.log" &
 pids+=($!)
 
-echo "Program is at http://127.0.0.1:$port/"
+echo "Program is at http://127.0.0.1:$port/CMS/Index"
 wait
