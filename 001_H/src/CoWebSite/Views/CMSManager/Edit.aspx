@@ -6,13 +6,7 @@
     <h2>修改文章</h2>
     <script type="text/javascript" src="/fckeditor2.3.6/fckeditor.js"></script>
     <% using (Html.BeginForm("Edit", "CMSManager", new { cmsID = Model.ID })) { %>
-        <p><label for="Title">标题：</label><%= Html.TextBox("Title") %></p>
-        <p><label for="MvcSettingTypeID">栏目：</label><%= Html.DropDownList("MvcSettingTypeID", MvcSetting.ToMVCSelectListItem()) %></p>
-        <p><label for="SourceTypeID">来源：</label><%= Html.DropDownList("SourceTypeID", H.Models.Dictionary.ToMVCSelectListItem(H.Models.Dictionary.SourceTypeKeyNumber)) %></p>
-        <p><label for="Overview">概述：</label><%= Html.TextArea("Overview") %></p>
-        <p>内容：</p>
-        <%= Html.FckEditor("Content") %>
-        <p><label for="KeyWord">关键字：</label><%= Html.TextBox("KeyWord") %></p>
+        <% Html.RenderPartial("Form", Model); %>
         <p><input type="submit" value="保存" /> <%= Html.ActionLink("资源", "EditResourcesList", new { cmsid = Model.ID, mvcSettingTypeID = Model.MvcSettingTypeID }) %> <%= Html.ActionLink("图片", "EditImagePath", new { cmsid = Model.ID }) %> <%= Html.ActionLink("返回列表", "ManagerList", new { mvcSettingTypeID = Model.MvcSettingTypeID }) %></p>
     <% } %>
 </asp:Content>
