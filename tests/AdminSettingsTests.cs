@@ -112,6 +112,35 @@ public class AdminSettingsTests
     }
 
     [Fact]
+    public void EmptyColumnNameAndArticleTitleRenderWithPlaceholders()
+    {
+        var client = site.SignedIn();
+        var view = SiteFixture.Unique("v");
+        var index = client.Post("/MvcSetting/Create", "KeyNumber", "19", "MTypeID", "4", "Name", "", "ControllerName", "CMS",
+            "ActionName", "ViewToPage", "RouteValues", "mvcSettingTypeID=3", "ViewName", view, "MasterName", "Site",
+            "RouteName", "", "Enable", "true", "MenuSequence", "19");
+        var id = IdInRow(index.Body, view, "Edit");
+        var page = client.Post("/CMSManager/Create", "Title", "", "MvcSettingTypeID", "1", "SourceTypeID", "6",
+            "Overview", "", "Content", "", "KeyWord", "");
+        var cmsid = Regex.Match(page.Url, "cmsid=([0-9a-f-]{36})").Groups[1].Value;
+        try
+        {
+            var front = client.Get("/CMS/Index");
+            Assert.Equal(HttpStatusCode.OK, front.Status);
+            Assert.Contains(">(无名称)</a>", front.Body);
+            Assert.Contains("/CMS/Details/" + cmsid + "\">(无标题)</a>", front.Body);
+            Assert.Equal(HttpStatusCode.OK, client.Get("/news/1").Status);
+            Assert.Contains("/CMS/Details/" + cmsid + "\">(无标题)</a>", client.Get("/CMSManager/ManagerList?mvcSettingTypeID=1").Body);
+        }
+        finally
+        {
+            client.Get("/CMSManager/Remove?cmsid=" + cmsid);
+            client.Get("/MvcSetting/Remove?id=" + id);
+        }
+        Assert.DoesNotContain("(无名称)", client.Get("/CMS/Index").Body);
+    }
+
+    [Fact]
     public void LoadedRouteAnswersAndARefusedRouteLeadsToTheLoadPage()
     {
         var client = site.SignedIn();

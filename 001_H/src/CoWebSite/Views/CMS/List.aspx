@@ -6,7 +6,7 @@
     <h2><%= Html.Encode(ViewData["webpage_title"]) %></h2>
     <ul>
     <% foreach (var cms in (IEnumerable<H.Models.CMS>)Model) { %>
-        <li><%= Html.ActionLink(cms.Title ?? "(无标题)", "Details", "CMS", new { id = cms.ID }, null) %>
+        <li><%= Html.ActionLink(String.IsNullOrEmpty(cms.Title) ? "(无标题)" : cms.Title, "Details", "CMS", new { id = cms.ID }, null) %>
             <% if (cms.ReleaseData.HasValue) { %><span><%= cms.ReleaseData.Value.ToString("yyyy-MM-dd") %></span><% } %></li>
     <% } %>
     </ul>

@@ -14,7 +14,7 @@
         <tr><th>标题</th><th>发布时间</th><th>操作</th></tr>
     <% foreach (var cms in Model) { %>
         <tr>
-            <td><%= Html.ActionLink(cms.Title ?? "(无标题)", "Details", "CMS", new { id = cms.ID }, null) %></td>
+            <td><%= Html.ActionLink(String.IsNullOrEmpty(cms.Title) ? "(无标题)" : cms.Title, "Details", "CMS", new { id = cms.ID }, null) %></td>
             <td><%= cms.ReleaseData.HasValue ? cms.ReleaseData.Value.ToString("yyyy-MM-dd HH:mm") : "" %></td>
             <td>
                 <%= Html.ActionLink("编辑", "Edit", new { cmsID = cms.ID }) %>

@@ -20,7 +20,7 @@
            bool enable = item.Enable ?? true; %>
         <tr>
             <td><%= Html.Encode(item.KeyNumber) %></td>
-            <td><%= Html.ActionLink(item.Name ?? "(无名称)", "Index", new { id = item.ID }) %></td>
+            <td><%= Html.ActionLink(String.IsNullOrEmpty(item.Name) ? "(无名称)" : item.Name, "Index", new { id = item.ID }) %></td>
             <td><%= Html.Encode(item.Description) %></td>
             <td><%= enable ? "启用" : "已禁用" %></td>
             <td>

@@ -6,7 +6,7 @@
     <h2>留言板</h2>
     <ul>
     <% foreach (var msg in Model) { %>
-        <li><%= Html.ActionLink(msg.Title ?? "(无标题)", "Details", new { msgid = msg.ID }) %>
+        <li><%= Html.ActionLink(String.IsNullOrEmpty(msg.Title) ? "(无标题)" : msg.Title, "Details", new { msgid = msg.ID }) %>
             <%= Html.Encode(msg.Author) %>
             <% if (msg.ReleaseData.HasValue) { %><span><%= msg.ReleaseData.Value.ToString("yyyy-MM-dd HH:mm") %></span><% } %></li>
     <% } %>
