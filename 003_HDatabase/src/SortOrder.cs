@@ -5,9 +5,7 @@ namespace H.Database
     /// </summary>
     public enum SortOrder
     {
-        Asc,
         Desc,
-        asc,
         desc
     }
 }
