@@ -122,7 +122,7 @@ public class AdminSettingsTests
         var id = IdInRow(index.Body, view, "Edit");
         var page = client.Post("/CMSManager/Create", "Title", "", "MvcSettingTypeID", "1", "SourceTypeID", "6",
             "Overview", "", "Content", "", "KeyWord", "");
-        var cmsid = Regex.Match(page.Url, "cmsid=([0-9a-f-]{36})").Groups[1].Value;
+        var cmsid = CMSManagerTests.Find(page.Url, "cmsid=([0-9a-f-]{36})");
         try
         {
             var front = client.Get("/CMS/Index");

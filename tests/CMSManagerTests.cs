@@ -15,7 +15,7 @@ public class CMSManagerTests
         this.site = site;
     }
 
-    static string Find(string body, string pattern)
+    internal static string Find(string body, string pattern)
     {
         var match = Regex.Match(body, pattern);
         Assert.True(match.Success, pattern + " not found");
