@@ -14,7 +14,7 @@ public class AdminSettingsTests
     }
 
     /// <summary>The id in the first link to `action?id=` in the table row that holds the text.</summary>
-    static string IdInRow(string body, string text, string action)
+    internal static string IdInRow(string body, string text, string action)
     {
         var match = Regex.Match(RowOf(body, text), action + @"\?id=(\d+)");
         Assert.True(match.Success, action + " link in the row of " + text + " not found");
@@ -158,8 +158,8 @@ public class AdminSettingsTests
         Assert.Equal(HttpStatusCode.OK, routed.Status);
         Assert.Contains("夏季假期安排", routed.Body);
 
-        // A URL starting with '~' is refused by the route table; the routes after it and the
-        // default route are then missing, so the page is reached again through the new route.
+        // A URL starting with '~' is refused by the route table; the routes after it are then
+        // missing, while the default route still reaches the route pages.
         index = client.Post("/RouteSetting/Create", "name", prefix + "bad", "Url", "~bad",
             "Defaults", "", "Constraints", "", "Description", "坏路由",
             "State", "0", "Enable", "true", "Sequence", "10", "Namespaces", "");
@@ -169,11 +169,12 @@ public class AdminSettingsTests
             var load = client.Get("/RouteSetting/Load");
             Assert.Equal(HttpStatusCode.OK, load.Status);
             Assert.Contains("加载路由失败", load.Body);
+            Assert.Equal(HttpStatusCode.OK, client.Get("/RouteSetting/Index").Status);
         }
         finally
         {
-            client.Get("/" + prefix + "/RouteSetting/Remove?id=" + badId);
-            client.Get("/" + prefix + "/RouteSetting/Load");
+            client.Get("/RouteSetting/Remove?id=" + badId);
+            client.Get("/RouteSetting/Load");
         }
         Assert.DoesNotContain("~bad", client.Get("/RouteSetting/Index").Body);
 
@@ -191,6 +192,18 @@ public class AdminSettingsTests
         Assert.DoesNotContain(prefix, index.Body);
         Assert.Equal("/RouteSetting", client.Get("/RouteSetting/Load").Url);
         Assert.Equal(HttpStatusCode.OK, client.Get("/news/1").Status);
+    }
+
+    [Fact]
+    public void EnableSwitchesSendVisitorsToLogOn()
+    {
+        var client = site.NewClient();
+        foreach (var controller in new[] { "Dictionary", "MvcSetting", "RouteSetting" })
+        {
+            var page = client.Get("/" + controller + "/ChangEnable?id=1&enable=True");
+            Assert.StartsWith("/Account/LogOn", page.Url);
+            Assert.Contains("ReturnUrl=%2f" + controller + "%2fChangEnable", page.Url, StringComparison.OrdinalIgnoreCase);
+        }
     }
 
     [Fact]

@@ -76,6 +76,34 @@ public class CMSManagerTests
     }
 
     [Fact]
+    public void ResourceUploadFollowsTheFolderAndNamingSettings()
+    {
+        var client = site.SignedIn();
+        var settings = client.Get("/DbAppSetting/Index").Body;
+        var folderID = AdminSettingsTests.IdInRow(settings, "文件上传目录", "Edit");
+        var numberID = AdminSettingsTests.IdInRow(settings, "文件自动编号", "Edit");
+        var page = client.Post("/CMSManager/Create", "Title", SiteFixture.Unique("文章"), "MvcSettingTypeID", "1", "SourceTypeID", "6",
+            "Overview", "概述", "Content", "<p>正文</p>", "KeyWord", "测试");
+        var id = Find(page.Url, "cmsid=([0-9a-f-]{36})");
+        try
+        {
+            // 目录不以 / 结尾，不自动编号：文件以客户端的文件名（去掉其目录）存入文章的目录
+            client.Post("/DbAppSetting/Edit", "ID", folderID, "Value", "/UserFiles/Upload", "Description", "");
+            client.Post("/DbAppSetting/Edit", "ID", numberID, "Value", "false", "Description", "");
+            page = client.Upload("/CMSManager/EditResourcesList", "file", "C:/photos/pic.jpg", File.ReadAllBytes(Path.Combine(SiteFixture.Root, "stubs/fckeditor/Up.jpg")),
+                "cmsid", id, "mvcSettingTypeID", "1", "Title", "图", "Description", "");
+            Assert.Contains("/UserFiles/Upload/" + id + "/pic.jpg", page.Body);
+            Assert.Contains("/UserFiles/Upload/" + id + "/pic.jpg", client.Get("/CMSManager/EditImagePath?cmsid=" + id).Body);
+        }
+        finally
+        {
+            client.Post("/DbAppSetting/Edit", "ID", folderID, "Value", "/UserFiles/Upload/", "Description", "上传文件的虚拟目录，以/结尾");
+            client.Post("/DbAppSetting/Edit", "ID", numberID, "Value", "true", "Description", "上传文件是否自动编号（true/false）");
+            client.Get("/CMSManager/Remove?cmsid=" + id);
+        }
+    }
+
+    [Fact]
     public void EditorUploadsBrowsesAndCreatesFolders()
     {
         var client = site.SignedIn();

@@ -69,6 +69,30 @@ public class DatabaseTests
     }
 
     [Fact]
+    public void NewChildKeyNumberStaysUnderItsParent()
+    {
+        using (var entry = new Dictionary { KeyNumber = "9899", Name = "末项", State = 0, EditTime = DateTime.Now })
+            Assert.True(entry.Insert());
+        int id = Dictionary.GetID("9899").Value;
+        try
+        {
+            Assert.Throws<Exception>(() => Dictionary.GetNewChildKeyNumber("98"));
+        }
+        finally
+        {
+            Dictionary.Remove(id);
+        }
+    }
+
+    [Fact]
+    public void FirstRouteSettingIsTheFirstRowWhole()
+    {
+        var first = RouteSetting.GetFirstRouteSetting();
+        Assert.Equal("News", first.Name);
+        Assert.Equal("news/{page}", first.Url);
+    }
+
+    [Fact]
     public void ChildrenAreOneLevelBelowTheKey()
     {
         var children = Dictionary.ThenKeyNumberReaderChilds("11").ToModels<Dictionary>();

@@ -29,6 +29,11 @@ public class KeyNumberHelperTests
         Assert.Equal("　　新闻", KeyNumberHelper.GetTreeNodeText("1001", " 新闻 "));
         Assert.Equal("新闻", KeyNumberHelper.GetTreeNodeText("1001", "新闻", 2));
         Assert.Equal("　　　　┫新闻", KeyNumberHelper.GetTreeNodeText(2, "11", "1001", "1101", "新闻"));
+        Assert.Equal("　　　　┓新闻", KeyNumberHelper.GetTreeNodeText(2, "11", "1001", "100101", "新闻"));
+        Assert.Equal("　　　　┛新闻", KeyNumberHelper.GetTreeNodeText(2, "10", "1001", "1002", "新闻"));
+        Assert.Equal("　　　　┃新闻", KeyNumberHelper.GetTreeNodeText(2, "10", "1001", "100101", "新闻"));
+        Assert.Equal("　　　　┓新闻", KeyNumberHelper.GetTreeNodeText(2, "1001", "100101", "新闻"));
+        Assert.Equal("　　　　┛新闻", KeyNumberHelper.GetTreeNodeText(2, "1001", "1002", "新闻"));
         Assert.Throws<System.Exception>(() => KeyNumberHelper.IsChildKeyNumber(0, "10", "1001"));
     }
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using H.Models;
 using Xunit;
 
@@ -26,5 +28,13 @@ public class ModelSqlHelperTests
             ModelSqlHelper.GetRemoveSql<Msg>(new { ID = 1, State = 0 }));
         Assert.Equal("select count(0) from [Msg] where 1=1  and [State] = @State ",
             ModelSqlHelper.GetCountSql<Msg>(new { State = 0 }));
+    }
+
+    [Fact]
+    public void DAGetParametersNamesEachValue()
+    {
+        Assert.Equal(new[] { "ID", "Title" }, DA.GetParameters(new { ID = 1 }, new { Title = "t" }).Select(p => p.ParameterName));
+        Assert.Equal("t", DA.GetParameters(new Dictionary<string, object> { { "Title", "t" } }).Single().Value);
+        Assert.Equal(1, DA.GetParameters((object)new { ID = 1 }).Single().Value);
     }
 }

@@ -200,7 +200,7 @@ namespace H
             }
 
             string checkCountTirm = perCountTirm.ToString() + midCountTirm.ToString() + nextCountTirm.ToString();
-            string[] checkData = new string[] { "010", "011", "110", "111" };
+            string[] checkData = new string[] { "010", "012", "210", "212" };
             string[] splitData = new string[] { "┫", "┓", "┛", "┃" };
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < midKeyNumber.Length; i++)
@@ -243,7 +243,7 @@ namespace H
             }
 
             string checkCountTirm = curCountTirm.ToString() + nextCountTirm.ToString();
-            string[] checkData = new string[] { "00", "01", "10" };
+            string[] checkData = new string[] { "00", "12", "10" };
             string[] splitData = new string[] { "┫", "┓", "┛" };
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < keyNumber.Length; i++)

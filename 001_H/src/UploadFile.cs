@@ -66,7 +66,7 @@ namespace H
 			string[] virtualDirectoryAndFileName = new string[uploadFiles.Length];
 			for (int i = 0; i < virtualDirectoryAndFileName.Length; i++)
 			{
-				virtualDirectoryAndFileName[i] = uploadFiles[i].VirtualDirectory + uploadFiles[i].Name;
+				if (uploadFiles[i] != null) virtualDirectoryAndFileName[i] = uploadFiles[i].VirtualDirectory + uploadFiles[i].Name;
 			}
 			return virtualDirectoryAndFileName;
 		}
@@ -164,7 +164,7 @@ namespace H
 			// 添加相对目录存储数组
 			UploadFile[] ufs = new UploadFile[content.Request.Files.Count];
 			String serverPath = CreateAndGetServerPath(content, VirtualDirectory);
-			if (fileTypes == null) fileTypes = new string[] { "*" };
+			if (fileTypes == null || fileTypes.Length == 0) fileTypes = new string[] { "*" };
 			//处理重复类型
 			for (int i = 0; i < fileTypes.Length; i++)
 			{

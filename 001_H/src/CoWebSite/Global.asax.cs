@@ -26,13 +26,16 @@ namespace H.CoWebSite
         {
             routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
             //在此处添加加载的Mvc路由。
-            routes.LoadDbRouteSetting();
-
-            routes.MapRoute(
-              "Home", // 路由名称
-              "{controller}/{action}", // 带有参数的 URL
-              new { controller = "Home", action = "Index" } // 参数默认值
-            );
+            // 数据库中的路由出错时，默认路由仍然注册，异常再交给调用者。
+            try { routes.LoadDbRouteSetting(); }
+            finally
+            {
+                routes.MapRoute(
+                  "Home", // 路由名称
+                  "{controller}/{action}", // 带有参数的 URL
+                  new { controller = "Home", action = "Index" } // 参数默认值
+                );
+            }
         }
         public static void RegisterRoutes()
         {

@@ -38,7 +38,7 @@ namespace H.Models
 		/// <returns></returns>
 		public static SqlParameter[] GetParameters(params object[] parametersNameAndValues)
 		{
-			return GetParameters(parametersNameAndValues);
+			return ModelSqlHelper.GetParameters(parametersNameAndValues);
 		}
 
 		/// <summary>
@@ -48,7 +48,7 @@ namespace H.Models
 		/// <returns></returns>
 		public static SqlParameter[] GetParameters(IDictionary<string, object> parametersNameAndValueDictionary)
 		{
-			return GetParameters(parametersNameAndValueDictionary);
+			return ModelSqlHelper.GetParameters(parametersNameAndValueDictionary);
 		}
 
 		/// <summary>
@@ -58,7 +58,7 @@ namespace H.Models
 		/// <returns></returns>
 		public static SqlParameter[] GetParameters(object parametersNameAndValue)
 		{
-			return GetParameters(parametersNameAndValue);
+			return ModelSqlHelper.GetParameters(parametersNameAndValue);
 		}
 
 		/// <summary>

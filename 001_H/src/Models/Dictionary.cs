@@ -182,10 +182,11 @@ namespace H.Models
                 // and small enough to parse as an int.
                 string newKeyNumber = child.Rows[child.Rows.Count - 1]["KeyNumber"].ToString();
                 newKeyNumber = (int.Parse(newKeyNumber) + 1).ToString();
-                // This throws only when the incremented number gains a digit beyond the parent
-                // length plus TYPESPAN. For example, parent "99" with last child "9999" gives
-                // "10000", which is 3 characters past the parent, so it throws.
-                if (newKeyNumber.Length - parementKeyNumber.Length > TYPESPAN)
+                // This throws when the incremented number no longer fits below the parent: it
+                // gains a digit beyond the parent length plus TYPESPAN (parent "99" with last child
+                // "9999" gives "10000"), or it carries into the parent part (parent "10" with last
+                // child "1099" gives "1100", a code under "11").
+                if (newKeyNumber.Length - parementKeyNumber.Length > TYPESPAN || !newKeyNumber.StartsWith(parementKeyNumber))
                     throw new Exception("新的KeyNumber已经超出了制定的长度，请增大编号长度");
                 return newKeyNumber;
             }

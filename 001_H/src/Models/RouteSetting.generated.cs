@@ -119,8 +119,7 @@ namespace H.Models {
 		
 		/// <summary>readerisFirstUnit</summary>
 		public static RouteSetting GetFirstRouteSetting( ){
-			// The query selects only the id column.
-			var sql="select top 1 id from RouteSetting  ;" ;
+			var sql="select top 1 * from RouteSetting order by id ;" ;
 			using (var da=new DA()) return da.ExecuteDataSet( sql).Tables[0].ToModel<RouteSetting>( );
 			}
 		

@@ -228,7 +228,7 @@ namespace H.CoWebSite.Controllers
         {
             Guid cmsid = new Guid(collection["cmsid"]);
             bool bl = false;
-            string path = DbAppSetting.GetValue("文件上传目录") + cmsid.ToString();
+            string path = DbAppSetting.GetValue("文件上传目录").TrimEnd('/') + "/" + cmsid.ToString();
 
             bool IsFileNumber = false;
             bool.TryParse(DbAppSetting.GetValue("文件自动编号"), out IsFileNumber);

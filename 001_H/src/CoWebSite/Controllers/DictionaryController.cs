@@ -89,6 +89,7 @@ namespace H.CoWebSite.Controllers
 			return View();
 		}
 
+		[Authorize]
 		public ActionResult ChangEnable(int? id, bool enable)
 		{
 			if (!id.HasValue) return RedirectToAction("Index");

@@ -141,6 +141,7 @@ namespace H.CoWebSite.Controllers
         /// <summary>
         /// 改变路由启用状态
         /// </summary>
+        [Authorize]
         public ActionResult ChangEnable(int? id, bool enable)
         {
             if (id == null)
