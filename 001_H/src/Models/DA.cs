@@ -67,8 +67,8 @@ namespace H.Models
 		/// </summary>
 		public static new int ThenPropertiesNameAndValueIsCount<TModel>(object queryPropertiesNameAndValue)
 		{
-			var da = new DA();
-			return da.ThenPropertiesNameAndValueExecuteIsCount<TModel>(queryPropertiesNameAndValue);
+			using (var da = new DA())
+				return da.ThenPropertiesNameAndValueExecuteIsCount<TModel>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -77,8 +77,8 @@ namespace H.Models
 		/// </summary>
 		public static new DataTable ThenPropertiesNameAndValueIsQeury<TModel>(object queryPropertiesNameAndValue)
 		{
-			var da = new DA();
-			return da.ThenPropertiesNameAndValueExecuteIsQeury<TModel>(queryPropertiesNameAndValue);
+			using (var da = new DA())
+				return da.ThenPropertiesNameAndValueExecuteIsQeury<TModel>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -87,8 +87,8 @@ namespace H.Models
 		/// </summary>
 		public static new  bool ThenPropertiesNameAndValueIsInsert<TModel>(object propertiesNameAndValue)
 		{
-			var da = new DA();
-			return da.ThenPropertiesNameAndValueExecuteIsInsert<TModel>(propertiesNameAndValue);
+			using (var da = new DA())
+				return da.ThenPropertiesNameAndValueExecuteIsInsert<TModel>(propertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -99,8 +99,8 @@ namespace H.Models
 		/// </summary>
 		public static new bool ThenPropertiesNameAndValueIsUpdate<TModel>(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			var da = new DA();
-			return da.ThenPropertiesNameAndValueExecuteIsUpdate<TModel>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (var da = new DA())
+				return da.ThenPropertiesNameAndValueExecuteIsUpdate<TModel>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -109,8 +109,8 @@ namespace H.Models
 		/// </summary>
 		public static new bool ThenPropertiesNameAndValueIsRemove<TModel>(object targetPropertiesNameAndValue)
 		{
-			var da = new DA();
-			return da.ThenPropertiesNameAndValueExecuteIsRemove<TModel>(targetPropertiesNameAndValue);
+			using (var da = new DA())
+				return da.ThenPropertiesNameAndValueExecuteIsRemove<TModel>(targetPropertiesNameAndValue);
 		}
 	}
 }
