@@ -291,7 +291,7 @@ namespace H.Models
             string sqlStr = string.Format(@"with temptbl as 
 					(
 						--partition by
-						select ROW_NUMBER() OVER (ORDER BY  [CompatibleSchemaVersion] {0}  [Feature] {0} )AS Row, * from aspnet_SchemaVersions
+						select ROW_NUMBER() OVER (ORDER BY  [CompatibleSchemaVersion] {0},  [Feature] {0} )AS Row, * from aspnet_SchemaVersions
 					)
 					SELECT * FROM temptbl where Row between @startIndex and @recodeSize + @startIndex - 1;", Enum.GetName(typeof(H.Database.SortOrder), sort));
 	       using (SqlDataAccess da = new DA())

@@ -327,7 +327,7 @@ namespace H.Models
 			var strCmd = string.Format(@"with temptbl as 
 					(
 						--partition by
-						select ROW_NUMBER() OVER (ORDER BY  [RoleId] {0}  [UserId] {0} )AS Row, * from aspnet_UsersInRoles
+						select ROW_NUMBER() OVER (ORDER BY  [RoleId] {0},  [UserId] {0} )AS Row, * from aspnet_UsersInRoles
 					)
 					SELECT * FROM temptbl where Row between @startIndex and @recodeSize + @startIndex - 1;", Enum.GetName(typeof(H.Database.SortOrder), sort));
 			using (DA da = new DA())
