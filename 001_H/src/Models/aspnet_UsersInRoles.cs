@@ -206,16 +206,16 @@ namespace H.Models
 		/// </summary>
 		public virtual bool Insert()
 		{
-			var strCmd = @"insert into [aspnet_UsersInRoles] ()
-					values ();";
+			var strCmd = @"insert into [aspnet_UsersInRoles] ([RoleId],[UserId])
+					values (@RoleId,@UserId);";
 
-			return (DA.ExecuteNonQuery(strCmd) == -1) ? false : true;		}
+			return (DA.ExecuteNonQuery(strCmd, DA.CreateDbParameter("RoleId",RoleId),DA.CreateDbParameter("UserId",UserId)) == -1) ? false : true;		}
 		/// <summary>
 		/// 執行更新
 		/// </summary>
 		public virtual bool Edit()
 		{
-			var strCmd = @"update [aspnet_UsersInRoles] set
+			var strCmd = @"update [aspnet_UsersInRoles] set [RoleId]=@RoleId, [UserId]=@UserId
 						where 1=1  and [RoleId]=@RoleId  and [UserId]=@UserId ;";
 
 			return (DA.ExecuteNonQuery(strCmd, DA.CreateDbParameter("RoleId",RoleId),DA.CreateDbParameter("UserId",UserId)) == -1) ? false : true;		}
