@@ -188,12 +188,12 @@ namespace H.Models
 		/// </summary>
 		public virtual bool Insert()
 		{
-			// PathId is not part of the insert, and the key of the new row is not read back into
-			// this object.
-			string safeSqlLiteral =@"insert into [aspnet_PersonalizationAllUsers] ([PageSettings],[LastUpdatedDate])
-					values (@PageSettings,@LastUpdatedDate);";
+			// The row is stored under this object's PathId.
+			string safeSqlLiteral =@"insert into [aspnet_PersonalizationAllUsers] ([PathId],[PageSettings],[LastUpdatedDate])
+					values (@PathId,@PageSettings,@LastUpdatedDate);";
 			int t = DA.ExecuteNonQuery(safeSqlLiteral,
-				DA.CreateDbParameter("PageSettings",PageSettings)
+				DA.CreateDbParameter("PathId",PathId)
+				,DA.CreateDbParameter("PageSettings",PageSettings)
 				,DA.CreateDbParameter("LastUpdatedDate",LastUpdatedDate)
 			);
 			// Only -1 is treated as failure. A statement that touches no row still returns true.

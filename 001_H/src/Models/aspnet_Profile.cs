@@ -259,9 +259,10 @@ namespace H.Models
         /// </summary>
         public virtual bool Insert()
         {
-            string spText = @"insert into [aspnet_Profile] ([PropertyNames],[PropertyValuesString],[PropertyValuesBinary],[LastUpdatedDate])
-					values (@PropertyNames,@PropertyValuesString,@PropertyValuesBinary,@LastUpdatedDate);";
+            string spText = @"insert into [aspnet_Profile] ([UserId],[PropertyNames],[PropertyValuesString],[PropertyValuesBinary],[LastUpdatedDate])
+					values (@UserId,@PropertyNames,@PropertyValuesString,@PropertyValuesBinary,@LastUpdatedDate);";
             int reval = this.DA.ExecuteNonQuery(spText, 
+                                                this.DA.CreateDbParameter("UserId", UserId),
 												this.DA.CreateDbParameter("PropertyNames", PropertyNames),
                                                 this.DA.CreateDbParameter("PropertyValuesString", PropertyValuesString),
                                                 this.DA.CreateDbParameter("PropertyValuesBinary", PropertyValuesBinary),

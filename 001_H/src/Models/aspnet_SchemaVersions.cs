@@ -127,14 +127,16 @@ namespace H.Models
         }        
         
         /// <summary>
-        /// Only IsCurrentVersion is sent; neither key column appears in the insert. The result is
+        /// Both key columns and IsCurrentVersion are sent. The result is
         /// false only when the reported count is -1, so zero affected rows still gives true.
         /// </summary>
         public virtual bool Insert()
         {
-            string sqlStr = @"insert into [aspnet_SchemaVersions] ([IsCurrentVersion])
-					values (@IsCurrentVersion);";
+            string sqlStr = @"insert into [aspnet_SchemaVersions] ([CompatibleSchemaVersion],[Feature],[IsCurrentVersion])
+					values (@CompatibleSchemaVersion,@Feature,@IsCurrentVersion);";
             int resultInt = this.DA.ExecuteNonQuery(sqlStr,new SqlParameter[]{
+                                            this.DA.CreateDbParameter("CompatibleSchemaVersion", CompatibleSchemaVersion), 
+			                                this.DA.CreateDbParameter("Feature", Feature), 
 			                                this.DA.CreateDbParameter("IsCurrentVersion", IsCurrentVersion)});
             return (resultInt == -1 ? false : true);
         }
