@@ -275,7 +275,7 @@ namespace H.Models
                                                 this.DA.CreateDbParameter("ApplicationId", ApplicationId),
                                                 this.DA.CreateDbParameter("Path", Path),
                                                 this.DA.CreateDbParameter("LoweredPath", LoweredPath));
-            return (reval == -1 ? 0 : 1) == 1;
+            return reval > 0;
         }
 
 		#endregion

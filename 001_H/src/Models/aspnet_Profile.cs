@@ -291,7 +291,7 @@ namespace H.Models
                                                 this.DA.CreateDbParameter("PropertyValuesString", PropertyValuesString),
                                                 this.DA.CreateDbParameter("PropertyValuesBinary", PropertyValuesBinary),
                                                 this.DA.CreateDbParameter("LastUpdatedDate", LastUpdatedDate));
-            return (reval == -1 ? 0 : 1) == 1;
+            return reval > 0;
         }
 
 		#endregion
