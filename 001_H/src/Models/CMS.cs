@@ -398,7 +398,7 @@ namespace H.Models
             DataTable dt = new DataTable();
             using (H.Database.SqlDataAccess s = new DA())
             {
-                dt = this.DA.ExecuteDataSet(sql, s.CreateDbParameter("ID", ID)).Tables[0];
+                dt = s.ExecuteDataSet(sql, s.CreateDbParameter("ID", ID)).Tables[0];
             }
             if (dt.Rows.Count > 0)
             {

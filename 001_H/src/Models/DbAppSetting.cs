@@ -316,7 +316,7 @@ namespace H.Models
 			DataTable ds=new DataTable();
 			using(H.Database.SqlDataAccess da=new DA())
 			{	
-				ds=DA.ExecuteDataSet(sql,new SqlParameter[]{
+				ds=da.ExecuteDataSet(sql,new SqlParameter[]{
 				 da.CreateDbParameter("ID",ID)}).Tables[0];
 			} 
 			// false when no row has this ID.

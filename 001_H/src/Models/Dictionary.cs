@@ -562,7 +562,7 @@ namespace H.Models
 				DataTable dt = new DataTable();
         using (SqlDataAccess da = new DA())
         {
-            dt = DA.ExecuteDataSet(commandText, da.CreateDbParameter("ID", ID)).Tables[0];
+            dt = da.ExecuteDataSet(commandText, da.CreateDbParameter("ID", ID)).Tables[0];
         }
             if (dt.Rows.Count > 0)
             {

@@ -469,7 +469,7 @@ namespace H.Models
 			DataTable dt = new DataTable();
 			using (H.Database.SqlDataAccess da = new DA())
 			{
-				dt = this.DA.ExecuteDataSet(cmdText, 
+				dt = da.ExecuteDataSet(cmdText, 
 					da.CreateDbParameter("ID",ID)).Tables[0];
 			}
 			// Row values are copied into this instance only when a row exists; otherwise its

@@ -489,7 +489,7 @@ namespace H.Models
             string sql = @"select * from [MvcSetting] where 1=1  and ID=@ID ;";
             DataTable dt = new DataTable();
             using (Database.SqlDataAccess db = new DA())
-            { dt = this.DA.ExecuteDataSet(sql, db.CreateDbParameter("ID", ID)).Tables[0]; }
+            { dt = db.ExecuteDataSet(sql, db.CreateDbParameter("ID", ID)).Tables[0]; }
             if (dt.Rows.Count > 0)
             {
                 this.CopyToMyself(dt);

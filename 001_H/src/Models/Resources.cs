@@ -316,7 +316,7 @@ sda.CreateDbParameter("ID", ID));
 			string strSql = @"select * from [Resources] where 1=1  and ID=@ID ;";
 			DataTable dt = new DataTable();
 			using(SqlDataAccess sda = new DA()){
-				dt = this.DA.ExecuteDataSet(strSql, 
+				dt = sda.ExecuteDataSet(strSql, 
 					sda.CreateDbParameter("ID", ID)
 					).Tables[0];
 			}

@@ -249,7 +249,7 @@ namespace H.Models
 			DataTable dataTable = new DataTable();
 			using (DA da = new DA())
 			{
-				dataTable = DA.ExecuteDataSet(strCmd, da.CreateDbParameter("ApplicationId",ApplicationId)).Tables[0]; 
+				dataTable = da.ExecuteDataSet(strCmd, da.CreateDbParameter("ApplicationId",ApplicationId)).Tables[0]; 
 			}
 			// When no row matches, the method returns false and leaves this object's properties as
 			// they were.

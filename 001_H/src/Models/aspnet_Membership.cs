@@ -575,9 +575,8 @@ namespace H.Models
             var dt = new DataTable();
             using (var da = new DA())
             { 
-                // The query runs through the DA property, while the parameter is created by the
-                // local da. Only the local da is disposed at the end of the using block.
-                dt = this.DA.ExecuteDataSet(commandText,
+                // The query runs on the local da, which is disposed at the end of the using block.
+                dt = da.ExecuteDataSet(commandText,
 								da.CreateDbParameter("UserId",UserId)
             ).Tables[0];
             }

@@ -321,7 +321,7 @@ namespace H.Models
             var dr = new DataTable();
             using (var da = new DA())
             {
-                dr = this.DA.ExecuteDataSet(spText, da.CreateDbParameter("PathId", PathId)).Tables[0];
+                dr = da.ExecuteDataSet(spText, da.CreateDbParameter("PathId", PathId)).Tables[0];
             }
             if (dr.Rows.Count > 0)
             {

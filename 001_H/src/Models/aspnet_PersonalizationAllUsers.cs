@@ -264,7 +264,7 @@ namespace H.Models
 		    DataTable dt = new DataTable();
 			using (DA da = new DA())
 			{
-				dt = DA.ExecuteDataSet(safeSqlLiteral, 
+				dt = da.ExecuteDataSet(safeSqlLiteral, 
 					 da.CreateDbParameter("PathId",PathId)
 				).Tables[0];
 			}

@@ -419,7 +419,7 @@ namespace H.Models
             DataTable dt = new DataTable();
             using (DA da = new DA())
             {
-                dt = DA.ExecuteDataSet(sql,
+                dt = da.ExecuteDataSet(sql,
                 da.CreateDbParameter("Id", Id)).Tables[0];
             }
 

@@ -337,7 +337,7 @@ namespace H.Models
             var dr = new DataTable();
             using (var da = new DA())
             {
-                dr = this.DA.ExecuteDataSet(spText, da.CreateDbParameter("UserId", UserId)).Tables[0];
+                dr = da.ExecuteDataSet(spText, da.CreateDbParameter("UserId", UserId)).Tables[0];
             }
             if (dr.Rows.Count > 0)
             {

@@ -275,7 +275,7 @@ namespace H.Models
 	        DataTable dt = new DataTable();
 	        using (SqlDataAccess da = new DA())
 	        {
-	            dt = this.DA.ExecuteDataSet(sqlStr,new SqlParameter[]{da.CreateDbParameter("RoleId", RoleId)}).Tables[0];
+	            dt = da.ExecuteDataSet(sqlStr,new SqlParameter[]{da.CreateDbParameter("RoleId", RoleId)}).Tables[0];
 	        }
 			if (dt.Rows.Count > 0)
 			{

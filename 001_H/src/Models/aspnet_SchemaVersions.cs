@@ -194,7 +194,7 @@ namespace H.Models
 	        DataTable dt = new DataTable();
 	        using (SqlDataAccess da = new DA())
 	        {
-	            dt = this.DA.ExecuteDataSet(sqlStr,new SqlParameter[]{
+	            dt = da.ExecuteDataSet(sqlStr,new SqlParameter[]{
                                     da.CreateDbParameter("CompatibleSchemaVersion", CompatibleSchemaVersion), 
 			                        da.CreateDbParameter("Feature", Feature)}).Tables[0];
 	        }

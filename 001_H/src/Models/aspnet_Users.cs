@@ -433,7 +433,7 @@ namespace H.Models
             DataTable dt = new DataTable();
             using (DA da = new DA())
             {
-                dt = DA.ExecuteDataSet(sql,
+                dt = da.ExecuteDataSet(sql,
                 da.CreateDbParameter("UserId", UserId)).Tables[0];
             }
 

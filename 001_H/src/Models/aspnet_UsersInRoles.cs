@@ -253,7 +253,7 @@ namespace H.Models
 			DataTable dataTable = new DataTable();
 			using (DA da = new DA())
 			{
-				dataTable = DA.ExecuteDataSet(strCmd, da.CreateDbParameter("RoleId",RoleId),da.CreateDbParameter("UserId",UserId)).Tables[0]; 
+				dataTable = da.ExecuteDataSet(strCmd, da.CreateDbParameter("RoleId",RoleId),da.CreateDbParameter("UserId",UserId)).Tables[0]; 
 			}
 			// With no matching row the method returns false and this object's properties stay
 			// unchanged.

@@ -409,7 +409,7 @@ namespace H.Models
             DataTable dt = new DataTable();
             using (SqlDataAccess da = new DA())
             {
-                dt = DA.ExecuteDataSet(sql, da.CreateDbParameter("EventId", EventId)).Tables[0];
+                dt = da.ExecuteDataSet(sql, da.CreateDbParameter("EventId", EventId)).Tables[0];
             }
             if (dt.Rows.Count > 0)
             {
