@@ -302,30 +302,30 @@ namespace H.Models
 
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            H.Database.SqlDataAccess da = new DA();
+            using (H.Database.SqlDataAccess da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<CMS>(queryPropertiesNameAndValue);
         }
         public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            H.Database.SqlDataAccess da = new DA();
+            using (H.Database.SqlDataAccess da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<CMS>(queryPropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            H.Database.SqlDataAccess da = new DA();
+            using (H.Database.SqlDataAccess da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<CMS>(propertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            H.Database.SqlDataAccess da = new DA();
+            using (H.Database.SqlDataAccess da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<CMS>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            H.Database.SqlDataAccess da = new DA();
+            using (H.Database.SqlDataAccess da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<CMS>(targetPropertiesNameAndValue);
         }
         #endregion Static thenPropertiesNameAndValue methods

@@ -161,7 +161,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsCount<DbAppSetting>(TempDA,queryPropertiesNameAndValue);
 		}
 		
@@ -170,7 +170,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<DbAppSetting>(TempDA,queryPropertiesNameAndValue);
 		}
 		
@@ -179,7 +179,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsInsert<DbAppSetting>(TempDA,propertiesNameAndValue);
 		}
 		
@@ -188,7 +188,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsUpdate<DbAppSetting>(TempDA, targetPropertiesNameAndValue,changePropertiesNameAndValue);
 		}
 			
@@ -198,7 +198,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsRemove<DbAppSetting>(TempDA,targetPropertiesNameAndValue);
 		}
 		#endregion

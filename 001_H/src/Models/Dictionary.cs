@@ -392,7 +392,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsCount<Dictionary>(da,queryPropertiesNameAndValue);
 		}
 		/// <summary>
@@ -403,7 +403,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<Dictionary>(da,queryPropertiesNameAndValue);
 		}
 		/// <summary>
@@ -414,7 +414,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsInsert<Dictionary>(da,propertiesNameAndValue);
 		}
 		/// <summary>
@@ -428,7 +428,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsUpdate<Dictionary>(da,targetPropertiesNameAndValue,changePropertiesNameAndValue);
 		}
 		/// <summary>
@@ -438,7 +438,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsRemove<Dictionary>(da,targetPropertiesNameAndValue);
 		}
         /// <summary>

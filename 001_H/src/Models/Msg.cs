@@ -347,27 +347,27 @@ namespace H.Models
 		}
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsCount<global::H.Models.Msg>(da, queryPropertiesNameAndValue);
 		}
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<global::H.Models.Msg>(da, queryPropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsInsert<global::H.Models.Msg>(da, propertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsUpdate<global::H.Models.Msg>(da, targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsRemove<global::H.Models.Msg>(da, targetPropertiesNameAndValue);
 		}
 		/// <summary>

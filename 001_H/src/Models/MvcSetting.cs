@@ -355,27 +355,27 @@ namespace H.Models
         /// <returns></returns>
         public static int ThenPropertiesNameAndValueIsCount(System.Object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<MvcSetting>(queryPropertiesNameAndValue);
         }
         public static System.Data.DataTable ThenPropertiesNameAndValueIsQeury(System.Object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<MvcSetting>(queryPropertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsInsert(System.Object propertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<MvcSetting>(propertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsUpdate(System.Object targetPropertiesNameAndValue, System.Object changePropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<MvcSetting>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsRemove(System.Object targetPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<MvcSetting>(targetPropertiesNameAndValue);
         }
         #endregion

@@ -158,7 +158,7 @@ namespace H.Models
 		///</summary>
 		///<returns> </returns>
 		public static Int32 ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue){
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsCount<Resources>(queryPropertiesNameAndValue);
 		}
 		///<summary>
@@ -166,7 +166,7 @@ namespace H.Models
 		///</summary>
 		///<returns> </returns>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue){
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsQeury<Resources>(queryPropertiesNameAndValue);
 		}
 		///<summary>
@@ -174,7 +174,7 @@ namespace H.Models
 		///</summary>
 		///<returns>是否添加成功</returns>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue){
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsInsert<Resources>(propertiesNameAndValue);
 		}
 
@@ -183,7 +183,7 @@ namespace H.Models
 		///</summary>
 		///<returns>是否修改成功</returns>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue){
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsUpdate<Resources>(targetPropertiesNameAndValue,changePropertiesNameAndValue);
 		}
 
@@ -192,7 +192,7 @@ namespace H.Models
 		///</summary>
 		///<returns>是否删除成功</returns>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue){
-			 DA da = new DA();
+			 using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsRemove<Resources>(targetPropertiesNameAndValue);
 		}
 

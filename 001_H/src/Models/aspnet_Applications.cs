@@ -132,7 +132,7 @@ namespace H.Models
 		{
 			// These static helpers each build their own DA and pass this class as the type
 			// argument; no instance state is read.
-			return new DA().ThenPropertiesNameAndValueExecuteIsCount<aspnet_Applications>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Applications>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 查詢語句
@@ -140,7 +140,7 @@ namespace H.Models
 		/// <param name="queryPropertiesNameAndValue">查詢的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Applications>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Applications>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 插入語句
@@ -148,7 +148,7 @@ namespace H.Models
 		/// <param name="propertiesNameAndValue">插入的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Applications>(propertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Applications>(propertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 修改語句
@@ -157,7 +157,7 @@ namespace H.Models
 		/// <param name="changePropertiesNameAndValue">之後努力的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Applications>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Applications>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 刪除語句
@@ -165,7 +165,7 @@ namespace H.Models
 		/// <param name="targetPropertiesNameAndValue">條件的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Applications>(targetPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Applications>(targetPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// 執行查找

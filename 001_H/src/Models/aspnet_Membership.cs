@@ -393,30 +393,30 @@ namespace H.Models
 
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{	
-			// Each of these helpers builds its own DA. The instance DA property is not used, and
-			// the new DA is not disposed here.
-			var _da=new DA(); 
+			// Each of these helpers builds its own DA and disposes it. The instance DA property is
+			// not used.
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Membership>(queryPropertiesNameAndValue);
 		}
 
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{ 
-			var _da=new DA();
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Membership>(queryPropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			var _da=new DA();
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Membership>(propertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{	
-			var _da=new DA();
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Membership>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			var _da=new DA();
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Membership>(targetPropertiesNameAndValue);
 		}  
 

@@ -167,7 +167,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsCount<aspnet_Paths>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Paths>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -177,7 +177,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Paths>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Paths>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -187,7 +187,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Paths>(propertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Paths>(propertiesNameAndValue);
 		}
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace H.Models
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Paths>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Paths>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace H.Models
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Paths>(targetPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Paths>(targetPropertiesNameAndValue);
 		}
 		
 		/// <summary>

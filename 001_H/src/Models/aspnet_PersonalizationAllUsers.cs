@@ -120,31 +120,31 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_PersonalizationAllUsers>( queryPropertiesNameAndValue);
 		}
 
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_PersonalizationAllUsers>( queryPropertiesNameAndValue);
 		}
 
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_PersonalizationAllUsers>( propertiesNameAndValue);
 		}
 
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_PersonalizationAllUsers>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_PersonalizationAllUsers>(targetPropertiesNameAndValue);
 		}
 

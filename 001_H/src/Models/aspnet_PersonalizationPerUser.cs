@@ -229,7 +229,7 @@ namespace H.Models
         /// </summary>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_PersonalizationPerUser>(queryPropertiesNameAndValue);
         }
 
@@ -238,7 +238,7 @@ namespace H.Models
         /// </summary>
         public static System.Data.DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_PersonalizationPerUser>(queryPropertiesNameAndValue);
         }
 
@@ -247,7 +247,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_PersonalizationPerUser>(propertiesNameAndValue);
         }
 
@@ -256,7 +256,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_PersonalizationPerUser>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
@@ -265,7 +265,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_PersonalizationPerUser>(targetPropertiesNameAndValue);
         }
 

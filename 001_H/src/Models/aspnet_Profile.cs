@@ -179,7 +179,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsCount<aspnet_Profile>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Profile>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -189,7 +189,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Profile>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Profile>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -199,7 +199,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Profile>(propertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Profile>(propertiesNameAndValue);
 		}
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace H.Models
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Profile>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Profile>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace H.Models
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Profile>(targetPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Profile>(targetPropertiesNameAndValue);
 		}
 		
 		/// <summary>

@@ -154,33 +154,33 @@ namespace H.Models
 		
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Roles>(queryPropertiesNameAndValue);
 		}
 		
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Roles>(queryPropertiesNameAndValue);
 		}
 		
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Roles>(propertiesNameAndValue);
 		}
 		
 		
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Roles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		
         
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 	    {
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Roles>(targetPropertiesNameAndValue);
 	    }
             

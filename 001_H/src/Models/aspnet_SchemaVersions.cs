@@ -74,33 +74,33 @@ namespace H.Models
 		
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsCount<aspnet_SchemaVersions>(queryPropertiesNameAndValue);
 		}
 		
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_SchemaVersions>(queryPropertiesNameAndValue);
 		}
 		
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_SchemaVersions>(propertiesNameAndValue);
 		}
 		
 		
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_SchemaVersions>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		
         
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 	    {
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_SchemaVersions>(targetPropertiesNameAndValue);
 	    }
             

@@ -234,7 +234,7 @@ namespace H.Models
         /// </summary>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Users>(queryPropertiesNameAndValue);
         }
 
@@ -243,7 +243,7 @@ namespace H.Models
         /// </summary>
         public static System.Data.DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Users>(queryPropertiesNameAndValue);
         }
 
@@ -252,7 +252,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Users>(propertiesNameAndValue);
         }
 
@@ -261,7 +261,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Users>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
@@ -270,7 +270,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Users>(targetPropertiesNameAndValue);
         }
 

@@ -143,7 +143,7 @@ namespace H.Models
 		{
 			// These static helpers each build their own DA and pass this class as the type
 			// argument; they read no instance values.
-			return new DA().ThenPropertiesNameAndValueExecuteIsCount<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 查詢語句
@@ -151,7 +151,7 @@ namespace H.Models
 		/// <param name="queryPropertiesNameAndValue">查詢的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsQeury<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 插入語句
@@ -159,7 +159,7 @@ namespace H.Models
 		/// <param name="propertiesNameAndValue">插入的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsInsert<aspnet_UsersInRoles>(propertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_UsersInRoles>(propertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 修改語句
@@ -168,7 +168,7 @@ namespace H.Models
 		/// <param name="changePropertiesNameAndValue">之後努力的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_UsersInRoles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_UsersInRoles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 刪除語句
@@ -176,7 +176,7 @@ namespace H.Models
 		/// <param name="targetPropertiesNameAndValue">條件的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsRemove<aspnet_UsersInRoles>(targetPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_UsersInRoles>(targetPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// 執行查找

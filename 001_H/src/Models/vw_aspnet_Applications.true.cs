@@ -68,31 +68,31 @@ namespace H.Models
         /// </summary>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_Applications>( queryPropertiesNameAndValue);
         }
 
         public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_Applications>( queryPropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_Applications>( propertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_Applications>( targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_Applications>( targetPropertiesNameAndValue);
         }
 

@@ -213,19 +213,19 @@ namespace H.Models
         /// </summary>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_MembershipUsers>( queryPropertiesNameAndValue);
         }
 
         public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_MembershipUsers>( queryPropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_MembershipUsers>( propertiesNameAndValue);
         }
 
@@ -234,13 +234,13 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_MembershipUsers>( targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_MembershipUsers>( targetPropertiesNameAndValue);
         }
 

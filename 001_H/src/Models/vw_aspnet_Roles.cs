@@ -110,7 +110,7 @@ namespace H.Models
 		{
 			// Each static helper builds its own DA and passes this class as the type argument, so
 			// no instance values are involved.
-			return new DA().ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_Roles>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_Roles>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 查詢語句
@@ -118,7 +118,7 @@ namespace H.Models
 		/// <param name="queryPropertiesNameAndValue">查詢的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_Roles>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_Roles>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 插入語句
@@ -126,7 +126,7 @@ namespace H.Models
 		/// <param name="propertiesNameAndValue">插入的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_Roles>(propertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_Roles>(propertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 修改語句
@@ -135,7 +135,7 @@ namespace H.Models
 		/// <param name="changePropertiesNameAndValue">之後努力的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_Roles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_Roles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 刪除語句
@@ -143,7 +143,7 @@ namespace H.Models
 		/// <param name="targetPropertiesNameAndValue">條件的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_Roles>(targetPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_Roles>(targetPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// 執行查找

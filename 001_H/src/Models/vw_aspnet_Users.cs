@@ -46,7 +46,7 @@ namespace H.Models
         /// <returns>数量</returns>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_Users>(queryPropertiesNameAndValue);
         }
         #endregion
@@ -59,7 +59,7 @@ namespace H.Models
         /// <returns>DataTable</returns>
         public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_Users>(queryPropertiesNameAndValue);
         }
         #endregion
@@ -73,7 +73,7 @@ namespace H.Models
         /// <returns>是否成功</returns>
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_Users>(propertiesNameAndValue);
         }
         #endregion
@@ -87,7 +87,7 @@ namespace H.Models
         /// <returns>是否成功</returns>
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_Users>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
         #endregion
@@ -100,7 +100,7 @@ namespace H.Models
         /// <returns>是否成功</returns>
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_Users>(targetPropertiesNameAndValue);
         }
         #endregion

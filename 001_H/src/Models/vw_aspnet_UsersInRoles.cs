@@ -36,7 +36,7 @@ namespace H.Models
         /// <returns>数量</returns>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_UsersInRoles>(queryPropertiesNameAndValue);
         }
         #endregion
@@ -49,7 +49,7 @@ namespace H.Models
         /// <returns>DataTable</returns>
         public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_UsersInRoles>(queryPropertiesNameAndValue);
         }
         #endregion
@@ -63,7 +63,7 @@ namespace H.Models
         /// <returns>是否成功</returns>
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_UsersInRoles>(propertiesNameAndValue);
         }
         #endregion
@@ -77,7 +77,7 @@ namespace H.Models
         /// <returns>是否成功</returns>
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_UsersInRoles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
         #endregion
@@ -90,7 +90,7 @@ namespace H.Models
         /// <returns>是否成功</returns>
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_UsersInRoles>(targetPropertiesNameAndValue);
         }
         #endregion

@@ -51,7 +51,7 @@ namespace H.Models
         /// <returns></returns>
         static public int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_WebPartState_Paths>(queryPropertiesNameAndValue);
             
         }
@@ -63,7 +63,7 @@ namespace H.Models
         /// <returns></returns>
         static public DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_WebPartState_Paths>(queryPropertiesNameAndValue);
             
 
@@ -79,7 +79,7 @@ namespace H.Models
         /// <returns></returns>
         static public bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_WebPartState_Paths>(propertiesNameAndValue);
         }
 
@@ -93,7 +93,7 @@ namespace H.Models
         /// <returns></returns>
         static public bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_WebPartState_Paths>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
@@ -106,7 +106,7 @@ namespace H.Models
         /// <returns></returns>
         static public bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_WebPartState_Paths>(targetPropertiesNameAndValue);
         }
 

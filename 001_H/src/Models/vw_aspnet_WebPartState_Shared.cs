@@ -60,7 +60,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_WebPartState_Shared>(queryPropertiesNameAndValue);
 		}
 
@@ -69,7 +69,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_WebPartState_Shared>(queryPropertiesNameAndValue);
 		}
 
@@ -78,7 +78,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_WebPartState_Shared>(propertiesNameAndValue);
 		}
 
@@ -87,7 +87,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_WebPartState_Shared>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
@@ -96,7 +96,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_WebPartState_Shared>(targetPropertiesNameAndValue);
 		}
 

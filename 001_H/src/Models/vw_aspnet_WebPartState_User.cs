@@ -70,7 +70,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_WebPartState_User>(queryPropertiesNameAndValue);
 		}
 
@@ -79,7 +79,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_WebPartState_User>(queryPropertiesNameAndValue);
 		}
 
@@ -88,7 +88,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_WebPartState_User>(propertiesNameAndValue);
 		}
 
@@ -97,7 +97,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_WebPartState_User>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
@@ -106,7 +106,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_WebPartState_User>(targetPropertiesNameAndValue);
 		}
 
