@@ -16,7 +16,7 @@ namespace H.Models
         private H.Database.SqlDataAccess da;
         public virtual H.Database.SqlDataAccess DA
         {
-            get { return da == null ? new DA() : da; }
+            get { return da == null ? da = new DA() : da; }
             set { da = value; }
         }
 

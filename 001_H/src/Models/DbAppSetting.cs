@@ -19,10 +19,9 @@ namespace H.Models
 		{
 			get
 			{
-					// Nothing is cached: until a value is set, every read of DA returns a new DA
-					// instance.
+					// Until a value is set, the first read creates a DA and keeps it for later reads.
 					if(da==null)
-						return new DA();
+						return da=new DA();
 					else
 						return da;
 			}

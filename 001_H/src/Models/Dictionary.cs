@@ -223,10 +223,10 @@ namespace H.Models
         }
 		
     /// <summary>
-    /// When no instance has been set, each read of this property returns a new DA that is not
-    /// stored, so separate reads do not share one object.
+    /// When no instance has been set, the first read creates a DA and stores it, so later reads
+    /// share that object.
     /// </summary>
-    public virtual SqlDataAccess DA{get{return da==null?new DA():da;}set{this.da=value;}}
+    public virtual SqlDataAccess DA{get{return da==null?da=new DA():da;}set{this.da=value;}}
     /// <summary>
     /// 注释：[数据字典ID]。
     /// </summary>

@@ -90,10 +90,9 @@ namespace H.Models
 		{
 			get
 			{
-				// Unless a value has been assigned, every read returns a separate new instance
-				// that is not kept. Consecutive reads within one method therefore never share an
-				// object.
-				return this.da == null ? new DA() : this.da;
+				// Unless a value has been assigned, the first read creates an instance and keeps
+				// it, so later reads and Dispose share that object.
+				return this.da == null ? this.da = new DA() : this.da;
 			}
 			set
 			{
@@ -557,8 +556,7 @@ namespace H.Models
 		#region Dispose
 		public void Dispose()
 		{
-			// This disposes the assigned instance. When none is assigned, the DA getter supplies a
-			// new one, and only that new one is disposed.
+			// This disposes the assigned instance, or the one the DA getter created and kept.
 			this.DA.Dispose();
 		}
 		#endregion

@@ -183,10 +183,9 @@ namespace H.Models
         /// </summary>
         public virtual Database.SqlDataAccess DA
         {
-            // When nothing has been assigned, every read of this property creates a new instance
-            // that is not kept. A single Insert or Edit therefore reads several separate
-            // instances, and Dispose disposes a fresh one.
-            get { return da == null ? new DA() : da; }
+            // When nothing has been assigned, the first read creates an instance and keeps it, so
+            // Insert, Edit and Dispose use that one instance.
+            get { return da == null ? da = new DA() : da; }
             set { da = value; }
         }
         public virtual int? ID { get; set; }

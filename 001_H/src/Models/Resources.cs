@@ -21,9 +21,9 @@ namespace H.Models
 		// DA属性
 		// </summary>		
 		public virtual SqlDataAccess DA {
-			// Until a DA is assigned, each read of this property yields a new DA. Separate uses of
-			// this.DA in one method therefore do not share an instance.
-			get { return da == null ? new DA() : da; }
+			// Until a DA is assigned, the first read creates one and keeps it, so uses of this.DA
+			// share one instance.
+			get { return da == null ? da = new DA() : da; }
 			set { da = value; }
 		}
 		#endregion

@@ -13,10 +13,9 @@ namespace H.Models
 		#region SqlDataAccess
 		private SqlDataAccess da;
 		public virtual SqlDataAccess DA {
-            // When no DA has been assigned, every read of this property returns a new DA that is
-            // not stored. Two reads in one method therefore never share an instance, and only an
-            // assigned DA carries over between calls.
-            get { return da == null ? new DA() : da; }
+            // When no DA has been assigned, the first read creates one and stores it, so later
+            // reads share that instance.
+            get { return da == null ? da = new DA() : da; }
 			set{ da=value; }
 		}
 		#endregion
@@ -691,8 +690,8 @@ namespace H.Models
         #region Dispose
         public void Dispose()
         {
-            // If no DA was assigned, this disposes a new instance from the getter rather than one
-            // that ran earlier commands.
+            // If no DA was assigned, this disposes the one the getter created and kept for
+            // earlier commands.
             this.DA.Dispose();
         }
         #endregion

@@ -19,7 +19,7 @@ namespace H.Models
 		{
 			get
 			{
-				return da==null? new DA(): da;
+				return da==null? da=new DA(): da;
 			}
 			set
 			{

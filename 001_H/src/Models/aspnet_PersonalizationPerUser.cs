@@ -17,8 +17,9 @@ namespace H.Models
         #region Get&Set
 
         /// <summary>
-        /// Stays null until a caller assigns one. Instance Insert, Edit and Remove then run on the
-        /// assigned object, while the static members and IsExists() always create their own.
+        /// Stays null until a caller assigns one or DA is first read. Instance Insert, Edit and
+        /// Remove then run on that object, while the static members and IsExists() always create
+        /// their own.
         /// </summary>
         private SqlDataAccess da = null;
         /// <summary>
@@ -28,9 +29,8 @@ namespace H.Models
         {
             get
             {
-                // With nothing assigned, each read returns a new instance, so calls within one
-                // method do not share an object.
-                return da == null ? new DA() : da;
+                // With nothing assigned, the first read creates an instance and keeps it.
+                return da == null ? da = new DA() : da;
             }
             set
             {
@@ -561,8 +561,8 @@ namespace H.Models
         /// </summary>
         public void Dispose()
         {
-            // Disposes what the DA property returns. With none assigned, that is a newly created
-            // instance rather than one used before.
+            // Disposes what the DA property returns: the assigned instance, or the one the getter
+            // created and kept.
             this.DA.Dispose();
         }
 

@@ -15,12 +15,12 @@ namespace H.Models
 		
 		private SqlDataAccess _DA;
 		/// <summary>
-		/// When nothing has been assigned, every get returns a new instance and nothing is stored
-		/// in _DA. Two reads of DA in one method therefore need not be the same object.
+		/// When nothing has been assigned, the first get creates an instance and stores it in _DA,
+		/// so every later read, Dispose included, uses that same object.
 		/// </summary>
 		public virtual SqlDataAccess DA
 		{
-			get { return _DA ?? new DA(); }
+			get { return _DA ?? (_DA = new DA()); }
 			set { _DA = value; }
 		}
 		

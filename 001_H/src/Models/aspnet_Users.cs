@@ -17,8 +17,9 @@ namespace H.Models
         #region Get&Set
 
         /// <summary>
-        /// Stays null until a caller assigns one. Instance Insert, Edit and Remove then run on the
-        /// assigned object, while the static members and IsExists() always create their own.
+        /// Stays null until a caller assigns one or DA is first read. Instance Insert, Edit and
+        /// Remove then run on that object, while the static members and IsExists() always create
+        /// their own.
         /// </summary>
         private SqlDataAccess da = null;
         /// <summary>
@@ -28,9 +29,9 @@ namespace H.Models
         {
             get
             {
-                // With nothing assigned, every read of this property yields a new instance, so the
-                // separate DA calls inside one method do not share an object.
-                return da == null ? new DA() : da;
+                // With nothing assigned, the first read creates an instance and keeps it, so the
+                // DA calls of this object share it.
+                return da == null ? da = new DA() : da;
             }
             set
             {
@@ -577,8 +578,8 @@ namespace H.Models
         /// </summary>
         public void Dispose()
         {
-            // Disposes the DA property's value. When none was assigned, that is a fresh instance
-            // from the getter, not one used earlier.
+            // Disposes the DA property's value. When none was assigned, that is the instance the
+            // getter created and kept.
             this.DA.Dispose();
         }
 

@@ -18,9 +18,9 @@ namespace H.Models
 
         public virtual SqlDataAccess DA
         {
-            // When no helper has been set, every read of this property builds a new DA and does
-            // not keep it, so separate reads never share one instance.
-            get { return da ?? new DA(); }
+            // When no helper has been set, the first read builds a DA and keeps it, so later
+            // reads share that instance.
+            get { return da ?? (da = new DA()); }
             set { da = value; }
         }
 

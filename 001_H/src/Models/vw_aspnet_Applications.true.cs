@@ -24,13 +24,13 @@ namespace H.Models
 
 
         /// <summary>
-        /// Returns a new DA on every read until one is assigned.
+        /// Creates a DA on the first read and keeps it, unless one is assigned.
         /// </summary>
         public virtual H.Database.SqlDataAccess DA
         {
             get
             {
-                return da == null ? (new DA()) : da;
+                return da == null ? (da = new DA()) : da;
             }
             set { da = value; }
 
@@ -137,7 +137,7 @@ namespace H.Models
 
         public void Dispose()
         {
-            // Without an assigned DA, this disposes a freshly created one.
+            // Without an assigned DA, this disposes the one the getter created and kept.
             this.DA.Dispose();
         }
     }

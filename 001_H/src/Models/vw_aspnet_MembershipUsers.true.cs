@@ -14,7 +14,8 @@ namespace H.Models
         #region Private Data Member
 
         /// <summary>
-        /// Stays null until DA is assigned. Dispose works on whatever the DA property returns.
+        /// Stays null until DA is assigned or first read. Dispose works on whatever the DA property
+        /// returns.
         /// </summary>
         private H.Database.SqlDataAccess da;
         private Guid _UserId;
@@ -46,14 +47,14 @@ namespace H.Models
 
 
         /// <summary>
-        /// Until an instance is assigned, every read returns a new DA, so each use within one call
-        /// gets a separate instance. Assign one to share it across calls.
+        /// Until an instance is assigned, the first read creates a DA and keeps it, so every use
+        /// shares that instance.
         /// </summary>
         public virtual H.Database.SqlDataAccess DA
         {
             get
             {
-                return da == null ? (new DA()) : da;
+                return da == null ? (da = new DA()) : da;
             }
             set { da = value; }
 
@@ -305,8 +306,8 @@ namespace H.Models
 
 
         /// <summary>
-        /// This disposes the assigned DA. If none was assigned, the DA property creates a fresh one
-        /// and that is what gets disposed.
+        /// This disposes the assigned DA. If none was assigned, it disposes the one the DA property
+        /// created and kept.
         /// </summary>
         public void Dispose()
         {

@@ -13,7 +13,7 @@ namespace H.Models
 	{
 		#region 存取一個數據物件資料
 		/// <summary>
-		/// Backing field for DA; it stays null until a helper is assigned through the setter.
+		/// Backing field for DA; it stays null until a helper is assigned or DA is first read.
 		/// </summary>
 		private SqlDataAccess da;
 		/// <summary>
@@ -23,7 +23,7 @@ namespace H.Models
 		{
 			get
 			{
-				return da == null ? new DA() : da;
+				return da == null ? da = new DA() : da;
 			}
 			set
 			{

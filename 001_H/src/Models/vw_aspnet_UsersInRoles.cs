@@ -18,7 +18,7 @@ namespace H.Models
         /// <summary>数据处理器(若没有使用默认数据处理器)</summary>
         public virtual SqlDataAccess DA
         {
-            get { return da == null ? new DA() : da; }
+            get { return da == null ? da = new DA() : da; }
             set { da = value; }
         }
 

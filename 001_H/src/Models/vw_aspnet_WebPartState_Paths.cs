@@ -12,7 +12,7 @@ namespace H.Models
         private SqlDataAccess da;
         public virtual SqlDataAccess DA
         {
-            get { return da == null ? new DA() : da; }
+            get { return da == null ? da = new DA() : da; }
             set { da = value; }
         }
 

@@ -18,7 +18,7 @@ namespace H.Models
 		/// </summary>
 		public virtual SqlDataAccess DA
 		{
-			get { return da == null ? new DA() : da; }
+			get { return da == null ? da = new DA() : da; }
 			set { da = value; }
 		}
 
