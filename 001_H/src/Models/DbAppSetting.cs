@@ -19,10 +19,9 @@ namespace H.Models
 		{
 			get
 			{
-					// Nothing is cached: until a value is set, every read of DA returns a new DA
-					// instance.
+					// Until a value is set, the first read creates a DA and keeps it for later reads.
 					if(da==null)
-						return new DA();
+						return da=new DA();
 					else
 						return da;
 			}
@@ -161,7 +160,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsCount<DbAppSetting>(TempDA,queryPropertiesNameAndValue);
 		}
 		
@@ -170,7 +169,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<DbAppSetting>(TempDA,queryPropertiesNameAndValue);
 		}
 		
@@ -179,7 +178,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsInsert<DbAppSetting>(TempDA,propertiesNameAndValue);
 		}
 		
@@ -188,7 +187,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsUpdate<DbAppSetting>(TempDA, targetPropertiesNameAndValue,changePropertiesNameAndValue);
 		}
 			
@@ -198,7 +197,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA TempDA = new DA();
+			using (DA TempDA = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsRemove<DbAppSetting>(TempDA,targetPropertiesNameAndValue);
 		}
 		#endregion
@@ -316,7 +315,7 @@ namespace H.Models
 			DataTable ds=new DataTable();
 			using(H.Database.SqlDataAccess da=new DA())
 			{	
-				ds=DA.ExecuteDataSet(sql,new SqlParameter[]{
+				ds=da.ExecuteDataSet(sql,new SqlParameter[]{
 				 da.CreateDbParameter("ID",ID)}).Tables[0];
 			} 
 			// false when no row has this ID.

@@ -224,10 +224,10 @@ namespace H.Models
         }
 		
     /// <summary>
-    /// When no instance has been set, each read of this property returns a new DA that is not
-    /// stored, so separate reads do not share one object.
+    /// When no instance has been set, the first read creates a DA and stores it, so later reads
+    /// share that object.
     /// </summary>
-    public virtual SqlDataAccess DA{get{return da==null?new DA():da;}set{this.da=value;}}
+    public virtual SqlDataAccess DA{get{return da==null?da=new DA():da;}set{this.da=value;}}
     /// <summary>
     /// 注释：[数据字典ID]。
     /// </summary>
@@ -393,7 +393,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsCount<Dictionary>(da,queryPropertiesNameAndValue);
 		}
 		/// <summary>
@@ -404,7 +404,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<Dictionary>(da,queryPropertiesNameAndValue);
 		}
 		/// <summary>
@@ -415,7 +415,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsInsert<Dictionary>(da,propertiesNameAndValue);
 		}
 		/// <summary>
@@ -429,7 +429,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsUpdate<Dictionary>(da,targetPropertiesNameAndValue,changePropertiesNameAndValue);
 		}
 		/// <summary>
@@ -439,7 +439,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsRemove<Dictionary>(da,targetPropertiesNameAndValue);
 		}
         /// <summary>
@@ -563,7 +563,7 @@ namespace H.Models
 				DataTable dt = new DataTable();
         using (SqlDataAccess da = new DA())
         {
-            dt = DA.ExecuteDataSet(commandText, da.CreateDbParameter("ID", ID)).Tables[0];
+            dt = da.ExecuteDataSet(commandText, da.CreateDbParameter("ID", ID)).Tables[0];
         }
             if (dt.Rows.Count > 0)
             {

@@ -90,10 +90,9 @@ namespace H.Models
 		{
 			get
 			{
-				// Unless a value has been assigned, every read returns a separate new instance
-				// that is not kept. Consecutive reads within one method therefore never share an
-				// object.
-				return this.da == null ? new DA() : this.da;
+				// Unless a value has been assigned, the first read creates an instance and keeps
+				// it, so later reads and Dispose share that object.
+				return this.da == null ? this.da = new DA() : this.da;
 			}
 			set
 			{
@@ -347,27 +346,27 @@ namespace H.Models
 		}
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsCount<global::H.Models.Msg>(da, queryPropertiesNameAndValue);
 		}
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<global::H.Models.Msg>(da, queryPropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsInsert<global::H.Models.Msg>(da, propertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsUpdate<global::H.Models.Msg>(da, targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA da = new DA();
+			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsRemove<global::H.Models.Msg>(da, targetPropertiesNameAndValue);
 		}
 		/// <summary>
@@ -469,7 +468,7 @@ namespace H.Models
 			DataTable dt = new DataTable();
 			using (H.Database.SqlDataAccess da = new DA())
 			{
-				dt = this.DA.ExecuteDataSet(cmdText, 
+				dt = da.ExecuteDataSet(cmdText, 
 					da.CreateDbParameter("ID",ID)).Tables[0];
 			}
 			// Row values are copied into this instance only when a row exists; otherwise its
@@ -557,8 +556,7 @@ namespace H.Models
 		#region Dispose
 		public void Dispose()
 		{
-			// This disposes the assigned instance. When none is assigned, the DA getter supplies a
-			// new one, and only that new one is disposed.
+			// This disposes the assigned instance, or the one the DA getter created and kept.
 			this.DA.Dispose();
 		}
 		#endregion

@@ -183,10 +183,9 @@ namespace H.Models
         /// </summary>
         public virtual Database.SqlDataAccess DA
         {
-            // When nothing has been assigned, every read of this property creates a new instance
-            // that is not kept. A single Insert or Edit therefore reads several separate
-            // instances, and Dispose disposes a fresh one.
-            get { return da == null ? new DA() : da; }
+            // When nothing has been assigned, the first read creates an instance and keeps it, so
+            // Insert, Edit and Dispose use that one instance.
+            get { return da == null ? da = new DA() : da; }
             set { da = value; }
         }
         public virtual int? ID { get; set; }
@@ -355,27 +354,27 @@ namespace H.Models
         /// <returns></returns>
         public static int ThenPropertiesNameAndValueIsCount(System.Object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<MvcSetting>(queryPropertiesNameAndValue);
         }
         public static System.Data.DataTable ThenPropertiesNameAndValueIsQeury(System.Object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<MvcSetting>(queryPropertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsInsert(System.Object propertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<MvcSetting>(propertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsUpdate(System.Object targetPropertiesNameAndValue, System.Object changePropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<MvcSetting>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsRemove(System.Object targetPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<MvcSetting>(targetPropertiesNameAndValue);
         }
         #endregion
@@ -489,7 +488,7 @@ namespace H.Models
             string sql = @"select * from [MvcSetting] where 1=1  and ID=@ID ;";
             DataTable dt = new DataTable();
             using (Database.SqlDataAccess db = new DA())
-            { dt = this.DA.ExecuteDataSet(sql, db.CreateDbParameter("ID", ID)).Tables[0]; }
+            { dt = db.ExecuteDataSet(sql, db.CreateDbParameter("ID", ID)).Tables[0]; }
             if (dt.Rows.Count > 0)
             {
                 this.CopyToMyself(dt);

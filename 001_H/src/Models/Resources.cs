@@ -21,9 +21,9 @@ namespace H.Models
 		// DA属性
 		// </summary>		
 		public virtual SqlDataAccess DA {
-			// Until a DA is assigned, each read of this property yields a new DA. Separate uses of
-			// this.DA in one method therefore do not share an instance.
-			get { return da == null ? new DA() : da; }
+			// Until a DA is assigned, the first read creates one and keeps it, so uses of this.DA
+			// share one instance.
+			get { return da == null ? da = new DA() : da; }
 			set { da = value; }
 		}
 		#endregion
@@ -158,7 +158,7 @@ namespace H.Models
 		///</summary>
 		///<returns> </returns>
 		public static Int32 ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue){
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsCount<Resources>(queryPropertiesNameAndValue);
 		}
 		///<summary>
@@ -166,7 +166,7 @@ namespace H.Models
 		///</summary>
 		///<returns> </returns>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue){
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsQeury<Resources>(queryPropertiesNameAndValue);
 		}
 		///<summary>
@@ -174,7 +174,7 @@ namespace H.Models
 		///</summary>
 		///<returns>是否添加成功</returns>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue){
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsInsert<Resources>(propertiesNameAndValue);
 		}
 
@@ -183,7 +183,7 @@ namespace H.Models
 		///</summary>
 		///<returns>是否修改成功</returns>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue){
-			DA da = new DA();
+			using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsUpdate<Resources>(targetPropertiesNameAndValue,changePropertiesNameAndValue);
 		}
 
@@ -192,7 +192,7 @@ namespace H.Models
 		///</summary>
 		///<returns>是否删除成功</returns>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue){
-			 DA da = new DA();
+			 using (DA da = new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsRemove<Resources>(targetPropertiesNameAndValue);
 		}
 
@@ -316,7 +316,7 @@ sda.CreateDbParameter("ID", ID));
 			string strSql = @"select * from [Resources] where 1=1  and ID=@ID ;";
 			DataTable dt = new DataTable();
 			using(SqlDataAccess sda = new DA()){
-				dt = this.DA.ExecuteDataSet(strSql, 
+				dt = sda.ExecuteDataSet(strSql, 
 					sda.CreateDbParameter("ID", ID)
 					).Tables[0];
 			}

@@ -13,10 +13,9 @@ namespace H.Models
 		#region SqlDataAccess
 		private SqlDataAccess da;
 		public virtual SqlDataAccess DA {
-            // When no DA has been assigned, every read of this property returns a new DA that is
-            // not stored. Two reads in one method therefore never share an instance, and only an
-            // assigned DA carries over between calls.
-            get { return da == null ? new DA() : da; }
+            // When no DA has been assigned, the first read creates one and stores it, so later
+            // reads share that instance.
+            get { return da == null ? da = new DA() : da; }
 			set{ da=value; }
 		}
 		#endregion
@@ -393,30 +392,30 @@ namespace H.Models
 
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{	
-			// Each of these helpers builds its own DA. The instance DA property is not used, and
-			// the new DA is not disposed here.
-			var _da=new DA(); 
+			// Each of these helpers builds its own DA and disposes it. The instance DA property is
+			// not used.
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Membership>(queryPropertiesNameAndValue);
 		}
 
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{ 
-			var _da=new DA();
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Membership>(queryPropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			var _da=new DA();
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Membership>(propertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{	
-			var _da=new DA();
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Membership>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			var _da=new DA();
+			using (var _da=new DA())
             return _da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Membership>(targetPropertiesNameAndValue);
 		}  
 
@@ -575,9 +574,8 @@ namespace H.Models
             var dt = new DataTable();
             using (var da = new DA())
             { 
-                // The query runs through the DA property, while the parameter is created by the
-                // local da. Only the local da is disposed at the end of the using block.
-                dt = this.DA.ExecuteDataSet(commandText,
+                // The query runs on the local da, which is disposed at the end of the using block.
+                dt = da.ExecuteDataSet(commandText,
 								da.CreateDbParameter("UserId",UserId)
             ).Tables[0];
             }
@@ -692,8 +690,8 @@ namespace H.Models
         #region Dispose
         public void Dispose()
         {
-            // If no DA was assigned, this disposes a new instance from the getter rather than one
-            // that ran earlier commands.
+            // If no DA was assigned, this disposes the one the getter created and kept for
+            // earlier commands.
             this.DA.Dispose();
         }
         #endregion

@@ -31,7 +31,7 @@ namespace H.Models
         private SqlDataAccess da;
         public virtual SqlDataAccess DA
         {
-            get { return da == null ? new DA() : da; }
+            get { return da == null ? da = new DA() : da; }
             set { da = value; }
         }
 
@@ -167,7 +167,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsCount<aspnet_Paths>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Paths>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -177,7 +177,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Paths>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Paths>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -187,7 +187,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Paths>(propertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Paths>(propertiesNameAndValue);
 		}
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace H.Models
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Paths>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Paths>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace H.Models
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Paths>(targetPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Paths>(targetPropertiesNameAndValue);
 		}
 		
 		/// <summary>
@@ -275,7 +275,7 @@ namespace H.Models
                                                 this.DA.CreateDbParameter("ApplicationId", ApplicationId),
                                                 this.DA.CreateDbParameter("Path", Path),
                                                 this.DA.CreateDbParameter("LoweredPath", LoweredPath));
-            return (reval == -1 ? 0 : 1) == 1;
+            return reval > 0;
         }
 
 		#endregion
@@ -321,7 +321,7 @@ namespace H.Models
             var dr = new DataTable();
             using (var da = new DA())
             {
-                dr = this.DA.ExecuteDataSet(spText, da.CreateDbParameter("PathId", PathId)).Tables[0];
+                dr = da.ExecuteDataSet(spText, da.CreateDbParameter("PathId", PathId)).Tables[0];
             }
             if (dr.Rows.Count > 0)
             {

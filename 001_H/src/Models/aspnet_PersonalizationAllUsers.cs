@@ -19,7 +19,7 @@ namespace H.Models
 		{
 			get
 			{
-				return da==null? new DA(): da;
+				return da==null? da=new DA(): da;
 			}
 			set
 			{
@@ -120,31 +120,31 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_PersonalizationAllUsers>( queryPropertiesNameAndValue);
 		}
 
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_PersonalizationAllUsers>( queryPropertiesNameAndValue);
 		}
 
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_PersonalizationAllUsers>( propertiesNameAndValue);
 		}
 
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_PersonalizationAllUsers>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			DA da=new DA();
+			using (DA da=new DA())
 			return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_PersonalizationAllUsers>(targetPropertiesNameAndValue);
 		}
 
@@ -188,12 +188,12 @@ namespace H.Models
 		/// </summary>
 		public virtual bool Insert()
 		{
-			// PathId is not part of the insert, and the key of the new row is not read back into
-			// this object.
-			string safeSqlLiteral =@"insert into [aspnet_PersonalizationAllUsers] ([PageSettings],[LastUpdatedDate])
-					values (@PageSettings,@LastUpdatedDate);";
+			// The row is stored under this object's PathId.
+			string safeSqlLiteral =@"insert into [aspnet_PersonalizationAllUsers] ([PathId],[PageSettings],[LastUpdatedDate])
+					values (@PathId,@PageSettings,@LastUpdatedDate);";
 			int t = DA.ExecuteNonQuery(safeSqlLiteral,
-				DA.CreateDbParameter("PageSettings",PageSettings)
+				DA.CreateDbParameter("PathId",PathId)
+				,DA.CreateDbParameter("PageSettings",PageSettings)
 				,DA.CreateDbParameter("LastUpdatedDate",LastUpdatedDate)
 			);
 			// Only -1 is treated as failure. A statement that touches no row still returns true.
@@ -264,7 +264,7 @@ namespace H.Models
 		    DataTable dt = new DataTable();
 			using (DA da = new DA())
 			{
-				dt = DA.ExecuteDataSet(safeSqlLiteral, 
+				dt = da.ExecuteDataSet(safeSqlLiteral, 
 					 da.CreateDbParameter("PathId",PathId)
 				).Tables[0];
 			}

@@ -17,8 +17,9 @@ namespace H.Models
         #region Get&Set
 
         /// <summary>
-        /// Stays null until a caller assigns one. Instance Insert, Edit and Remove then run on the
-        /// assigned object, while the static members and IsExists() always create their own.
+        /// Stays null until a caller assigns one or DA is first read. Instance Insert, Edit and
+        /// Remove then run on that object, while the static members and IsExists() always create
+        /// their own.
         /// </summary>
         private SqlDataAccess da = null;
         /// <summary>
@@ -28,9 +29,8 @@ namespace H.Models
         {
             get
             {
-                // With nothing assigned, each read returns a new instance, so calls within one
-                // method do not share an object.
-                return da == null ? new DA() : da;
+                // With nothing assigned, the first read creates an instance and keeps it.
+                return da == null ? da = new DA() : da;
             }
             set
             {
@@ -229,7 +229,7 @@ namespace H.Models
         /// </summary>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_PersonalizationPerUser>(queryPropertiesNameAndValue);
         }
 
@@ -238,7 +238,7 @@ namespace H.Models
         /// </summary>
         public static System.Data.DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_PersonalizationPerUser>(queryPropertiesNameAndValue);
         }
 
@@ -247,7 +247,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_PersonalizationPerUser>(propertiesNameAndValue);
         }
 
@@ -256,7 +256,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_PersonalizationPerUser>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
@@ -265,7 +265,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_PersonalizationPerUser>(targetPropertiesNameAndValue);
         }
 
@@ -419,7 +419,7 @@ namespace H.Models
             DataTable dt = new DataTable();
             using (DA da = new DA())
             {
-                dt = DA.ExecuteDataSet(sql,
+                dt = da.ExecuteDataSet(sql,
                 da.CreateDbParameter("Id", Id)).Tables[0];
             }
 
@@ -561,8 +561,8 @@ namespace H.Models
         /// </summary>
         public void Dispose()
         {
-            // Disposes what the DA property returns. With none assigned, that is a newly created
-            // instance rather than one used before.
+            // Disposes what the DA property returns: the assigned instance, or the one the getter
+            // created and kept.
             this.DA.Dispose();
         }
 

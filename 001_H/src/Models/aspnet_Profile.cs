@@ -31,7 +31,7 @@ namespace H.Models
         private SqlDataAccess da;
         public virtual SqlDataAccess DA
         {
-            get { return da == null ? new DA() : da; }
+            get { return da == null ? da = new DA() : da; }
             set { da = value; }
         }
 
@@ -179,7 +179,7 @@ namespace H.Models
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsCount<aspnet_Profile>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Profile>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -189,7 +189,7 @@ namespace H.Models
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Profile>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Profile>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>
@@ -199,7 +199,7 @@ namespace H.Models
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Profile>(propertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Profile>(propertiesNameAndValue);
 		}
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace H.Models
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Profile>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Profile>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace H.Models
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Profile>(targetPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Profile>(targetPropertiesNameAndValue);
 		}
 		
 		/// <summary>
@@ -259,9 +259,10 @@ namespace H.Models
         /// </summary>
         public virtual bool Insert()
         {
-            string spText = @"insert into [aspnet_Profile] ([PropertyNames],[PropertyValuesString],[PropertyValuesBinary],[LastUpdatedDate])
-					values (@PropertyNames,@PropertyValuesString,@PropertyValuesBinary,@LastUpdatedDate);";
+            string spText = @"insert into [aspnet_Profile] ([UserId],[PropertyNames],[PropertyValuesString],[PropertyValuesBinary],[LastUpdatedDate])
+					values (@UserId,@PropertyNames,@PropertyValuesString,@PropertyValuesBinary,@LastUpdatedDate);";
             int reval = this.DA.ExecuteNonQuery(spText, 
+                                                this.DA.CreateDbParameter("UserId", UserId),
 												this.DA.CreateDbParameter("PropertyNames", PropertyNames),
                                                 this.DA.CreateDbParameter("PropertyValuesString", PropertyValuesString),
                                                 this.DA.CreateDbParameter("PropertyValuesBinary", PropertyValuesBinary),
@@ -290,7 +291,7 @@ namespace H.Models
                                                 this.DA.CreateDbParameter("PropertyValuesString", PropertyValuesString),
                                                 this.DA.CreateDbParameter("PropertyValuesBinary", PropertyValuesBinary),
                                                 this.DA.CreateDbParameter("LastUpdatedDate", LastUpdatedDate));
-            return (reval == -1 ? 0 : 1) == 1;
+            return reval > 0;
         }
 
 		#endregion
@@ -336,7 +337,7 @@ namespace H.Models
             var dr = new DataTable();
             using (var da = new DA())
             {
-                dr = this.DA.ExecuteDataSet(spText, da.CreateDbParameter("UserId", UserId)).Tables[0];
+                dr = da.ExecuteDataSet(spText, da.CreateDbParameter("UserId", UserId)).Tables[0];
             }
             if (dr.Rows.Count > 0)
             {

@@ -15,12 +15,12 @@ namespace H.Models
 		
 		private SqlDataAccess _DA;
 		/// <summary>
-		/// When nothing has been assigned, every get returns a new instance and nothing is stored
-		/// in _DA. Two reads of DA in one method therefore need not be the same object.
+		/// When nothing has been assigned, the first get creates an instance and stores it in _DA,
+		/// so every later read, Dispose included, uses that same object.
 		/// </summary>
 		public virtual SqlDataAccess DA
 		{
-			get { return _DA ?? new DA(); }
+			get { return _DA ?? (_DA = new DA()); }
 			set { _DA = value; }
 		}
 		
@@ -154,33 +154,33 @@ namespace H.Models
 		
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Roles>(queryPropertiesNameAndValue);
 		}
 		
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Roles>(queryPropertiesNameAndValue);
 		}
 		
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Roles>(propertiesNameAndValue);
 		}
 		
 		
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Roles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		
         
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 	    {
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Roles>(targetPropertiesNameAndValue);
 	    }
             
@@ -275,7 +275,7 @@ namespace H.Models
 	        DataTable dt = new DataTable();
 	        using (SqlDataAccess da = new DA())
 	        {
-	            dt = this.DA.ExecuteDataSet(sqlStr,new SqlParameter[]{da.CreateDbParameter("RoleId", RoleId)}).Tables[0];
+	            dt = da.ExecuteDataSet(sqlStr,new SqlParameter[]{da.CreateDbParameter("RoleId", RoleId)}).Tables[0];
 	        }
 			if (dt.Rows.Count > 0)
 			{

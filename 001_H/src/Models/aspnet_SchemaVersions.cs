@@ -16,12 +16,12 @@ namespace H.Models
 		
 		private SqlDataAccess _DA;
 		/// <summary>
-		/// When nothing has been assigned, every get returns a new instance and nothing is stored
-		/// in _DA. Two reads of DA in one method therefore need not be the same object.
+		/// When nothing has been assigned, the first get creates an instance and stores it in _DA,
+		/// so every later read, Dispose included, uses that same object.
 		/// </summary>
 		public virtual SqlDataAccess DA
 		{
-			get { return _DA ?? new DA(); }
+			get { return _DA ?? (_DA = new DA()); }
 			set { _DA = value; }
 		}
 		
@@ -74,33 +74,33 @@ namespace H.Models
 		
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsCount<aspnet_SchemaVersions>(queryPropertiesNameAndValue);
 		}
 		
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_SchemaVersions>(queryPropertiesNameAndValue);
 		}
 		
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_SchemaVersions>(propertiesNameAndValue);
 		}
 		
 		
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue,object changePropertiesNameAndValue)
 		{
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_SchemaVersions>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		
         
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 	    {
-			DA lda = new DA();
+			using (DA lda = new DA())
 			return lda.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_SchemaVersions>(targetPropertiesNameAndValue);
 	    }
             
@@ -127,14 +127,16 @@ namespace H.Models
         }        
         
         /// <summary>
-        /// Only IsCurrentVersion is sent; neither key column appears in the insert. The result is
+        /// Both key columns and IsCurrentVersion are sent. The result is
         /// false only when the reported count is -1, so zero affected rows still gives true.
         /// </summary>
         public virtual bool Insert()
         {
-            string sqlStr = @"insert into [aspnet_SchemaVersions] ([IsCurrentVersion])
-					values (@IsCurrentVersion);";
+            string sqlStr = @"insert into [aspnet_SchemaVersions] ([CompatibleSchemaVersion],[Feature],[IsCurrentVersion])
+					values (@CompatibleSchemaVersion,@Feature,@IsCurrentVersion);";
             int resultInt = this.DA.ExecuteNonQuery(sqlStr,new SqlParameter[]{
+                                            this.DA.CreateDbParameter("CompatibleSchemaVersion", CompatibleSchemaVersion), 
+			                                this.DA.CreateDbParameter("Feature", Feature), 
 			                                this.DA.CreateDbParameter("IsCurrentVersion", IsCurrentVersion)});
             return (resultInt == -1 ? false : true);
         }
@@ -192,7 +194,7 @@ namespace H.Models
 	        DataTable dt = new DataTable();
 	        using (SqlDataAccess da = new DA())
 	        {
-	            dt = this.DA.ExecuteDataSet(sqlStr,new SqlParameter[]{
+	            dt = da.ExecuteDataSet(sqlStr,new SqlParameter[]{
                                     da.CreateDbParameter("CompatibleSchemaVersion", CompatibleSchemaVersion), 
 			                        da.CreateDbParameter("Feature", Feature)}).Tables[0];
 	        }
@@ -291,7 +293,7 @@ namespace H.Models
             string sqlStr = string.Format(@"with temptbl as 
 					(
 						--partition by
-						select ROW_NUMBER() OVER (ORDER BY  [CompatibleSchemaVersion] {0}  [Feature] {0} )AS Row, * from aspnet_SchemaVersions
+						select ROW_NUMBER() OVER (ORDER BY  [CompatibleSchemaVersion] {0},  [Feature] {0} )AS Row, * from aspnet_SchemaVersions
 					)
 					SELECT * FROM temptbl where Row between @startIndex and @recodeSize + @startIndex - 1;", Enum.GetName(typeof(H.Database.SortOrder), sort));
 	       using (SqlDataAccess da = new DA())

@@ -17,8 +17,9 @@ namespace H.Models
         #region Get&Set
 
         /// <summary>
-        /// Stays null until a caller assigns one. Instance Insert, Edit and Remove then run on the
-        /// assigned object, while the static members and IsExists() always create their own.
+        /// Stays null until a caller assigns one or DA is first read. Instance Insert, Edit and
+        /// Remove then run on that object, while the static members and IsExists() always create
+        /// their own.
         /// </summary>
         private SqlDataAccess da = null;
         /// <summary>
@@ -28,9 +29,9 @@ namespace H.Models
         {
             get
             {
-                // With nothing assigned, every read of this property yields a new instance, so the
-                // separate DA calls inside one method do not share an object.
-                return da == null ? new DA() : da;
+                // With nothing assigned, the first read creates an instance and keeps it, so the
+                // DA calls of this object share it.
+                return da == null ? da = new DA() : da;
             }
             set
             {
@@ -234,7 +235,7 @@ namespace H.Models
         /// </summary>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Users>(queryPropertiesNameAndValue);
         }
 
@@ -243,7 +244,7 @@ namespace H.Models
         /// </summary>
         public static System.Data.DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Users>(queryPropertiesNameAndValue);
         }
 
@@ -252,7 +253,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_Users>(propertiesNameAndValue);
         }
 
@@ -261,7 +262,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Users>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
@@ -270,7 +271,7 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_Users>(targetPropertiesNameAndValue);
         }
 
@@ -433,7 +434,7 @@ namespace H.Models
             DataTable dt = new DataTable();
             using (DA da = new DA())
             {
-                dt = DA.ExecuteDataSet(sql,
+                dt = da.ExecuteDataSet(sql,
                 da.CreateDbParameter("UserId", UserId)).Tables[0];
             }
 
@@ -577,8 +578,8 @@ namespace H.Models
         /// </summary>
         public void Dispose()
         {
-            // Disposes the DA property's value. When none was assigned, that is a fresh instance
-            // from the getter, not one used earlier.
+            // Disposes the DA property's value. When none was assigned, that is the instance the
+            // getter created and kept.
             this.DA.Dispose();
         }
 

@@ -21,7 +21,7 @@ namespace H.Models
 		{
 			get
 			{
-				return da == null ? new DA() : da;
+				return da == null ? da = new DA() : da;
 			}
 			set
 			{
@@ -143,7 +143,7 @@ namespace H.Models
 		{
 			// These static helpers each build their own DA and pass this class as the type
 			// argument; they read no instance values.
-			return new DA().ThenPropertiesNameAndValueExecuteIsCount<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 查詢語句
@@ -151,7 +151,7 @@ namespace H.Models
 		/// <param name="queryPropertiesNameAndValue">查詢的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsQeury<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 插入語句
@@ -159,7 +159,7 @@ namespace H.Models
 		/// <param name="propertiesNameAndValue">插入的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsInsert<aspnet_UsersInRoles>(propertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_UsersInRoles>(propertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 修改語句
@@ -168,7 +168,7 @@ namespace H.Models
 		/// <param name="changePropertiesNameAndValue">之後努力的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_UsersInRoles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_UsersInRoles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 刪除語句
@@ -176,7 +176,7 @@ namespace H.Models
 		/// <param name="targetPropertiesNameAndValue">條件的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
-			return new DA().ThenPropertiesNameAndValueExecuteIsRemove<aspnet_UsersInRoles>(targetPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_UsersInRoles>(targetPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// 執行查找
@@ -206,16 +206,16 @@ namespace H.Models
 		/// </summary>
 		public virtual bool Insert()
 		{
-			var strCmd = @"insert into [aspnet_UsersInRoles] ()
-					values ();";
+			var strCmd = @"insert into [aspnet_UsersInRoles] ([RoleId],[UserId])
+					values (@RoleId,@UserId);";
 
-			return (DA.ExecuteNonQuery(strCmd) == -1) ? false : true;		}
+			return (DA.ExecuteNonQuery(strCmd, DA.CreateDbParameter("RoleId",RoleId),DA.CreateDbParameter("UserId",UserId)) == -1) ? false : true;		}
 		/// <summary>
 		/// 執行更新
 		/// </summary>
 		public virtual bool Edit()
 		{
-			var strCmd = @"update [aspnet_UsersInRoles] set
+			var strCmd = @"update [aspnet_UsersInRoles] set [RoleId]=@RoleId, [UserId]=@UserId
 						where 1=1  and [RoleId]=@RoleId  and [UserId]=@UserId ;";
 
 			return (DA.ExecuteNonQuery(strCmd, DA.CreateDbParameter("RoleId",RoleId),DA.CreateDbParameter("UserId",UserId)) == -1) ? false : true;		}
@@ -253,7 +253,7 @@ namespace H.Models
 			DataTable dataTable = new DataTable();
 			using (DA da = new DA())
 			{
-				dataTable = DA.ExecuteDataSet(strCmd, da.CreateDbParameter("RoleId",RoleId),da.CreateDbParameter("UserId",UserId)).Tables[0]; 
+				dataTable = da.ExecuteDataSet(strCmd, da.CreateDbParameter("RoleId",RoleId),da.CreateDbParameter("UserId",UserId)).Tables[0]; 
 			}
 			// With no matching row the method returns false and this object's properties stay
 			// unchanged.
@@ -327,7 +327,7 @@ namespace H.Models
 			var strCmd = string.Format(@"with temptbl as 
 					(
 						--partition by
-						select ROW_NUMBER() OVER (ORDER BY  [RoleId] {0}  [UserId] {0} )AS Row, * from aspnet_UsersInRoles
+						select ROW_NUMBER() OVER (ORDER BY  [RoleId] {0},  [UserId] {0} )AS Row, * from aspnet_UsersInRoles
 					)
 					SELECT * FROM temptbl where Row between @startIndex and @recodeSize + @startIndex - 1;", Enum.GetName(typeof(H.Database.SortOrder), sort));
 			using (DA da = new DA())

@@ -18,9 +18,9 @@ namespace H.Models
 
         public virtual SqlDataAccess DA
         {
-            // When no helper has been set, every read of this property builds a new DA and does
-            // not keep it, so separate reads never share one instance.
-            get { return da ?? new DA(); }
+            // When no helper has been set, the first read builds a DA and keeps it, so later
+            // reads share that instance.
+            get { return da ?? (da = new DA()); }
             set { da = value; }
         }
 
@@ -274,17 +274,17 @@ namespace H.Models
         /// </summary>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue) 
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_WebEvent_Events>(queryPropertiesNameAndValue);
         }
         public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_WebEvent_Events>(queryPropertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<aspnet_WebEvent_Events>(propertiesNameAndValue);
         }
         /// <summary>
@@ -292,12 +292,12 @@ namespace H.Models
         /// </summary>
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_WebEvent_Events>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            DA da = new DA();
+            using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<aspnet_WebEvent_Events>(targetPropertiesNameAndValue);
         }
         public static decimal AllRowsCount()
@@ -409,7 +409,7 @@ namespace H.Models
             DataTable dt = new DataTable();
             using (SqlDataAccess da = new DA())
             {
-                dt = DA.ExecuteDataSet(sql, da.CreateDbParameter("EventId", EventId)).Tables[0];
+                dt = da.ExecuteDataSet(sql, da.CreateDbParameter("EventId", EventId)).Tables[0];
             }
             if (dt.Rows.Count > 0)
             {

@@ -24,13 +24,13 @@ namespace H.Models
 
 
         /// <summary>
-        /// Returns a new DA on every read until one is assigned.
+        /// Creates a DA on the first read and keeps it, unless one is assigned.
         /// </summary>
         public virtual H.Database.SqlDataAccess DA
         {
             get
             {
-                return da == null ? (new DA()) : da;
+                return da == null ? (da = new DA()) : da;
             }
             set { da = value; }
 
@@ -68,31 +68,31 @@ namespace H.Models
         /// </summary>
         public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_Applications>( queryPropertiesNameAndValue);
         }
 
         public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_Applications>( queryPropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_Applications>( propertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_Applications>( targetPropertiesNameAndValue, changePropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
         {
-            var da = new DA();
+            using (var da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_Applications>( targetPropertiesNameAndValue);
         }
 
@@ -137,7 +137,7 @@ namespace H.Models
 
         public void Dispose()
         {
-            // Without an assigned DA, this disposes a freshly created one.
+            // Without an assigned DA, this disposes the one the getter created and kept.
             this.DA.Dispose();
         }
     }
