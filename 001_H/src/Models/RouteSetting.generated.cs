@@ -423,7 +423,7 @@ namespace H.Models {
     			var sql = "select * from [RouteSetting] where 1=1  and ID=@ID ;";
     			var dt = new DataTable();
     			using(var da=new DA())
-    				dt = DA.ExecuteDataSet(sql,da.CreateDbParameter("ID",this.ID)).Tables[0];
+    				dt = da.ExecuteDataSet(sql,da.CreateDbParameter("ID",this.ID)).Tables[0];
 
     			// No matching row leaves the instance untouched and returns false.
     			if (dt.Rows.Count > 0)
