@@ -275,7 +275,7 @@ namespace MvcFckEditor.Components
                             {
                                 iCounter++;
 
-                                sFileName = System.IO.Path.GetFileNameWithoutExtension(oFile.FileName) + "(" + iCounter + ")." + sExtension;
+                                sFileName = Util.SanitizeFileName(System.IO.Path.GetFileNameWithoutExtension(oFile.FileName)) + "(" + iCounter + ")." + sExtension;
 
                                 iErrorNumber = 201;
                             }
