@@ -58,8 +58,14 @@ namespace MvcFckEditor.Controllers
             }
 
             var c = new Config();
-            var dirs = System.IO.Directory.GetDirectories(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
-            var files = System.IO.Directory.GetFiles(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
+            string sBaseDir = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath)).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            string sFolder = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
+            if (!(sFolder.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar).StartsWith(sBaseDir, StringComparison.Ordinal))
+            {
+                return HttpNotFound();
+            }
+            var dirs = System.IO.Directory.GetDirectories(sFolder);
+            var files = System.IO.Directory.GetFiles(sFolder);
 
             var modelList = new List<FckItemInfo>();
 
