@@ -151,7 +151,12 @@ namespace MvcFckEditor.Controllers
             {
                 cFolder += Util.SanitizeFolderName(newFolder);
                 var c = new Config();
-                Util.CreateDirectory(HttpContext.Server.MapPath(c.UserFilesPath + cFolder));
+                string sFolder = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath + cFolder));
+                if (!sFolder.StartsWith(System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath)).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                {
+                    return HttpNotFound();
+                }
+                Util.CreateDirectory(sFolder);
             }
 
             return RedirectToAction("Browser", new { currentFolder = cFolder, type = ctype });
