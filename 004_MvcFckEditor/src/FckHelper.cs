@@ -46,7 +46,7 @@ public static class HtmlHelperExtensions
 
     private static string ConvertToJS(string value)
     {
-        return value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\n", "\\n").Replace("\r", "\\r");
+        return HttpUtility.JavaScriptStringEncode(value);
     }
 
     public static string FckEditor(this HtmlHelper html, string name)
