@@ -86,6 +86,18 @@ public class CMSManagerTests
         Assert.Equal("hello", File.ReadAllText(Path.Combine(SiteFixture.Root, "001_H/src/CoWebSite" + url)));
         Assert.Contains(name, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);
 
+        // 同名文件另起的新名同样经过清理
+        var named = SiteFixture.Unique("n") + " 10:30.txt";
+        client.Upload("/FckEditor/Upload?Type=File", "NewFile", named, Encoding.ASCII.GetBytes("1"));
+        body = client.Upload("/FckEditor/Upload?Type=File", "NewFile", named, Encoding.ASCII.GetBytes("2")).Body;
+        Assert.EndsWith("/" + named.Replace(":", "_").Replace(".txt", "(1).txt"), Find(body, "OnUploadCompleted\\(201,'(/UserFiles/[^']+)'"));
+
+        // 浏览和新建目录都不出用户文件目录
+        Assert.Equal(HttpStatusCode.NotFound, client.Get("/FckEditor/Browser?type=File&currentFolder=/../").Status);
+        var outside = SiteFixture.Unique("o");
+        client.Post("/FckEditor/CreateFolder", "cFolder", "/../", "newFolder", outside, "ctype", "File");
+        Assert.False(Directory.Exists(Path.GetFullPath(Path.Combine(SiteFixture.Root, "001_H/src/CoWebSite" + url, "../..", outside))));
+
         var folder = SiteFixture.Unique("d");
         var page = client.Post("/FckEditor/CreateFolder", "cFolder", "/", "newFolder", folder, "ctype", "File");
         Assert.StartsWith("/FckEditor/Browser?", page.Url);
@@ -100,5 +112,17 @@ public class CMSManagerTests
         Assert.Contains("您只能上传类型为", page.Body);
         Assert.DoesNotContain(refused, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);
         Assert.Contains("OnUploadCompleted(202", client.Upload("/FckEditor/Upload?Type=File", "NewFile", refused, Encoding.ASCII.GetBytes("x")).Body);
+    }
+
+    [Fact]
+    public void EditorGetsStoredContentWithScriptWhole()
+    {
+        var client = site.SignedIn();
+        var content = "<p>计数</p><script type=\"text/javascript\">var n = '1';</script><p>完</p>";
+        var page = client.Post("/CMSManager/Create", "Title", SiteFixture.Unique("脚本"), "MvcSettingTypeID", "1", "SourceTypeID", "6",
+            "Overview", "概述", "Content", content, "KeyWord", "测试");
+        var script = Find(client.Get("/CMSManager/Edit?cmsID=" + Find(page.Url, "cmsid=([0-9a-f-]{36})")).Body, "(new FCKeditor\\('Content'\\)[\\s\\S]*?)</script>");
+        Assert.Contains("oFCKeditor.Create()", script);
+        Assert.Equal(content, Regex.Unescape(Find(script, "oFCKeditor.Value = '((?:[^'\\\\]|\\\\.)*)';")));
     }
 }
