@@ -59,7 +59,7 @@ namespace MvcFckEditor.Components
             bool bOk = (AllowedExtensions.Length > 0 || DeniedExtensions.Length > 0);
             if (!(bOk)) return false;
 
-            bOk = (DeniedExtensions.Length <= 0 || Util.ArrayContains(DeniedExtensions, extension, System.Collections.CaseInsensitiveComparer.DefaultInvariant));
+            bOk = (DeniedExtensions.Length <= 0 || !Util.ArrayContains(DeniedExtensions, extension, System.Collections.CaseInsensitiveComparer.DefaultInvariant));
             if (!(bOk)) return false;
 
             bOk = (AllowedExtensions.Length <= 0 || Util.ArrayContains(AllowedExtensions, extension, System.Collections.CaseInsensitiveComparer.DefaultInvariant));
