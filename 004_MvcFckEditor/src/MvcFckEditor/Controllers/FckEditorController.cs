@@ -102,7 +102,7 @@ namespace MvcFckEditor.Controllers
 
                 var fn = new System.IO.FileInfo(item);
 
-                var extensionName = fn.Extension.ToLower().Substring(1);
+                var extensionName = fn.Extension.ToLower().TrimStart('.');
                 if (c.TypeConfig[type].AllowedExtensions.Contains(extensionName))
                 {
                     try
