@@ -33,7 +33,7 @@ namespace MvcFckEditor.Components
             }
             catch
             {
-                return new DirectoryInfo(path);
+                throw;
             }
         }
 
