@@ -78,7 +78,7 @@ namespace MvcFckEditor.Controllers
                     Width = 100,
                     Name = "上层目录",
                     Tip = "上层目录",
-                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + currentFolder.Substring(0, currentFolder.Substring(0, currentFolder.Length - 1).LastIndexOf('/') + 1)
+                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + HttpUtility.UrlEncode(currentFolder.Substring(0, currentFolder.Substring(0, currentFolder.Length - 1).LastIndexOf('/') + 1))
                 });
             }
 
@@ -93,7 +93,7 @@ namespace MvcFckEditor.Controllers
                     Width = 94,
                     Name = dinfo.Name,
                     Tip = dinfo.Name,
-                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + currentFolder + dinfo.Name
+                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + HttpUtility.UrlEncode(currentFolder + dinfo.Name)
                 });
             }
 
