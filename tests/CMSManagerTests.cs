@@ -102,6 +102,10 @@ public class CMSManagerTests
         var page = client.Post("/FckEditor/CreateFolder", "cFolder", "/", "newFolder", folder, "ctype", "File");
         Assert.StartsWith("/FckEditor/Browser?", page.Url);
         Assert.Contains(folder, client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body);
+        var amp = SiteFixture.Unique("R&D");
+        client.Post("/FckEditor/CreateFolder", "cFolder", "/", "newFolder", amp, "ctype", "File");
+        var link = Find(client.Get("/FckEditor/Browser?type=File&currentFolder=/").Body, "href=\"([^\"]+)\" title=\"" + WebUtility.HtmlEncode(amp) + "\"");
+        Assert.Equal(HttpStatusCode.OK, client.Get(WebUtility.HtmlDecode(link)).Status);
 
         // 文件浏览器上传到新目录；不允许的类型被拒绝
         var inFolder = SiteFixture.Unique("g") + ".txt";
