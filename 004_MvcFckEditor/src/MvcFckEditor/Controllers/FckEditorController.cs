@@ -115,7 +115,7 @@ namespace MvcFckEditor.Controllers
                                 Width = image.Width,
                                 Height = image.Height,
                                 Name = fn.Name,
-                                Url = "javascript:OpenFile('" + c.UserFilesPath + currentFolder + fn.Name + "');"
+                                Url = "javascript:OpenFile('" + (c.UserFilesPath + currentFolder + fn.Name).Replace("'", "\\'") + "');"
                             });
                         }
                     }
@@ -134,7 +134,7 @@ namespace MvcFckEditor.Controllers
                             Width = 32,
                             Name = fn.Name,
                             Tip = fn.Name,
-                            Url = "javascript:OpenFile('" + c.UserFilesPath + currentFolder + fn.Name + "');"
+                            Url = "javascript:OpenFile('" + (c.UserFilesPath + currentFolder + fn.Name).Replace("'", "\\'") + "');"
                         });
                     }
                 }
