@@ -58,8 +58,14 @@ namespace MvcFckEditor.Controllers
             }
 
             var c = new Config();
-            var dirs = System.IO.Directory.GetDirectories(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
-            var files = System.IO.Directory.GetFiles(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
+            string sBaseDir = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath)).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            string sFolder = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
+            if (!(sFolder.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar).StartsWith(sBaseDir, StringComparison.Ordinal))
+            {
+                return HttpNotFound();
+            }
+            var dirs = System.IO.Directory.GetDirectories(sFolder);
+            var files = System.IO.Directory.GetFiles(sFolder);
 
             var modelList = new List<FckItemInfo>();
 
@@ -72,7 +78,7 @@ namespace MvcFckEditor.Controllers
                     Width = 100,
                     Name = "上层目录",
                     Tip = "上层目录",
-                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + currentFolder.Substring(0, currentFolder.Substring(0, currentFolder.Length - 1).LastIndexOf('/') + 1)
+                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + HttpUtility.UrlEncode(currentFolder.Substring(0, currentFolder.Substring(0, currentFolder.Length - 1).LastIndexOf('/') + 1))
                 });
             }
 
@@ -87,7 +93,7 @@ namespace MvcFckEditor.Controllers
                     Width = 94,
                     Name = dinfo.Name,
                     Tip = dinfo.Name,
-                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + currentFolder + dinfo.Name
+                    Url = "/FckEditor/browser?type=" + type + "&currentFolder=" + HttpUtility.UrlEncode(currentFolder + dinfo.Name)
                 });
             }
 
@@ -96,7 +102,7 @@ namespace MvcFckEditor.Controllers
 
                 var fn = new System.IO.FileInfo(item);
 
-                var extensionName = fn.Extension.ToLower().Substring(1);
+                var extensionName = fn.Extension.ToLower().TrimStart('.');
                 if (c.TypeConfig[type].AllowedExtensions.Contains(extensionName))
                 {
                     try
@@ -109,7 +115,7 @@ namespace MvcFckEditor.Controllers
                                 Width = image.Width,
                                 Height = image.Height,
                                 Name = fn.Name,
-                                Url = "javascript:OpenFile('" + c.UserFilesPath + currentFolder + fn.Name + "');"
+                                Url = "javascript:OpenFile('" + (c.UserFilesPath + currentFolder + fn.Name).Replace("'", "\\'") + "');"
                             });
                         }
                     }
@@ -128,7 +134,7 @@ namespace MvcFckEditor.Controllers
                             Width = 32,
                             Name = fn.Name,
                             Tip = fn.Name,
-                            Url = "javascript:OpenFile('" + c.UserFilesPath + currentFolder + fn.Name + "');"
+                            Url = "javascript:OpenFile('" + (c.UserFilesPath + currentFolder + fn.Name).Replace("'", "\\'") + "');"
                         });
                     }
                 }
@@ -145,7 +151,12 @@ namespace MvcFckEditor.Controllers
             {
                 cFolder += Util.SanitizeFolderName(newFolder);
                 var c = new Config();
-                Util.CreateDirectory(HttpContext.Server.MapPath(c.UserFilesPath + cFolder));
+                string sFolder = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath + cFolder));
+                if (!sFolder.StartsWith(System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath)).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                {
+                    return HttpNotFound();
+                }
+                Util.CreateDirectory(sFolder);
             }
 
             return RedirectToAction("Browser", new { currentFolder = cFolder, type = ctype });
