@@ -55,6 +55,15 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void FactoryTakesTheAssemblyStringAndClassName()
+        {
+            SymmetricEncryption cipher = EncryptionFactory.CreateSymmetricAlgorithm(
+                typeof(SymmetricEncryption).Assembly.FullName, "H.Security.DES", Key, null);
+
+            Assert.Equal("plain text", cipher.Decrypt(cipher.Encrypt("plain text")));
+        }
+
+        [Fact]
         public void DecryptingWithAnotherKeyThrows()
         {
             string encrypted = EncryptionFactory.CreateSymmetricAlgorithm("H.Security.DES", Key).Encrypt("plain text");

@@ -358,7 +358,7 @@ namespace H.Security
         public static SymmetricEncryption CreateSymmetricAlgorithm(string symmetricAlgorithmAssemblyString, string symmetricAlgorithmName, string secretKeyValue,string iv)
         {
             System.Reflection.BindingFlags bindingFlags = System.Reflection.BindingFlags.Public |
-                System.Reflection.BindingFlags.CreateInstance;
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.CreateInstance;
             return (SymmetricEncryption)System.Reflection.Assembly.Load(symmetricAlgorithmAssemblyString).CreateInstance(
                 symmetricAlgorithmName, false, bindingFlags, null, new object[] { secretKeyValue,iv }, null, null
                     );
