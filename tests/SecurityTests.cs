@@ -30,6 +30,18 @@ namespace Program.Tests
             Assert.Equal(bytes, cipher.Decrypt(encryptedBytes));
         }
 
+        [Theory]
+        [InlineData("H.Security.DES")]
+        [InlineData("H.Security.TripleDES")]
+        [InlineData("H.Security.RC2")]
+        [InlineData("H.Security.Rijndael")]
+        public void ChineseKeyAndIVSurviveEncryptThenDecrypt(string algorithm)
+        {
+            SymmetricEncryption cipher = EncryptionFactory.CreateSymmetricAlgorithm(algorithm, "中文密钥中文", "向量");
+
+            Assert.Equal("Hello, 世界!", cipher.Decrypt(cipher.Encrypt("Hello, 世界!")));
+        }
+
         [Fact]
         public void EncryptDataWritesAFileThatDecryptReadsBack()
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using System.Text;
 
@@ -151,13 +152,19 @@ namespace H.Security
                     _SecretKey = value.PadRight(SecretKeyStringMinSize, '~');
                 else
                     _SecretKey = value;
-                if (_SecretKey.Length > SecretKeyStringMaxSize)
+                // 密钥按UTF-8字节计长：按字补足后字节数不合规（非ASCII字符）时改按字节补足，过长时截到整字再补足
+                Int32 secretKeyByteCount = Encoding.UTF8.GetByteCount(_SecretKey);
+                if (secretKeyByteCount > SecretKeyStringMaxSize || (SecretKeyIncrement > 0 && secretKeyByteCount % SecretKeyStringIncrement > 0))
+                    _SecretKey = value.PadRight(value.Length + Math.Max(0, SecretKeyStringMinSize - Encoding.UTF8.GetByteCount(value)), '~');
+                if (Encoding.UTF8.GetByteCount(_SecretKey) > SecretKeyStringMaxSize)
                 {
-                    _SecretKey = _SecretKey.Substring(0, SecretKeyStringMaxSize);
+                    while (Encoding.UTF8.GetByteCount(_SecretKey) > SecretKeyStringMaxSize)
+                        _SecretKey = _SecretKey.Substring(0, _SecretKey.Length - 1);
+                    _SecretKey = _SecretKey.PadRight(_SecretKey.Length + SecretKeyStringMaxSize - Encoding.UTF8.GetByteCount(_SecretKey), '~');
                 }
                 if (SecretKeyIncrement > 0)
                 {
-                    Int32 recoverySecretKeyLength = _SecretKey.Length % SecretKeyStringIncrement;
+                    Int32 recoverySecretKeyLength = Encoding.UTF8.GetByteCount(_SecretKey) % SecretKeyStringIncrement;
                     if (recoverySecretKeyLength > 0)
                     {
                         Int32 SecretKeyStringIncrementCountLength = _SecretKey.Length +
@@ -200,7 +207,7 @@ namespace H.Security
             long totlen = fin.Length;    //This is the total length of the input file.
             int len;                     //This is the number of bytes to be written at a time.
             System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-            System.Security.Cryptography.CryptoStream encStream = new System.Security.Cryptography.CryptoStream(fout, _SA.CreateEncryptor(encoding.GetBytes(_SecretKey), encoding.GetBytes(_IV)), System.Security.Cryptography.CryptoStreamMode.Write);
+            System.Security.Cryptography.CryptoStream encStream = new System.Security.Cryptography.CryptoStream(fout, _SA.CreateEncryptor(encoding.GetBytes(_SecretKey), encoding.GetBytes(_IV).Take(BlockSize / 8).ToArray()), System.Security.Cryptography.CryptoStreamMode.Write);
 
             //read from the input file, then encrypt and write to the output file.
             while (rdlen < totlen)
@@ -222,7 +229,7 @@ namespace H.Security
         {
             System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
-            System.Security.Cryptography.ICryptoTransform symmetricAlgorithmEncryptor = _SA.CreateEncryptor(encoding.GetBytes(_SecretKey), encoding.GetBytes(_IV));
+            System.Security.Cryptography.ICryptoTransform symmetricAlgorithmEncryptor = _SA.CreateEncryptor(encoding.GetBytes(_SecretKey), encoding.GetBytes(_IV).Take(BlockSize / 8).ToArray());
             System.Security.Cryptography.CryptoStream encStream = new System.Security.Cryptography.CryptoStream(ms, symmetricAlgorithmEncryptor, System.Security.Cryptography.CryptoStreamMode.Write);
             System.IO.StreamWriter strmWriter = new System.IO.StreamWriter(encStream);
             foreach (byte b in srcBytes)
@@ -262,7 +269,7 @@ namespace H.Security
         {
             System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
             System.IO.MemoryStream ms = new System.IO.MemoryStream(src);
-            System.Security.Cryptography.ICryptoTransform symmetricAlgorithmDecryptor = _SA.CreateDecryptor(encoding.GetBytes(_SecretKey), encoding.GetBytes(_IV));
+            System.Security.Cryptography.ICryptoTransform symmetricAlgorithmDecryptor = _SA.CreateDecryptor(encoding.GetBytes(_SecretKey), encoding.GetBytes(_IV).Take(BlockSize / 8).ToArray());
             System.Security.Cryptography.CryptoStream encStream = new System.Security.Cryptography.CryptoStream(ms, symmetricAlgorithmDecryptor, System.Security.Cryptography.CryptoStreamMode.Read);
             System.IO.StreamReader strmReader = new System.IO.StreamReader(encStream);
             string strmContent = strmReader.ReadToEnd();
