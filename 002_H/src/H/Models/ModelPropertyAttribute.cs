@@ -34,7 +34,7 @@ namespace H.Models
 
         public ModelPropertyAttribute(string databaseObjectType)
         {
-            this.DatabaseObjectType = this.DatabaseObjectType;
+            this.DatabaseObjectType = (DatabaseObjectType)System.Enum.Parse(typeof(DatabaseObjectType), databaseObjectType);
         }
     }
 }
