@@ -42,6 +42,15 @@ public class ModelConvertTests
     }
 
     [Fact]
+    public void CopyToMyselfCopiesAnotherModelOntoThisOne()
+    {
+        var model = new MvcSetting { ID = 3, Name = "menu" };
+        model.CopyToMyself(new MvcSetting { Name = "home" });
+        Assert.Equal("home", model.Name);
+        Assert.Null(model.ID);
+    }
+
+    [Fact]
     public void GetParametersMergesObjectsFirstValueWins()
     {
         var parameters = System.Data.ModelConvert.GetParameters(new { ID = 1, Name = "a" }, null, new { Name = "b", State = 2 });

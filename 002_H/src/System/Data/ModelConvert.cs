@@ -28,10 +28,13 @@ namespace System.Data
             // a public parameterless constructor.
             T t = Activator.CreateInstance<T>();
             Type type = typeof(T);
-            PropertyInfo[] properties = type.GetProperties(BindingFlags.SetProperty);
+            PropertyInfo[] properties = type.GetProperties(BindingFlags.SetProperty | BindingFlags.Instance | BindingFlags.Public);
             for (int i = 0; i < properties.Length; i++)
             {
                 string name = properties[i].Name;
+                // Read-only properties, such as MvcSetting.MTypeName, are skipped.
+                if (!properties[i].CanWrite)
+                    continue;
                 object value = type.GetProperty(name).GetValue(objects, null);
 
                 // A null source value does not leave the target untouched. It resets the target
