@@ -51,6 +51,14 @@ public class ModelConvertTests
     }
 
     [Fact]
+    public void ANullPropertyBecomesADBNullParameter()
+    {
+        var model = new { ID = (int?)1, Name = (string)null };
+        Assert.Equal(DBNull.Value, System.Data.ModelConvert.GetDbParameters<System.Data.SqlClient.SqlParameter>(model)[1].Value);
+        Assert.Equal(DBNull.Value, System.Data.ModelConvert.GetParameters(model)[1].Value);
+    }
+
+    [Fact]
     public void GetParametersMergesObjectsFirstValueWins()
     {
         var parameters = System.Data.ModelConvert.GetParameters(new { ID = 1, Name = "a" }, null, new { Name = "b", State = 2 });

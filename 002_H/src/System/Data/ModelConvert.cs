@@ -483,9 +483,9 @@ namespace System.Data
                 }
                 p.ParameterName = properties[i].Name;
 
-                // A null property value is assigned as is here; it is not turned into
-                // DBNull.Value.
-                p.Value = value;
+                // A null property value becomes DBNull.Value, so the command still sends the
+                // parameter.
+                p.Value = value ?? DBNull.Value;
 
                 param[i] = p;
             }
@@ -516,13 +516,14 @@ namespace System.Data
                 }
                 var value = info.GetValue(model, null);
                 p.GetType().GetProperty("ParameterName").SetValue(p, info.Name, null);
-                // Value is written only when the property is non-null, so a null property leaves
-                // the new parameter's Value unset.
+                // A null property gets DBNull.Value.
                 if (value != null)
                 {
                     p.Value = value;
                     p.GetType().GetProperty("Value").SetValue(p, value, null);
                 }
+                else
+                    p.Value = DBNull.Value;
                 param.Add(p);
             }
             return param;
@@ -560,6 +561,8 @@ namespace System.Data
                 {
                     p.Value = obj;
                 }
+                else
+                    p.Value = DBNull.Value;
                 param[i] = p;
             }
             return param;
@@ -594,6 +597,8 @@ namespace System.Data
                 {
                     p.Value = value;
                 }
+                else
+                    p.Value = DBNull.Value;
                 param.Add(p);
             }
             return param;
@@ -631,6 +636,8 @@ namespace System.Data
                 {
                     p.Value = obj;
                 }
+                else
+                    p.Value = DBNull.Value;
                 param[i] = p;
             }
             return param;
@@ -666,6 +673,8 @@ namespace System.Data
                 {
                     p.Value = value;
                 }
+                else
+                    p.Value = DBNull.Value;
                 param.Add(p);
             }
             return param;
@@ -705,7 +714,7 @@ namespace System.Data
                     }
                     p.ParameterName = properties[i].Name;
 
-                    p.Value = value;
+                    p.Value = value ?? DBNull.Value;
 
                     param[i] = p;
                 }
@@ -745,6 +754,8 @@ namespace System.Data
                         p.Value = value;
                         p.GetType().GetProperty("Value").SetValue(p, value, null);
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param.Add(p);
                 }
             }
@@ -785,6 +796,8 @@ namespace System.Data
                     {
                         p.Value = obj;
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param[i] = p;
                 }
             }
@@ -824,6 +837,8 @@ namespace System.Data
                     {
                         p.Value = value;
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param.Add(p);
                 }
             }
@@ -862,6 +877,8 @@ namespace System.Data
                     {
                         p.Value = obj;
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param[i] = p;
                 }
             }
@@ -900,6 +917,8 @@ namespace System.Data
                     {
                         p.Value = value;
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param.Add(p);
                 }
             }
@@ -960,7 +979,7 @@ namespace System.Data
                     // No DbType is assigned here; only the name and the value are set.
                     var parameter = Activator.CreateInstance<TDataParameter>();
                     parameter.GetType().GetProperty("ParameterName").SetValue(parameter, keyName, null);
-                    parameter.GetType().GetProperty("Value").SetValue(parameter, item.Value, null);
+                    parameter.GetType().GetProperty("Value").SetValue(parameter, item.Value ?? DBNull.Value, null);
                     parameters.Add(parameter);
                 }
             }
@@ -1018,7 +1037,7 @@ namespace System.Data
                     // No SqlDbType is set, so SqlParameter infers it from Value.
                     SqlParameter parameter = new SqlParameter();
                     parameter.ParameterName = keyName;
-                    parameter.Value = item.Value;
+                    parameter.Value = item.Value ?? DBNull.Value;
                     parameters.Add(parameter);
                 }
             }
