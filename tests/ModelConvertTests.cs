@@ -59,6 +59,13 @@ public class ModelConvertTests
     }
 
     [Fact]
+    public void ToTableTakesALaterNullPropertyAsDBNull()
+    {
+        var table = new object[] { new { ID = 1, State = (byte?)2 }, new { ID = 2, State = (byte?)null } }.ToTable();
+        Assert.Equal(DBNull.Value, table.Rows[1]["State"]);
+    }
+
+    [Fact]
     public void GetParametersMergesObjectsFirstValueWins()
     {
         var parameters = System.Data.ModelConvert.GetParameters(new { ID = 1, Name = "a" }, null, new { Name = "b", State = 2 });

@@ -347,7 +347,7 @@ namespace System.Data
                 PropertyInfo[] properties = models[i].GetType().GetProperties();
                 foreach (PropertyInfo info in properties)
                 {
-                    dr[info.Name] = info.GetValue(models[i], null);
+                    dr[info.Name] = info.GetValue(models[i], null) ?? DBNull.Value;
                 }
                 dt.Rows.Add(dr);
             }
@@ -384,7 +384,7 @@ namespace System.Data
                 PropertyInfo[] properties = models[i].GetType().GetProperties();
                 foreach (PropertyInfo info in properties)
                 {
-                    dr[info.Name] = info.GetValue(models[i], null);
+                    dr[info.Name] = info.GetValue(models[i], null) ?? DBNull.Value;
                 }
                 dt.Rows.Add(dr);
             }
