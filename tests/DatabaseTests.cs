@@ -104,6 +104,16 @@ public class DatabaseTests
     }
 
     [Fact]
+    public void AnAssignedConnectionKeepsItsConnectionString()
+    {
+        using (var da = new SqlDataAccess())
+        {
+            da.Connection = new SqlConnection(DA.GetConnectionString);
+            Assert.Equal(1, Convert.ToInt32(da.ExecuteScaler("select 1;")));
+        }
+    }
+
+    [Fact]
     public void RefusedStatementReachesTheCallerAsSqlException()
     {
         using (var da = new DA())

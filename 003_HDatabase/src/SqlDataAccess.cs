@@ -21,7 +21,7 @@ namespace H.Database
         {
             get { return _ConnectionString; }
             // Applied to the connection only by InitConnection, and only while the connection is
-            // not open.
+            // not open. A connection assigned through Connection brings its own string here.
             set { _ConnectionString = value; }
         }
 
@@ -39,9 +39,11 @@ namespace H.Database
             set
             {
                 // An assigned connection replaces the current one without closing it. Dispose
-                // later closes the assigned connection as if this class had created it.
+                // later closes the assigned connection as if this class had created it. A
+                // connection string it has becomes ConnectionString, so InitConnection keeps it.
                 if (_Connection == null) _Connection = new SqlConnection();
                 _Connection = value;
+                if (value != null && !string.IsNullOrEmpty(value.ConnectionString)) _ConnectionString = value.ConnectionString;
             }
         }
 
