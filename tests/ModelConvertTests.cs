@@ -42,6 +42,30 @@ public class ModelConvertTests
     }
 
     [Fact]
+    public void CopyToMyselfCopiesAnotherModelOntoThisOne()
+    {
+        var model = new MvcSetting { ID = 3, Name = "menu" };
+        model.CopyToMyself(new MvcSetting { Name = "home" });
+        Assert.Equal("home", model.Name);
+        Assert.Null(model.ID);
+    }
+
+    [Fact]
+    public void ANullPropertyBecomesADBNullParameter()
+    {
+        var model = new { ID = (int?)1, Name = (string)null };
+        Assert.Equal(DBNull.Value, System.Data.ModelConvert.GetDbParameters<System.Data.SqlClient.SqlParameter>(model)[1].Value);
+        Assert.Equal(DBNull.Value, System.Data.ModelConvert.GetParameters(model)[1].Value);
+    }
+
+    [Fact]
+    public void ToTableTakesALaterNullPropertyAsDBNull()
+    {
+        var table = new object[] { new { ID = 1, State = (byte?)2 }, new { ID = 2, State = (byte?)null } }.ToTable();
+        Assert.Equal(DBNull.Value, table.Rows[1]["State"]);
+    }
+
+    [Fact]
     public void GetParametersMergesObjectsFirstValueWins()
     {
         var parameters = System.Data.ModelConvert.GetParameters(new { ID = 1, Name = "a" }, null, new { Name = "b", State = 2 });

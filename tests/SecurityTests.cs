@@ -30,6 +30,18 @@ namespace Program.Tests
             Assert.Equal(bytes, cipher.Decrypt(encryptedBytes));
         }
 
+        [Theory]
+        [InlineData("H.Security.DES")]
+        [InlineData("H.Security.TripleDES")]
+        [InlineData("H.Security.RC2")]
+        [InlineData("H.Security.Rijndael")]
+        public void ChineseKeyAndIVSurviveEncryptThenDecrypt(string algorithm)
+        {
+            SymmetricEncryption cipher = EncryptionFactory.CreateSymmetricAlgorithm(algorithm, "中文密钥中文", "向量");
+
+            Assert.Equal("Hello, 世界!", cipher.Decrypt(cipher.Encrypt("Hello, 世界!")));
+        }
+
         [Fact]
         public void EncryptDataWritesAFileThatDecryptReadsBack()
         {
@@ -52,6 +64,15 @@ namespace Program.Tests
                 File.Delete(plainFile);
                 File.Delete(encryptedFile);
             }
+        }
+
+        [Fact]
+        public void FactoryTakesTheAssemblyStringAndClassName()
+        {
+            SymmetricEncryption cipher = EncryptionFactory.CreateSymmetricAlgorithm(
+                typeof(SymmetricEncryption).Assembly.FullName, "H.Security.DES", Key, null);
+
+            Assert.Equal("plain text", cipher.Decrypt(cipher.Encrypt("plain text")));
         }
 
         [Fact]

@@ -28,10 +28,13 @@ namespace System.Data
             // a public parameterless constructor.
             T t = Activator.CreateInstance<T>();
             Type type = typeof(T);
-            PropertyInfo[] properties = type.GetProperties(BindingFlags.SetProperty);
+            PropertyInfo[] properties = type.GetProperties(BindingFlags.SetProperty | BindingFlags.Instance | BindingFlags.Public);
             for (int i = 0; i < properties.Length; i++)
             {
                 string name = properties[i].Name;
+                // Read-only properties, such as MvcSetting.MTypeName, are skipped.
+                if (!properties[i].CanWrite)
+                    continue;
                 object value = type.GetProperty(name).GetValue(objects, null);
 
                 // A null source value does not leave the target untouched. It resets the target
@@ -344,7 +347,7 @@ namespace System.Data
                 PropertyInfo[] properties = models[i].GetType().GetProperties();
                 foreach (PropertyInfo info in properties)
                 {
-                    dr[info.Name] = info.GetValue(models[i], null);
+                    dr[info.Name] = info.GetValue(models[i], null) ?? DBNull.Value;
                 }
                 dt.Rows.Add(dr);
             }
@@ -381,7 +384,7 @@ namespace System.Data
                 PropertyInfo[] properties = models[i].GetType().GetProperties();
                 foreach (PropertyInfo info in properties)
                 {
-                    dr[info.Name] = info.GetValue(models[i], null);
+                    dr[info.Name] = info.GetValue(models[i], null) ?? DBNull.Value;
                 }
                 dt.Rows.Add(dr);
             }
@@ -480,9 +483,9 @@ namespace System.Data
                 }
                 p.ParameterName = properties[i].Name;
 
-                // A null property value is assigned as is here; it is not turned into
-                // DBNull.Value.
-                p.Value = value;
+                // A null property value becomes DBNull.Value, so the command still sends the
+                // parameter.
+                p.Value = value ?? DBNull.Value;
 
                 param[i] = p;
             }
@@ -513,13 +516,14 @@ namespace System.Data
                 }
                 var value = info.GetValue(model, null);
                 p.GetType().GetProperty("ParameterName").SetValue(p, info.Name, null);
-                // Value is written only when the property is non-null, so a null property leaves
-                // the new parameter's Value unset.
+                // A null property gets DBNull.Value.
                 if (value != null)
                 {
                     p.Value = value;
                     p.GetType().GetProperty("Value").SetValue(p, value, null);
                 }
+                else
+                    p.Value = DBNull.Value;
                 param.Add(p);
             }
             return param;
@@ -557,6 +561,8 @@ namespace System.Data
                 {
                     p.Value = obj;
                 }
+                else
+                    p.Value = DBNull.Value;
                 param[i] = p;
             }
             return param;
@@ -591,6 +597,8 @@ namespace System.Data
                 {
                     p.Value = value;
                 }
+                else
+                    p.Value = DBNull.Value;
                 param.Add(p);
             }
             return param;
@@ -628,6 +636,8 @@ namespace System.Data
                 {
                     p.Value = obj;
                 }
+                else
+                    p.Value = DBNull.Value;
                 param[i] = p;
             }
             return param;
@@ -663,6 +673,8 @@ namespace System.Data
                 {
                     p.Value = value;
                 }
+                else
+                    p.Value = DBNull.Value;
                 param.Add(p);
             }
             return param;
@@ -702,7 +714,7 @@ namespace System.Data
                     }
                     p.ParameterName = properties[i].Name;
 
-                    p.Value = value;
+                    p.Value = value ?? DBNull.Value;
 
                     param[i] = p;
                 }
@@ -742,6 +754,8 @@ namespace System.Data
                         p.Value = value;
                         p.GetType().GetProperty("Value").SetValue(p, value, null);
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param.Add(p);
                 }
             }
@@ -782,6 +796,8 @@ namespace System.Data
                     {
                         p.Value = obj;
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param[i] = p;
                 }
             }
@@ -821,6 +837,8 @@ namespace System.Data
                     {
                         p.Value = value;
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param.Add(p);
                 }
             }
@@ -859,6 +877,8 @@ namespace System.Data
                     {
                         p.Value = obj;
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param[i] = p;
                 }
             }
@@ -897,6 +917,8 @@ namespace System.Data
                     {
                         p.Value = value;
                     }
+                    else
+                        p.Value = DBNull.Value;
                     param.Add(p);
                 }
             }
@@ -957,7 +979,7 @@ namespace System.Data
                     // No DbType is assigned here; only the name and the value are set.
                     var parameter = Activator.CreateInstance<TDataParameter>();
                     parameter.GetType().GetProperty("ParameterName").SetValue(parameter, keyName, null);
-                    parameter.GetType().GetProperty("Value").SetValue(parameter, item.Value, null);
+                    parameter.GetType().GetProperty("Value").SetValue(parameter, item.Value ?? DBNull.Value, null);
                     parameters.Add(parameter);
                 }
             }
@@ -1015,7 +1037,7 @@ namespace System.Data
                     // No SqlDbType is set, so SqlParameter infers it from Value.
                     SqlParameter parameter = new SqlParameter();
                     parameter.ParameterName = keyName;
-                    parameter.Value = item.Value;
+                    parameter.Value = item.Value ?? DBNull.Value;
                     parameters.Add(parameter);
                 }
             }
