@@ -58,9 +58,8 @@ namespace MvcFckEditor.Controllers
             }
 
             var c = new Config();
-            string sBaseDir = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath)).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
-            string sFolder = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath + currentFolder));
-            if (!(sFolder.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar).StartsWith(sBaseDir, StringComparison.Ordinal))
+            string sFolder = UserFilesFolder(c, currentFolder);
+            if (sFolder == null)
             {
                 return HttpNotFound();
             }
@@ -143,6 +142,14 @@ namespace MvcFckEditor.Controllers
             return View(modelList);
         }
 
+        // 用户文件目录下的目录的物理路径；不在用户文件目录之内时为 null
+        private string UserFilesFolder(Config c, string folder)
+        {
+            string sBaseDir = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath)).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            string sFolder = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath + folder));
+            return (sFolder.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar).StartsWith(sBaseDir, StringComparison.Ordinal) ? sFolder : null;
+        }
+
         // 创建新目录
         public ActionResult CreateFolder(string cFolder, string newFolder, string ctype)
         {
@@ -151,8 +158,8 @@ namespace MvcFckEditor.Controllers
             {
                 cFolder += Util.SanitizeFolderName(newFolder);
                 var c = new Config();
-                string sFolder = System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath + cFolder));
-                if (!sFolder.StartsWith(System.IO.Path.GetFullPath(HttpContext.Server.MapPath(c.UserFilesPath)).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                string sFolder = UserFilesFolder(c, cFolder);
+                if (sFolder == null)
                 {
                     return HttpNotFound();
                 }
