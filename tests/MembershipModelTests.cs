@@ -22,9 +22,9 @@ public class MembershipModelTests
             .Descendants("add").First(e => (string)e.Attribute("name") == "ApplicationServices").Attribute("connectionString").Value;
         using (var da = new SqlDataAccess(connection))
         {
-            var user = da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Users>(new { UserName = userName }).ToModel<aspnet_Users>();
+            var user = da.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_Users>(new { UserName = userName }).ToModel<aspnet_Users>();
             Assert.Equal(userName.ToLower(), user.LoweredUserName);
-            var member = da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_MembershipUsers>(new { UserId = user.UserId }).ToModel<vw_aspnet_MembershipUsers>();
+            var member = da.ThenPropertiesNameAndValueExecuteIsQuery<vw_aspnet_MembershipUsers>(new { UserId = user.UserId }).ToModel<vw_aspnet_MembershipUsers>();
             Assert.Equal(userName + "@example.com", member.Email);
         }
     }

@@ -305,10 +305,10 @@ namespace H.Models
             using (H.Database.SqlDataAccess da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<CMS>(queryPropertiesNameAndValue);
         }
-        public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+        public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
         {
             using (H.Database.SqlDataAccess da = new DA())
-            return da.ThenPropertiesNameAndValueExecuteIsQeury<CMS>(queryPropertiesNameAndValue);
+            return da.ThenPropertiesNameAndValueExecuteIsQuery<CMS>(queryPropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)

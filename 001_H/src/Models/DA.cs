@@ -75,10 +75,10 @@ namespace H.Models
 		/// 以属性名称和值标准查询
 		///  queryPropertiesNameAndValue为  ID 、Model 或其他
 		/// </summary>
-		public static new DataTable ThenPropertiesNameAndValueIsQeury<TModel>(object queryPropertiesNameAndValue)
+		public static new DataTable ThenPropertiesNameAndValueIsQuery<TModel>(object queryPropertiesNameAndValue)
 		{
 			using (var da = new DA())
-				return da.ThenPropertiesNameAndValueExecuteIsQeury<TModel>(queryPropertiesNameAndValue);
+				return da.ThenPropertiesNameAndValueExecuteIsQuery<TModel>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>

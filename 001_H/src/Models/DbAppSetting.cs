@@ -167,10 +167,10 @@ namespace H.Models
 		/// <summary>
 		/// 使用目标对象的属性和值作为where查询条件，查询
 		/// </summary>
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
 			using (DA TempDA = new DA())
-			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<DbAppSetting>(TempDA,queryPropertiesNameAndValue);
+			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQuery<DbAppSetting>(TempDA,queryPropertiesNameAndValue);
 		}
 		
 		/// <summary>

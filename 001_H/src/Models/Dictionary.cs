@@ -402,10 +402,10 @@ namespace H.Models
 		/// 要求属性的顺序与数据库相同
 		/// </param>
 		/// </summary>
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
 			using (DA da=new DA())
-			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<Dictionary>(da,queryPropertiesNameAndValue);
+			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQuery<Dictionary>(da,queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// 

@@ -349,10 +349,10 @@ namespace H.Models
 			using (DA da = new DA())
 			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsCount<global::H.Models.Msg>(da, queryPropertiesNameAndValue);
 		}
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
 			using (DA da = new DA())
-			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQeury<global::H.Models.Msg>(da, queryPropertiesNameAndValue);
+			return ModelSqlHelperExtensions.ThenPropertiesNameAndValueExecuteIsQuery<global::H.Models.Msg>(da, queryPropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{

@@ -357,10 +357,10 @@ namespace H.Models
             using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<MvcSetting>(queryPropertiesNameAndValue);
         }
-        public static System.Data.DataTable ThenPropertiesNameAndValueIsQeury(System.Object queryPropertiesNameAndValue)
+        public static System.Data.DataTable ThenPropertiesNameAndValueIsQuery(System.Object queryPropertiesNameAndValue)
         {
             using (DA da = new DA())
-            return da.ThenPropertiesNameAndValueExecuteIsQeury<MvcSetting>(queryPropertiesNameAndValue);
+            return da.ThenPropertiesNameAndValueExecuteIsQuery<MvcSetting>(queryPropertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsInsert(System.Object propertiesNameAndValue)
         {

@@ -165,9 +165,9 @@ namespace H.Models
 		///静态方法,条件查询(Where(propertiesName=Value)并Select)
 		///</summary>
 		///<returns> </returns>
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue){
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue){
 			using (DA da = new DA())
-			return da.ThenPropertiesNameAndValueExecuteIsQeury<Resources>(queryPropertiesNameAndValue);
+			return da.ThenPropertiesNameAndValueExecuteIsQuery<Resources>(queryPropertiesNameAndValue);
 		}
 		///<summary>
 		///静态方法,根据属性名称和属性值添加实体

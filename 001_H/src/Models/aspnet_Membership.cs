@@ -398,10 +398,10 @@ namespace H.Models
             return _da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Membership>(queryPropertiesNameAndValue);
 		}
 
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{ 
 			using (var _da=new DA())
-            return _da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Membership>(queryPropertiesNameAndValue);
+            return _da.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_Membership>(queryPropertiesNameAndValue);
 		}
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{

@@ -124,10 +124,10 @@ namespace H.Models
 			return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_PersonalizationAllUsers>( queryPropertiesNameAndValue);
 		}
 
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
 			using (DA da=new DA())
-			return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_PersonalizationAllUsers>( queryPropertiesNameAndValue);
+			return da.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_PersonalizationAllUsers>( queryPropertiesNameAndValue);
 		}
 
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)

@@ -187,9 +187,9 @@ namespace H.Models
         /// <param name="query">表达式树</param>
 		/// <returns>查询结果集</returns>
 		/// </summary>
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
-			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Profile>(queryPropertiesNameAndValue);
+			using (var da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_Profile>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>

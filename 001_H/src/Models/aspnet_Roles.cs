@@ -158,10 +158,10 @@ namespace H.Models
 			return lda.ThenPropertiesNameAndValueExecuteIsCount<aspnet_Roles>(queryPropertiesNameAndValue);
 		}
 		
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
 			using (DA lda = new DA())
-			return lda.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Roles>(queryPropertiesNameAndValue);
+			return lda.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_Roles>(queryPropertiesNameAndValue);
 		}
 		
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)

@@ -78,10 +78,10 @@ namespace H.Models
 			return lda.ThenPropertiesNameAndValueExecuteIsCount<aspnet_SchemaVersions>(queryPropertiesNameAndValue);
 		}
 		
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
 			using (DA lda = new DA())
-			return lda.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_SchemaVersions>(queryPropertiesNameAndValue);
+			return lda.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_SchemaVersions>(queryPropertiesNameAndValue);
 		}
 		
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)

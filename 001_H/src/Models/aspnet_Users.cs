@@ -242,10 +242,10 @@ namespace H.Models
         /// <summary>
         /// 执行动态查询
         /// </summary>
-        public static System.Data.DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+        public static System.Data.DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
         {
             using (DA da = new DA())
-            return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_Users>(queryPropertiesNameAndValue);
+            return da.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_Users>(queryPropertiesNameAndValue);
         }
 
         /// <summary>

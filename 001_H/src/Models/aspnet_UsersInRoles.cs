@@ -149,9 +149,9 @@ namespace H.Models
 		/// according to request 查詢語句
 		/// </summary>
 		/// <param name="queryPropertiesNameAndValue">查詢的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
-			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
+			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_UsersInRoles>(queryPropertiesNameAndValue);
 		}
 		/// <summary>
 		/// according to request 插入語句

@@ -277,10 +277,10 @@ namespace H.Models
             using (DA da = new DA())
             return da.ThenPropertiesNameAndValueExecuteIsCount<aspnet_WebEvent_Events>(queryPropertiesNameAndValue);
         }
-        public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+        public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
         {
             using (DA da = new DA())
-            return da.ThenPropertiesNameAndValueExecuteIsQeury<aspnet_WebEvent_Events>(queryPropertiesNameAndValue);
+            return da.ThenPropertiesNameAndValueExecuteIsQuery<aspnet_WebEvent_Events>(queryPropertiesNameAndValue);
         }
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
         {

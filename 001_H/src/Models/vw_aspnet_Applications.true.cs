@@ -72,10 +72,10 @@ namespace H.Models
             return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_Applications>( queryPropertiesNameAndValue);
         }
 
-        public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+        public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
         {
             using (var da = new DA())
-            return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_Applications>( queryPropertiesNameAndValue);
+            return da.ThenPropertiesNameAndValueExecuteIsQuery<vw_aspnet_Applications>( queryPropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)

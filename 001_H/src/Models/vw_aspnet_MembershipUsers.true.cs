@@ -218,10 +218,10 @@ namespace H.Models
             return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_MembershipUsers>( queryPropertiesNameAndValue);
         }
 
-        public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+        public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
         {
             using (var da = new DA())
-            return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_MembershipUsers>( queryPropertiesNameAndValue);
+            return da.ThenPropertiesNameAndValueExecuteIsQuery<vw_aspnet_MembershipUsers>( queryPropertiesNameAndValue);
         }
 
         public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)

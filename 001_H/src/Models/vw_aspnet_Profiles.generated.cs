@@ -56,11 +56,11 @@ namespace H.Models {
     				 using (var da=new DA()) return da.ThenPropertiesNameAndValueExecuteIsCount<vw_aspnet_Profiles>(queryPropertiesNameAndValue );
     				}
     		
-    			/// <summary>ThenPropertiesNameAndValueIsQeury,return DataTable 
+    			/// <summary>ThenPropertiesNameAndValueIsQuery,return DataTable 
     			/// <para>Result is : select * from [TableName] where prop1=value1 and prop2=value2 ...  and propN=valueN</para></summary>
     			/// <param name="queryPropertiesNameAndValue">public class A{ public string PropertyName = "xx" ; public object[] Value = {"Zhangsan",18};  }	<para></para>All of the value need match condition,the  Properties[0]=Value[0] and Properties[1]=Value[1] ... </param>
-    			public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue){
-    				 using (var da=new DA()) return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_Profiles>(queryPropertiesNameAndValue);
+    			public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue){
+    				 using (var da=new DA()) return da.ThenPropertiesNameAndValueExecuteIsQuery<vw_aspnet_Profiles>(queryPropertiesNameAndValue);
     				}
     		
     			/// <summary>propertiesNameAndValue,return boolean 

@@ -51,16 +51,16 @@ namespace H.Models
         }
         #endregion
 
-        #region ThenPropertiesNameAndValueIsQeury(条件属性名和值,.,.) 查询满足条件的记录。
+        #region ThenPropertiesNameAndValueIsQuery(条件属性名和值,.,.) 查询满足条件的记录。
         /// <summary>
         /// 查询满足条件的记录。
         /// </summary>
         /// <param name="queryPropertiesNameAndValue">null或new{属性名=值，属性名=值}; null则查询当前表全部记录;或使用 (参数名='其值') 做为条件</param>
         /// <returns>DataTable</returns>
-        public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+        public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
         {
             using (var da = new DA())
-            return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_Users>(queryPropertiesNameAndValue);
+            return da.ThenPropertiesNameAndValueExecuteIsQuery<vw_aspnet_Users>(queryPropertiesNameAndValue);
         }
         #endregion
         #endregion

@@ -61,10 +61,10 @@ namespace H.Models
         /// </summary>
         /// <param name="queryPropertiesNameAndValue"></param>
         /// <returns></returns>
-        static public DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+        static public DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
         {
             using (DA da = new DA())
-            return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_WebPartState_Paths>(queryPropertiesNameAndValue);
+            return da.ThenPropertiesNameAndValueExecuteIsQuery<vw_aspnet_WebPartState_Paths>(queryPropertiesNameAndValue);
             
 
         }

@@ -67,10 +67,10 @@ namespace H.Models
 		/// <summary>
 		/// queryPropertiesNameAndValue is ID, Model or else, Query the data
 		/// </summary>
-		public static DataTable ThenPropertiesNameAndValueIsQeury(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
 			using (DA da = new DA())
-			return da.ThenPropertiesNameAndValueExecuteIsQeury<vw_aspnet_WebPartState_Shared>(queryPropertiesNameAndValue);
+			return da.ThenPropertiesNameAndValueExecuteIsQuery<vw_aspnet_WebPartState_Shared>(queryPropertiesNameAndValue);
 		}
 
 		/// <summary>

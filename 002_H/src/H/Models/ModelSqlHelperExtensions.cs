@@ -124,13 +124,13 @@ namespace H.Models
 
 
         /// <summary>
-        /// The ThenPropertiesNameAndValueExecuteIsQeury
+        /// The ThenPropertiesNameAndValueExecuteIsQuery
         /// </summary>
         /// <typeparam name="TModel">.</typeparam>
         /// <param name="DA">The DA<see cref="SqlDataAccess"/></param>
         /// <param name="queryPropertiesNameAndValue">The queryPropertiesNameAndValue<see cref="object"/></param>
         /// <returns>The <see cref="DataTable"/></returns>
-        public static DataTable ThenPropertiesNameAndValueExecuteIsQeury<TModel>(this SqlDataAccess DA, object queryPropertiesNameAndValue)
+        public static DataTable ThenPropertiesNameAndValueExecuteIsQuery<TModel>(this SqlDataAccess DA, object queryPropertiesNameAndValue)
         {
             string sql = ModelSqlHelper.GetQuerySql<TModel>(queryPropertiesNameAndValue);
             SqlParameter[] parameters = ModelSqlHelper.GetParameters(queryPropertiesNameAndValue);
