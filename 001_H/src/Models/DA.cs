@@ -65,7 +65,7 @@ namespace H.Models
 		/// 以属性名称和值标准查询
 		/// queryPropertiesNameAndValue为  ID 、Model 或其他
 		/// </summary>
-		public static new int ThenPropertiesNameAndValueIsCount<TModel>(object queryPropertiesNameAndValue)
+		public static int ThenPropertiesNameAndValueIsCount<TModel>(object queryPropertiesNameAndValue)
 		{
 			using (var da = new DA())
 				return da.ThenPropertiesNameAndValueExecuteIsCount<TModel>(queryPropertiesNameAndValue);
@@ -75,7 +75,7 @@ namespace H.Models
 		/// 以属性名称和值标准查询
 		///  queryPropertiesNameAndValue为  ID 、Model 或其他
 		/// </summary>
-		public static new DataTable ThenPropertiesNameAndValueIsQuery<TModel>(object queryPropertiesNameAndValue)
+		public static DataTable ThenPropertiesNameAndValueIsQuery<TModel>(object queryPropertiesNameAndValue)
 		{
 			using (var da = new DA())
 				return da.ThenPropertiesNameAndValueExecuteIsQuery<TModel>(queryPropertiesNameAndValue);
@@ -85,7 +85,7 @@ namespace H.Models
 		/// 以属性名称和值标准插入
 		/// propertiesNameAndValue为 ID 、Model 或其他
 		/// </summary>
-		public static new  bool ThenPropertiesNameAndValueIsInsert<TModel>(object propertiesNameAndValue)
+		public static bool ThenPropertiesNameAndValueIsInsert<TModel>(object propertiesNameAndValue)
 		{
 			using (var da = new DA())
 				return da.ThenPropertiesNameAndValueExecuteIsInsert<TModel>(propertiesNameAndValue);
@@ -97,7 +97,7 @@ namespace H.Models
 		/// <param name="targetPropertiesNameAndValue">目标属性列表</param>
 		/// <param name="changePropertiesNameAndValue">修改后的属性名称列表，以可能拥有相同属性名的分隔开</param>
 		/// </summary>
-		public static new bool ThenPropertiesNameAndValueIsUpdate<TModel>(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
+		public static bool ThenPropertiesNameAndValueIsUpdate<TModel>(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
 			using (var da = new DA())
 				return da.ThenPropertiesNameAndValueExecuteIsUpdate<TModel>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
@@ -107,7 +107,7 @@ namespace H.Models
 		/// 以属性名称和值标准删除
 		/// targetPropertiesNameAndValue为  ID 、Model 或其他
 		/// </summary>
-		public static new bool ThenPropertiesNameAndValueIsRemove<TModel>(object targetPropertiesNameAndValue)
+		public static bool ThenPropertiesNameAndValueIsRemove<TModel>(object targetPropertiesNameAndValue)
 		{
 			using (var da = new DA())
 				return da.ThenPropertiesNameAndValueExecuteIsRemove<TModel>(targetPropertiesNameAndValue);
