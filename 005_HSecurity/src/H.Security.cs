@@ -12,17 +12,17 @@ namespace H.Security
     public sealed class UnSymmetricEncryption
     {
         public UnSymmetricEncryption() : this(UnSymmetricEncryptionType.SHA1) { }
-        public UnSymmetricEncryption(string unUnSymmetricEncryptionName)
+        public UnSymmetricEncryption(string unSymmetricEncryptionName)
         {
-            if (unUnSymmetricEncryptionName==UnSymmetricEncryptionType.MD5.ToString())
-                _SecretKey = UnSymmetricEncryptionType.MD5;
+            if (unSymmetricEncryptionName==UnSymmetricEncryptionType.MD5.ToString())
+                _EncryptionType = UnSymmetricEncryptionType.MD5;
             else
-                _SecretKey = UnSymmetricEncryptionType.SHA1;
+                _EncryptionType = UnSymmetricEncryptionType.SHA1;
             _HexFormat = "x2";
         }
-        public UnSymmetricEncryption(UnSymmetricEncryptionType unUnSymmetricEncryptionType)
+        public UnSymmetricEncryption(UnSymmetricEncryptionType unSymmetricEncryptionType)
         {
-            _SecretKey = unUnSymmetricEncryptionType;
+            _EncryptionType = unSymmetricEncryptionType;
             _HexFormat = "x2";
         }
         public static string[] GetSymmetricAlgorithms()
@@ -78,17 +78,14 @@ namespace H.Security
         }
         public byte[] Raw(string src, System.Text.Encoding charEncoder)
         {
-            switch (_SecretKey)
+            switch (_EncryptionType)
             {
                 case UnSymmetricEncryptionType.SHA1:
-                    SHA1 md_SHA = SHA1.Create();
-                    return md_SHA.ComputeHash(charEncoder.GetBytes(src));
+                    return SHA1.Create().ComputeHash(charEncoder.GetBytes(src));
                 case UnSymmetricEncryptionType.MD5:
-                    MD5 md_MD5 = MD5.Create();
-                    return md_MD5.ComputeHash(charEncoder.GetBytes(src));
+                    return MD5.Create().ComputeHash(charEncoder.GetBytes(src));
                 default:
-                    SHA1 md_Default = SHA1.Create();
-                    return md_Default.ComputeHash(charEncoder.GetBytes(src));
+                    return SHA1.Create().ComputeHash(charEncoder.GetBytes(src));
             }
         }
         private string _HexFormat;
@@ -97,11 +94,11 @@ namespace H.Security
             get { return _HexFormat; }
             set { _HexFormat = value; }
         }
-        private UnSymmetricEncryptionType _SecretKey;
+        private UnSymmetricEncryptionType _EncryptionType;
         public UnSymmetricEncryptionType SecretKey
         {
-            get { return _SecretKey; }
-            set { _SecretKey = value; }
+            get { return _EncryptionType; }
+            set { _EncryptionType = value; }
         }
     }
     public enum UnSymmetricEncryptionType : byte
@@ -324,8 +321,7 @@ namespace H.Security
             }
 
             byte[] destBytes = Decrypt(srcBytes);
-            char[] destChar = new char[destBytes.Length];
-            destChar = encoding.GetChars(destBytes);
+            char[] destChar = encoding.GetChars(destBytes);
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             foreach (char c in destChar)
             {
