@@ -76,7 +76,7 @@ namespace MvcFckEditor.Components
     /// </summary>
     internal class Config
     {
-        #region MemmberVariables
+        #region MemberVariables
         public string FckBasePath;
         public string UserFilesPath;
 
@@ -257,11 +257,11 @@ namespace MvcFckEditor.Components
                     else if (!this.TypeConfig[resourceType].CheckIsAllowedExtension(sExtension))
                     {
                         retVal = SendFileUploadResponse(202, isQuickUpload, "", "", "您只能上传类型为："
-                            + Util.ArrayToSrting(this.TypeConfig[resourceType].AllowedExtensions) + " 的文件！");
+                            + Util.ArrayToString(this.TypeConfig[resourceType].AllowedExtensions) + " 的文件！");
                     }
                     else if (CheckIsNonHtmlExtension(sExtension) && !CheckNonHtmlFile(oFile))
                     {
-                        retVal = SendFileUploadResponse(202, isQuickUpload, "", "", "您不能上传类型为：" + Util.ArrayToSrting(this.TypeConfig[resourceType].DeniedExtensions) + " 的文件！");
+                        retVal = SendFileUploadResponse(202, isQuickUpload, "", "", "您不能上传类型为：" + Util.ArrayToString(this.TypeConfig[resourceType].DeniedExtensions) + " 的文件！");
                     }
                     else
                     {

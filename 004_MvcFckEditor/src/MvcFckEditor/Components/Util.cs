@@ -24,17 +24,10 @@ namespace MvcFckEditor.Components
         {
             DirectoryInfo di = new DirectoryInfo(Path.GetFullPath(path));
 
-            try
-            {
-                if (!di.Exists)
-                    di.Create();
+            if (!di.Exists)
+                di.Create();
 
-                return di;
-            }
-            catch
-            {
-                throw;
-            }
+            return di;
         }
 
         public static bool ArrayContains(Array array, object value, IComparer comparer)
@@ -46,7 +39,7 @@ namespace MvcFckEditor.Components
             return false;
         }
 
-        public static string ArrayToSrting(string[] arr)
+        public static string ArrayToString(string[] arr)
         {
             String retVal = string.Empty;
 

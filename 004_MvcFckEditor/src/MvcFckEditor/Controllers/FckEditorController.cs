@@ -17,11 +17,9 @@ namespace MvcFckEditor.Controllers
         /// <returns></returns>
         public string Upload()
         {
-            string retVal = string.Empty;
             string resourceType = Request.QueryString["Type"];
             var c = new Config();
-            retVal = c.FileUpload(Request.Files["NewFile"], resourceType, "/", true);
-            return retVal;
+            return c.FileUpload(Request.Files["NewFile"], resourceType, "/", true);
         }
 
         /// <summary>
@@ -153,10 +151,10 @@ namespace MvcFckEditor.Controllers
         // 创建新目录
         public ActionResult CreateFolder(string cFolder, string newFolder, string ctype)
         {
-            string sanitizeNewFoldre = Util.SanitizeFolderName(newFolder);
-            if (!string.IsNullOrEmpty(sanitizeNewFoldre))
+            string sanitizeNewFolder = Util.SanitizeFolderName(newFolder);
+            if (!string.IsNullOrEmpty(sanitizeNewFolder))
             {
-                cFolder += Util.SanitizeFolderName(newFolder);
+                cFolder += sanitizeNewFolder;
                 var c = new Config();
                 string sFolder = UserFilesFolder(c, cFolder);
                 if (sFolder == null)
