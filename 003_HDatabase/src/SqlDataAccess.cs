@@ -41,7 +41,6 @@ namespace H.Database
                 // An assigned connection replaces the current one without closing it. Dispose
                 // later closes the assigned connection as if this class had created it. A
                 // connection string it has becomes ConnectionString, so InitConnection keeps it.
-                if (_Connection == null) _Connection = new SqlConnection();
                 _Connection = value;
                 if (value != null && !string.IsNullOrEmpty(value.ConnectionString)) _ConnectionString = value.ConnectionString;
             }
@@ -175,12 +174,7 @@ namespace H.Database
                 // the rows changed by INSERT, UPDATE or DELETE, or -1 for other statements or
                 // under SET NOCOUNT ON. A blank commandText also returns -1, so the two cases look
                 // the same to the caller.
-                try
-                {
-                    int result = command.ExecuteNonQuery();
-                    return result;
-                }
-                catch (DataException e) { throw e; }
+                return command.ExecuteNonQuery();
             }
             // For stored procedures the method returns the procedure's RETURN status, not the
             // affected-row count. A ReturnValue parameter is added before execution and read back
@@ -1129,11 +1123,11 @@ namespace H.Database
         {
             // Int32 matches the integer status a SQL Server procedure returns. The name is what
             // the caller later uses to read the value back.
-            SqlParameter HReturn_Value = new SqlParameter();
-            HReturn_Value.ParameterName = prName;
-            HReturn_Value.DbType = DbType.Int32;
-            HReturn_Value.Direction = ParameterDirection.ReturnValue;
-            return HReturn_Value;
+            SqlParameter returnParameter = new SqlParameter();
+            returnParameter.ParameterName = prName;
+            returnParameter.DbType = DbType.Int32;
+            returnParameter.Direction = ParameterDirection.ReturnValue;
+            return returnParameter;
         }
 
         /// <summary>
@@ -1248,11 +1242,11 @@ namespace H.Database
         public static SqlParameter GetReturnDbParameter(SqlCommand command, string prName)
         {
             // Same settings as CreateReturnDbParameter: Int32 with ReturnValue direction.
-            SqlParameter HReturn_Value = new SqlParameter();
-            HReturn_Value.ParameterName = prName;
-            HReturn_Value.DbType = DbType.Int32;
-            HReturn_Value.Direction = ParameterDirection.ReturnValue;
-            return HReturn_Value;
+            SqlParameter returnParameter = new SqlParameter();
+            returnParameter.ParameterName = prName;
+            returnParameter.DbType = DbType.Int32;
+            returnParameter.Direction = ParameterDirection.ReturnValue;
+            return returnParameter;
         }
 
         /// <summary>
@@ -1348,11 +1342,10 @@ namespace H.Database
             // Passes the index of each parameter whose Value is null to
             // ArrayHelper.ForIndexRemove, instead of sending DBNull. After each call the scan
             // restarts at index 0 rather than continuing, so every position ps holds after the
-            // call is checked again. z never changes, so the outer loop ends only when a full pass
-            // finds no null Value. ps must not be null.
+            // call is checked again. The outer loop ends only when a full pass finds no null
+            // Value. ps must not be null.
             if (ps.Length <= 0) return;
-            int z = 0;
-            while (z < 1)
+            while (true)
             {
                 int c = 0;
                 for (int i = 0; i < ps.Length; i++)
@@ -1374,8 +1367,7 @@ namespace H.Database
         {
             // Same loop as the SqlParameter overload, over IDataParameter; ps must not be null.
             if (ps.Length <= 0) return;
-            int z = 0;
-            while (z < 1)
+            while (true)
             {
                 int c = 0;
                 for (int i = 0; i < ps.Length; i++)
