@@ -151,8 +151,8 @@ namespace H.Models
         public static string GetUpdateSql<TModel>(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
         {
             string table_name = typeof(TModel).Name;
-            StringBuilder str1 = new StringBuilder();
-            StringBuilder str2 = new StringBuilder();
+            StringBuilder whereClause = new StringBuilder();
+            StringBuilder setClause = new StringBuilder();
             IDictionary<string, object> targetPropertiesNameAndValueDictionary = targetPropertiesNameAndValue.GetDictionary();
             IDictionary<string, object> changePropertiesNameAndValueDictionary = changePropertiesNameAndValue.GetDictionary();
             // A name in both objects would appear twice among the parameters, once per role, and
@@ -165,17 +165,17 @@ namespace H.Models
             // The where part uses only the target parameters.
             for (int i = 0; i < targetParameters.Length; i++)
             {
-                str1.AppendFormat(" and [{0}] = @{0} ", targetParameters[i].ParameterName);
+                whereClause.AppendFormat(" and [{0}] = @{0} ", targetParameters[i].ParameterName);
             }
             for (int i = 0; i < changeParameters.Length; i++)
             {
                 // A comma goes before every assignment except the first; Name and Age give "
                 // [Name] = @Name , [Age] = @Age ".
-                if (i != 0) str2.Append(",");
-                str2.AppendFormat(" [{0}] = @{0} ", changeParameters[i].ParameterName);
+                if (i != 0) setClause.Append(",");
+                setClause.AppendFormat(" [{0}] = @{0} ", changeParameters[i].ParameterName);
             }
             // The set clause comes from the change object, and the where clause from the target.
-            return string.Format("update [{0}] set {1} where 1=1 {2} ;", table_name, str2.ToString(), str1.ToString());
+            return string.Format("update [{0}] set {1} where 1=1 {2} ;", table_name, setClause.ToString(), whereClause.ToString());
         }
 
         /// <summary>
@@ -187,8 +187,8 @@ namespace H.Models
         public static string GetInsertSql<TModel>(object propertiesNameAndValue)
         {
             string table_name = typeof(TModel).Name;
-            StringBuilder str1 = new StringBuilder();
-            StringBuilder str2 = new StringBuilder();
+            StringBuilder columns = new StringBuilder();
+            StringBuilder values = new StringBuilder();
             var parameters = GetParameters(propertiesNameAndValue);
             // The column list and the value list walk the same array in step, so each column lines
             // up with its value.
@@ -196,14 +196,14 @@ namespace H.Models
             {
                 if (i != 0)
                 {
-                    str1.Append(",");
-                    str2.Append(",");
+                    columns.Append(",");
+                    values.Append(",");
                 }
-                str1.AppendFormat(" [{0}] ", parameters[i].ParameterName);
-                str2.AppendFormat(" @{0} ", parameters[i].ParameterName);
+                columns.AppendFormat(" [{0}] ", parameters[i].ParameterName);
+                values.AppendFormat(" @{0} ", parameters[i].ParameterName);
             }
             // Name and Age give "insert into [T] ( [Name] , [Age] ) values ( @Name , @Age );".
-            return string.Format("insert into [{0}] ({1}) values ({2});", table_name, str1.ToString(), str2.ToString());
+            return string.Format("insert into [{0}] ({1}) values ({2});", table_name, columns.ToString(), values.ToString());
         }
         #endregion
     }
