@@ -45,7 +45,7 @@ namespace H.Models
 
         }
 
-        public ModelAttribute(string catlog, string user, string modelCode)
+        public ModelAttribute(string catalog, string user, string modelCode)
         {
 
         }

@@ -6,7 +6,7 @@ using System.Linq.Expressions;
 namespace H.Models
 {
     /// <summary>
-    /// Extend the function:Convert DateTable To Model
+    /// Extend the function:Convert DataTable To Model
     /// </summary>
     public static class ModelConvertExtensions
     {

@@ -65,7 +65,7 @@ namespace H.Models
             SqlParameter[] parameters = ModelSqlHelper.GetParameters(propertiesNameAndValue);
             int result = DA.ExecuteNonQuery(sql, parameters);
             // Only -1 is treated as failure; zero affected rows still returns true.
-            return (result == -1 ? false : true);
+            return result != -1;
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace H.Models
             // placeholder in the update finds its parameter.
             SqlParameter[] parameters = ModelSqlHelper.GetParameters(targetPropertiesNameAndValue, changePropertiesNameAndValue);
             int result = DA.ExecuteNonQuery(sql, parameters);
-            return (result == -1 ? false : true);
+            return result != -1;
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace H.Models
             string sql = ModelSqlHelper.GetRemoveSql<TModel>(targetPropertiesNameAndValue);
             SqlParameter[] parameters = ModelSqlHelper.GetParameters(targetPropertiesNameAndValue);
             int result = DA.ExecuteNonQuery(sql, parameters);
-            return (result == -1 ? false : true);
+            return result != -1;
         }
 
         /// <summary>

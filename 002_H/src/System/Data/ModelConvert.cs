@@ -76,17 +76,17 @@ namespace System.Data
         }
       
         /// <summary>
-        /// Judge whether have it
+        /// Whether a value may be set on the property (always true)
         /// </summary>
         private static bool HasSet(object obj, PropertyInfo pInfo)
         {
             return true;
         }
 
-        // Extraction model 
-        #region Extract the sample
+        // Table rows to models
+        #region DataTable to models
         /// <summary>
-        /// Is not an object, when the value of the parameter must now update the properties of extraction model data or insert
+        /// Converts each row of the table into a model
         /// </summary>
         /// <param name="modelTable">Model table</param>
         /// <returns>The model object collection</returns>
@@ -103,7 +103,7 @@ namespace System.Data
             // list, and each row gets its own fresh instance below.
             T t = Activator.CreateInstance<T>();
             PropertyInfo[] tinfo = t.GetType().GetProperties();
-            T[] TList = new T[modelTable.Rows.Count];
+            T[] models = new T[modelTable.Rows.Count];
             for (int i = 0; i < modelTable.Rows.Count; i++)
             {
                 T temp = Activator.CreateInstance<T>();
@@ -140,13 +140,13 @@ namespace System.Data
                 }
                 // Every row yields an element, even when none of its columns matched a property,
                 // so the array length always equals the row count.
-                TList[i] = temp;
+                models[i] = temp;
             }
-            return TList;
+            return models;
         }
 
         /// <summary>
-        /// Is not an object, when the value of the parameter must now update the properties of extraction model data or insert
+        /// Converts each row of the table into a model
         /// </summary>
         /// <param name="modelTable">Model table</param>
         /// <returns>The model object collection</returns>
@@ -208,10 +208,10 @@ namespace System.Data
         }
         #endregion
 
-        // Without Generics 
-        #region Extract sample
+        // Without generics
+        #region DataTable to models of a given type
         /// <summary>
-        /// Is not an object, when the value of the parameter must now update the properties of extraction model data or insert
+        /// Converts each row of the table into a model
         /// </summary>
         /// <param name="modelTable">Model table</param>
         /// <param name="modelType">The type of extraction model</param>
@@ -227,7 +227,7 @@ namespace System.Data
             // results are typed as object and the caller has to cast them.
             object t = Activator.CreateInstance(modelType);
             PropertyInfo[] tinfo = modelType.GetProperties();
-            object[] TList = new object[modelTable.Rows.Count];
+            object[] models = new object[modelTable.Rows.Count];
             for (int i = 0; i < modelTable.Rows.Count; i++)
             {
                 object temp = Activator.CreateInstance(modelType);
@@ -251,13 +251,13 @@ namespace System.Data
                         }
                     }
                 }
-                TList[i] = temp;
+                models[i] = temp;
             }
-            return TList;
+            return models;
         }
 
         /// <summary>
-        /// When the value of a direct application model, or insert the updated properties extraction model
+        /// Converts each row of the table into a model of the given type
         /// </summary>
         /// <param name="modelTable">Model table</param>
         /// <param name="modelType">The type of extraction model</param>
@@ -305,8 +305,8 @@ namespace System.Data
 
         #endregion
 
-        // To become a table
-        #region object into a table
+        // Models to a table
+        #region Models into a table
         /// <param name="models">Model List Collection</param>
         public static DataTable ToTable<T>(List<T> models) where T : ModelPropertyAttribute
         {
@@ -397,19 +397,19 @@ namespace System.Data
         #region object into Parameter
         private static DbType GetPropertyInfoValueIsDbType(PropertyInfo info)
         {
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
 
             // This matches on the generic type's short name, so int?, DateTime? and every other
             // Nullable<T> take this branch, and the DbType is looked up for the inner type rather
             // than for Nullable<T>.
-            if (info.PropertyType.Name == sStruts)
+            if (info.PropertyType.Name == nullableTypeName)
             {
                 string sName = info.PropertyType.FullName;
                 // For a Nullable<T> the full name carries the inner type's assembly-qualified name
                 // between "[[" and the first comma. With "System.Nullable`1[[System.Int32,
                 // mscorlib, ...]]" the search from index 10 finds "[[" at 17. That makes nStart
                 // 19, the comma sits at 31, and the 12 characters taken are "System.Int32".
-                int nStart = sName.IndexOf("[[", sStruts.Length) + 2;
+                int nStart = sName.IndexOf("[[", nullableTypeName.Length) + 2;
                 if (nStart >= 0)
                 {
                     int nEnd = sName.IndexOf(',', nStart);
@@ -428,7 +428,7 @@ namespace System.Data
             }
         }
 
-        // If you bind itself as a type (problem with the bind property), put here to determine 
+        // Nullable<T> helpers (HasValue and Value)
         private static bool IsNullType(object obj)
         {
             const BindingFlags flags = BindingFlags.Public;
@@ -465,12 +465,12 @@ namespace System.Data
             // prefix added.
             var param = new Tparameter[properties.Length];
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             for (var i = 0; i < properties.Length; i++)
             {
                 var p = Activator.CreateInstance<Tparameter>();
                 var value = properties[i].GetValue(model, null);
-                if (properties[i].PropertyType.Name == sStruts)
+                if (properties[i].PropertyType.Name == nullableTypeName)
                 {
                     p.DbType = GetPropertyInfoValueIsDbType(properties[i]);
                     // Only Nullable<T> properties get SourceColumnNullMapping, which marks the
@@ -501,11 +501,11 @@ namespace System.Data
             var param = new List<Tparameter>();
             var properties = model.GetType().GetProperties();
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             foreach (var info in properties)
             {
                 var p = Activator.CreateInstance<Tparameter>();
-                if (info.PropertyType.Name == sStruts)
+                if (info.PropertyType.Name == nullableTypeName)
                 {
                     p.DbType = GetPropertyInfoValueIsDbType(info);
                     p.SourceColumnNullMapping = true;
@@ -515,12 +515,11 @@ namespace System.Data
                     p.DbType = DbTypeHelper.TypeConvertToDbType(info.PropertyType.FullName);
                 }
                 var value = info.GetValue(model, null);
-                p.GetType().GetProperty("ParameterName").SetValue(p, info.Name, null);
+                p.ParameterName = info.Name;
                 // A null property gets DBNull.Value.
                 if (value != null)
                 {
                     p.Value = value;
-                    p.GetType().GetProperty("Value").SetValue(p, value, null);
                 }
                 else
                     p.Value = DBNull.Value;
@@ -542,12 +541,12 @@ namespace System.Data
             var properties = model.GetType().GetProperties();
             var param = new DbParameter[properties.Length];
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             for (var i = 0; i < properties.Length; i++)
             {
                 var obj = properties[i].GetValue(model, null);
                 var p = (DbParameter)Activator.CreateInstance(type);
-                if (properties[i].PropertyType.Name == sStruts)
+                if (properties[i].PropertyType.Name == nullableTypeName)
                 {
                     p.DbType = GetPropertyInfoValueIsDbType(properties[i]);
                     p.SourceColumnNullMapping = true;
@@ -578,12 +577,12 @@ namespace System.Data
             var param = new List<DbParameter>();
             var properties = model.GetType().GetProperties();
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             foreach (var info in properties)
             {
                 var p = (DbParameter)Activator.CreateInstance(type);
                 var value = info.GetValue(model, null);
-                if (info.PropertyType.Name == sStruts)
+                if (info.PropertyType.Name == nullableTypeName)
                 {
                     p.DbType = GetPropertyInfoValueIsDbType(info);
                     p.SourceColumnNullMapping = true;
@@ -616,11 +615,11 @@ namespace System.Data
             var properties = model.GetType().GetProperties();
             var param = new IDataParameter[properties.Length];
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             for (var i = 0; i < properties.Length; i++)
             {
                 var p = (IDataParameter)Activator.CreateInstance(type);
-                if (properties[i].PropertyType.Name == sStruts)
+                if (properties[i].PropertyType.Name == nullableTypeName)
                 {
                     // IDataParameter has no SourceColumnNullMapping, so the interface overloads
                     // set only DbType for nullable properties.
@@ -655,11 +654,11 @@ namespace System.Data
             var param = new List<IDataParameter>();
             var properties = model.GetType().GetProperties();
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             foreach (var info in properties)
             {
                 var p = (IDataParameter)Activator.CreateInstance(type);
-                if (info.PropertyType.Name == sStruts)
+                if (info.PropertyType.Name == nullableTypeName)
                 {
                     p.DbType = GetPropertyInfoValueIsDbType(info);
                 }
@@ -693,7 +692,7 @@ namespace System.Data
             // before returning.
             var param = new Tparameter[properties.Length];
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             for (var i = 0; i < properties.Length; i++)
             {
                 // Only properties carrying ModelPropertyAttribute become parameters; the rest
@@ -703,7 +702,7 @@ namespace System.Data
                 {
                     var p = Activator.CreateInstance<Tparameter>();
                     var value = properties[i].GetValue(model, null);
-                    if (properties[i].PropertyType.Name == sStruts)
+                    if (properties[i].PropertyType.Name == nullableTypeName)
                     {
                         p.DbType = GetPropertyInfoValueIsDbType(properties[i]);
                         p.SourceColumnNullMapping = true;
@@ -731,14 +730,14 @@ namespace System.Data
             var param = new List<Tparameter>();
             var properties = model.GetType().GetProperties();
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             foreach (var info in properties)
             {
                 var attr = info.GetCustomAttributes(typeof(ModelPropertyAttribute), false);
                 if (attr.Length > 0)
                 {
                     var p = Activator.CreateInstance<Tparameter>();
-                    if (info.PropertyType.Name == sStruts)
+                    if (info.PropertyType.Name == nullableTypeName)
                     {
                         p.DbType = GetPropertyInfoValueIsDbType(info);
                         p.SourceColumnNullMapping = true;
@@ -748,11 +747,10 @@ namespace System.Data
                         p.DbType = DbTypeHelper.TypeConvertToDbType(info.PropertyType.FullName);
                     }
                     var value = info.GetValue(model, null);
-                    p.GetType().GetProperty("ParameterName").SetValue(p, info.Name, null);
+                    p.ParameterName = info.Name;
                     if (value != null)
                     {
                         p.Value = value;
-                        p.GetType().GetProperty("Value").SetValue(p, value, null);
                     }
                     else
                         p.Value = DBNull.Value;
@@ -762,7 +760,7 @@ namespace System.Data
             return param;
         }
 
-        #region Have nothing to do with the template of shut
+        #region Without generics
         /// <summary>
         /// Model data into database parameters with Attribute set [No template]
         /// </summary>
@@ -774,7 +772,7 @@ namespace System.Data
             var properties = model.GetType().GetProperties();
             var param = new DbParameter[properties.Length];
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             for (var i = 0; i < properties.Length; i++)
             {
                 var attr = properties[i].GetCustomAttributes(typeof(ModelPropertyAttribute), false);
@@ -782,7 +780,7 @@ namespace System.Data
                 {
                     var obj = properties[i].GetValue(model, null);
                     var p = (DbParameter)Activator.CreateInstance(type);
-                    if (properties[i].PropertyType.Name == sStruts)
+                    if (properties[i].PropertyType.Name == nullableTypeName)
                     {
                         p.DbType = GetPropertyInfoValueIsDbType(properties[i]);
                         p.SourceColumnNullMapping = true;
@@ -815,7 +813,7 @@ namespace System.Data
             var param = new List<DbParameter>();
             var properties = model.GetType().GetProperties();
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             foreach (var info in properties)
             {
                 var attr = info.GetCustomAttributes(typeof(ModelPropertyAttribute), false);
@@ -823,7 +821,7 @@ namespace System.Data
                 {
                     var p = (DbParameter)Activator.CreateInstance(type);
                     var value = info.GetValue(model, null);
-                    if (info.PropertyType.Name == sStruts)
+                    if (info.PropertyType.Name == nullableTypeName)
                     {
                         p.DbType = GetPropertyInfoValueIsDbType(info);
                         p.SourceColumnNullMapping = true;
@@ -856,14 +854,14 @@ namespace System.Data
             var properties = model.GetType().GetProperties();
             var param = new IDataParameter[properties.Length];
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             for (var i = 0; i < properties.Length; i++)
             {
                 var attr = properties[i].GetCustomAttributes(typeof(ModelPropertyAttribute), false);
                 if (attr.Length > 0)
                 {
                     var p = (IDataParameter)Activator.CreateInstance(type);
-                    if (properties[i].PropertyType.Name == sStruts)
+                    if (properties[i].PropertyType.Name == nullableTypeName)
                     {
                         p.DbType = GetPropertyInfoValueIsDbType(properties[i]);
                     }
@@ -896,14 +894,14 @@ namespace System.Data
             var param = new List<IDataParameter>();
             var properties = model.GetType().GetProperties();
 
-            var sStruts = "Nullable`1";
+            var nullableTypeName = "Nullable`1";
             foreach (var info in properties)
             {
                 var attr = info.GetCustomAttributes(typeof(ModelPropertyAttribute), false);
                 if (attr.Length > 0)
                 {
                     var p = (IDataParameter)Activator.CreateInstance(type);
-                    if (info.PropertyType.Name == sStruts)
+                    if (info.PropertyType.Name == nullableTypeName)
                     {
                         p.DbType = GetPropertyInfoValueIsDbType(info);
                     }
@@ -964,9 +962,6 @@ namespace System.Data
         {
             if (parametersNameAndValueDictionary == null)
                 return null;
-            var t = Activator.CreateInstance<TDataParameter>();
-            var type = t.GetType();
-
             var parameters = new List<TDataParameter>();
             foreach (var item in parametersNameAndValueDictionary)
             {
@@ -975,11 +970,10 @@ namespace System.Data
                 // array, not null.
                 if (!string.IsNullOrEmpty(keyName))
                 {
-                    keyName = Convert.ToString(keyName, CultureInfo.InvariantCulture);
                     // No DbType is assigned here; only the name and the value are set.
                     var parameter = Activator.CreateInstance<TDataParameter>();
-                    parameter.GetType().GetProperty("ParameterName").SetValue(parameter, keyName, null);
-                    parameter.GetType().GetProperty("Value").SetValue(parameter, item.Value ?? DBNull.Value, null);
+                    parameter.ParameterName = keyName;
+                    parameter.Value = item.Value ?? DBNull.Value;
                     parameters.Add(parameter);
                 }
             }
@@ -1033,7 +1027,6 @@ namespace System.Data
                 var keyName = item.Key;
                 if (!string.IsNullOrEmpty(keyName))
                 {
-                    keyName = Convert.ToString(keyName, CultureInfo.InvariantCulture);
                     // No SqlDbType is set, so SqlParameter infers it from Value.
                     SqlParameter parameter = new SqlParameter();
                     parameter.ParameterName = keyName;
