@@ -12,7 +12,7 @@ public class KeyNumberHelperTests
         Assert.Equal("1001", KeyNumberHelper.GetParentKeyNumber(2, "100102"));
         Assert.Equal("10", KeyNumberHelper.GetParentKeyNumber(2, "10"));
         Assert.Equal("10", KeyNumberHelper.GetRootKeyNumber(2, "100102"));
-        Assert.Equal(3, KeyNumberHelper.GetMeunLevel(2, "100102"));
+        Assert.Equal(3, KeyNumberHelper.GetMenuLevel(2, "100102"));
     }
 
     [Fact]

@@ -7,8 +7,8 @@ namespace H
 {
 	/// <summary>
 	/// 值的大小,可以看成排序的先后顺序
-	/// 对比字符串的大小的方式，如果字符串的lenght相同还是按原来的方式比较
-	/// 如果字符串的lenght不同，length比较小（或大）的认为是小（或大）
+	/// 对比字符串的大小的方式，如果字符串的length相同还是按原来的方式比较
+	/// 如果字符串的length不同，length比较小（或大）的认为是小（或大）
 	/// 步长有几个键值数字组成，如果是2那么父级的键值为child.len - 2
 	/// 例如：10--101--1010--10101--101010
 	/// </summary>
@@ -16,8 +16,8 @@ namespace H
 	{
 		/// <summary>
         /// 值的大小,可以看成排序的先后顺序
-        /// 对比字符串的大小的方式，如果字符串的lenght相同还是按原来的方式比较
-        /// 如果字符串的lenght不同，length比较小（或大）的认为是小（或大）
+        /// 对比字符串的大小的方式，如果字符串的length相同还是按原来的方式比较
+        /// 如果字符串的length不同，length比较小（或大）的认为是小（或大）
 		/// 步长有几个键值数字组成，如果是2那么父级的键值为child.len - 2
         /// 例如：10--101--1010--10101--101010
 		/// </summary>
@@ -111,7 +111,7 @@ namespace H
 		/// <param name="typeSpan"></param>
 		/// <param name="menuKeyNumber"></param>
 		/// <returns></returns>
-		public static int GetMeunLevel(int typeSpan, string menuKeyNumber)
+		public static int GetMenuLevel(int typeSpan, string menuKeyNumber)
 		{
 			return menuKeyNumber.Length / typeSpan;
 		}
@@ -142,9 +142,9 @@ namespace H
 		/// </summary>
 		/// <param name="keyNumber"></param>
 		/// <param name="name"></param>
-		/// <param name="perTirmSize"></param>
+		/// <param name="preTrimSize"></param>
 		/// <returns></returns>
-        public static string GetTreeNodeText(string keyNumber, string name, int perTirmSize)
+        public static string GetTreeNodeText(string keyNumber, string name, int preTrimSize)
         {
             keyNumber = keyNumber ?? string.Empty;
             name = name ?? string.Empty;
@@ -152,7 +152,7 @@ namespace H
             name = name.Trim();
 
             StringBuilder sb = new StringBuilder();
-            for (int i = perTirmSize; i < keyNumber.Length - 2; i++)
+            for (int i = preTrimSize; i < keyNumber.Length - 2; i++)
             {
                 sb.Append("　");
             }
@@ -177,29 +177,29 @@ namespace H
             nextKeyNumber = nextKeyNumber ?? string.Empty;
             nextKeyNumber = nextKeyNumber.Trim();
 
-            int perCountTirm = 1;
-            int midCountTirm = 1;
-            int nextCountTirm = 1;
+            int preCountTrim = 1;
+            int midCountTrim = 1;
+            int nextCountTrim = 1;
 
             if (KeyNumberHelper.IsChildKeyNumber(typeSpan, preKeyNumber, midKeyNumber))
             {
-                perCountTirm++;
+                preCountTrim++;
             }
             else
             {
-                perCountTirm--;
+                preCountTrim--;
             }
 
             if (KeyNumberHelper.IsChildKeyNumber(typeSpan, midKeyNumber, nextKeyNumber))
             {
-                nextCountTirm++;
+                nextCountTrim++;
             }
             else
             {
-                nextCountTirm--;
+                nextCountTrim--;
             }
 
-            string checkCountTirm = perCountTirm.ToString() + midCountTirm.ToString() + nextCountTirm.ToString();
+            string checkCountTrim = preCountTrim.ToString() + midCountTrim.ToString() + nextCountTrim.ToString();
             string[] checkData = new string[] { "010", "012", "210", "212" };
             string[] splitData = new string[] { "┫", "┓", "┛", "┃" };
             StringBuilder sb = new StringBuilder();
@@ -209,7 +209,7 @@ namespace H
             }
             for (int i = 0; i < checkData.Length; i++)
             {
-                if (checkData[i] == checkCountTirm)
+                if (checkData[i] == checkCountTrim)
                     return sb.Append(splitData[i]).Append(name).ToString();
             }
             return string.Empty;
@@ -230,19 +230,19 @@ namespace H
             nextKeyNumber = nextKeyNumber ?? string.Empty;
             nextKeyNumber = nextKeyNumber.Trim();
 
-            int curCountTirm = 1;
-            int nextCountTirm = 1;
+            int curCountTrim = 1;
+            int nextCountTrim = 1;
 
             if (KeyNumberHelper.IsChildKeyNumber(typeSpan, keyNumber, nextKeyNumber))
             {
-                nextCountTirm++;
+                nextCountTrim++;
             }
             else
             {
-                nextCountTirm--;
+                nextCountTrim--;
             }
 
-            string checkCountTirm = curCountTirm.ToString() + nextCountTirm.ToString();
+            string checkCountTrim = curCountTrim.ToString() + nextCountTrim.ToString();
             string[] checkData = new string[] { "00", "12", "10" };
             string[] splitData = new string[] { "┫", "┓", "┛" };
             StringBuilder sb = new StringBuilder();
@@ -252,7 +252,7 @@ namespace H
             }
             for (int i = 0; i < checkData.Length; i++)
             {
-                if (checkData[i] == checkCountTirm)
+                if (checkData[i] == checkCountTrim)
                     return sb.Append(splitData[i]).Append(name).ToString();
             }
             return string.Empty;
