@@ -24,13 +24,10 @@ namespace H
         public static void LoadDbRouteSetting(RouteCollection routes)
         {
             var rss = RouteSetting.Query(true).ToModels<RouteSetting>();
-            //值={0}
-            var regex = new Regex(DEFAULTS_REGEXSTR);
 
             foreach (var item in rss)
             {
-                var rv = new RouteValueDictionary();
-                rv = CreateRouteValueDictionary(item.Defaults);
+                var rv = CreateRouteValueDictionary(item.Defaults);
                 routes.MapRoute(item.Name, item.Url).Defaults = rv;
             }
         }
@@ -42,7 +39,6 @@ namespace H
         {
             if (string.IsNullOrEmpty(sources))
                 return null;
-            var rss = RouteSetting.Query().ToModels<RouteSetting>();
             //值={0}
             var regex = new Regex(RouteSettingHelper.DEFAULTS_REGEXSTR);
 
