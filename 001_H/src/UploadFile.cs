@@ -5,7 +5,7 @@ using System.IO;
 namespace H
 {
 	/// <summary>
-	/// 文件上传使用条件：1、需为内容提交Form表单。2、Form表单的提交格式为：multipart/form-data。3、输入框为&lt;iput type="file"&gt;格式。4、不可定义名称相同的上传控件。
+	/// 文件上传使用条件：1、需为内容提交Form表单。2、Form表单的提交格式为：multipart/form-data。3、输入框为&lt;input type="file"&gt;格式。4、不可定义名称相同的上传控件。
 	/// </summary>
 	public class UploadFile
 	{
@@ -87,7 +87,7 @@ namespace H
 		}
 
 		/// <summary>
-		/// servre.MapPath 该虚拟目录如果不存在，那么将自动创建它
+		/// Server.MapPath 该虚拟目录如果不存在，那么将自动创建它
 		/// </summary>
 		/// <param name="context"></param>
 		/// <param name="virtualDirectory">虚拟目录</param>
@@ -95,15 +95,15 @@ namespace H
 		public static string CreateAndGetServerPath(HttpContextBase context, string virtualDirectory)
 		{
 			//添加相对目录的绝对路径到一个数组 并检查文件目录如果没有则创建
-			String CreateDirectory = context.Server.MapPath(virtualDirectory);
-			if (!Directory.Exists(CreateDirectory))
+			String serverPath = context.Server.MapPath(virtualDirectory);
+			if (!Directory.Exists(serverPath))
 			{
-				Directory.CreateDirectory(CreateDirectory);
+				Directory.CreateDirectory(serverPath);
 			}
 
 			//检查斜杆是否存在不存在则加一个斜杆
-			if (CreateDirectory.IndexOf('\\', CreateDirectory.Length - 1) != -1) return CreateDirectory;
-			return CreateDirectory += "\\";
+			if (serverPath.IndexOf('\\', serverPath.Length - 1) != -1) return serverPath;
+			return serverPath + "\\";
 		}
 
 		/// <summary>
@@ -153,17 +153,17 @@ namespace H
 		/// <summary>
 		/// 文件上传函数
 		/// </summary>
-		/// <param name="VirtualDirectory">虚拟路径</param>
+		/// <param name="virtualDirectory">虚拟路径</param>
 		/// <param name="fileTypes">1、上传文件类型 2、不定义任何类型将是所有文件可上传</param>
 		/// <returns></returns>
-		public static UploadFile[] UploadFiles(HttpContextBase content, string VirtualDirectory, bool isAutoName, params string[] fileTypes)
+		public static UploadFile[] UploadFiles(HttpContextBase context, string virtualDirectory, bool isAutoName, params string[] fileTypes)
 		{
 			// 处理虚拟目录的问题
-			if (VirtualDirectory.IndexOf('/', VirtualDirectory.Length - 1) == -1)
-				VirtualDirectory += "/";
+			if (virtualDirectory.IndexOf('/', virtualDirectory.Length - 1) == -1)
+				virtualDirectory += "/";
 			// 添加相对目录存储数组
-			UploadFile[] ufs = new UploadFile[content.Request.Files.Count];
-			String serverPath = CreateAndGetServerPath(content, VirtualDirectory);
+			UploadFile[] ufs = new UploadFile[context.Request.Files.Count];
+			String serverPath = CreateAndGetServerPath(context, virtualDirectory);
 			if (fileTypes == null || fileTypes.Length == 0) fileTypes = new string[] { "*" };
 			//处理重复类型
 			for (int i = 0; i < fileTypes.Length; i++)
@@ -184,7 +184,7 @@ namespace H
 			//Request.Files.Count 文件数量
 			for (int f = 0; f < ufs.Length; f++)
 			{
-				string exName = GetFileExtensionsName(content.Request.Files[f].FileName); //上传文件的扩展名
+				string exName = GetFileExtensionsName(context.Request.Files[f].FileName); //上传文件的扩展名
 				for (int t = 0; t < fileTypes.Length; t++)
 				{
 					if (fileTypes[t] == null) continue;
@@ -195,33 +195,32 @@ namespace H
 						//自动修改上传文件名称
 						string newName = DateTime.Now.ToString("yyyy-MM-dd_hh.mm.ss_") + DateTime.Now.Millisecond.ToString();//新名称
 						string virtualDirectoryName = string.Empty;//要保存到服数据库中的地址
-						if (content.Request.Files[f].ContentLength == 0) continue;
+						if (context.Request.Files[f].ContentLength == 0) continue;
 						string filePath;
 						if (isAutoName)
 						{
 							filePath = serverPath + newName + exName;
-							virtualDirectoryName = VirtualDirectory + newName + exName;
+							virtualDirectoryName = virtualDirectory + newName + exName;
 						}
 						else
 						{
-							filePath = serverPath + GetFileName(content.Request.Files[f].FileName);
-							virtualDirectoryName = VirtualDirectory + GetFileName(virtualDirectoryName);
+							filePath = serverPath + GetFileName(context.Request.Files[f].FileName);
+							virtualDirectoryName = virtualDirectory + GetFileName(virtualDirectoryName);
 						}
 						//删除并保存文件
 						File.Delete(filePath);
-						content.Request.Files[f].SaveAs(filePath);
+						context.Request.Files[f].SaveAs(filePath);
 						//写保存信息
 						ufs[f] = new UploadFile()
 						{
 							AllName = filePath,
-							VirtualDirectory = VirtualDirectory
+							VirtualDirectory = virtualDirectory
 						};
-						ufs[f].Length = content.Request.Files[f].ContentLength;
+						ufs[f].Length = context.Request.Files[f].ContentLength;
 					}
 
 				}
 			}
-			content = null;
 			return ufs;
 		}
 
