@@ -10,7 +10,7 @@ namespace H.CoWebSite
 
     public class MvcApplication : System.Web.HttpApplication
     {
-        #region register CURD
+        #region register CRUD
         /// <summary>
         /// 清除RouteTable中已注册的路由规则。
         /// </summary>

@@ -46,10 +46,6 @@ namespace H.CoWebSite.Controllers
         {
             Guid cmsID = Request.QueryString["cmsid"] != null ? new Guid(Request.QueryString["cmsid"]) : Guid.Empty;
             var mvcSettingTypeID = CMS.Reader(cmsID).ToModel<CMS>().MvcSettingTypeID;
-            using (var da = new DA())
-            {
-                da.ThenPropertiesNameAndValueExecuteIsCount<CMS>(new { ID = "" });
-            }
             if (DA.ThenPropertiesNameAndValueIsRemove<CMS>(new { ID = cmsID }))
                 return RedirectToAction("ManagerList", new { mvcSettingTypeID = mvcSettingTypeID });
             else
@@ -158,7 +154,7 @@ namespace H.CoWebSite.Controllers
         [ValidateInput(false)]
         public ActionResult EditImagePath(Guid cmsid)
         {
-            var imgPath = DbAppSetting.GetValue("文件上传目录");
+            var imgPath = DbAppSetting.GetValue(DbAppSetting.KEY_UPLOADDIRECTORY);
             if (imgPath.IndexOf('/', imgPath.Length - 1) == -1) imgPath += "/";
             imgPath += cmsid + "/"; //VirtualPath
             ViewData["jpg"] = UploadFile.GetDirectoryIsFilesTheVirtualDirectory(HttpContext, imgPath, "jpg");
@@ -202,20 +198,20 @@ namespace H.CoWebSite.Controllers
         [ValidateInput(false)]
         public ActionResult EditResourcesList(Guid cmsid, int mvcSettingTypeID, int? page)
         {
-            ViewData["jpg"] = UploadFile.GetDirectoryIsFilesTheLoadFileType(HttpContext, DbAppSetting.GetValue("文件上传目录") + "/" + cmsid.ToString(), "jpg");
+            ViewData["jpg"] = UploadFile.GetDirectoryIsFilesTheLoadFileType(HttpContext, DbAppSetting.GetValue(DbAppSetting.KEY_UPLOADDIRECTORY) + "/" + cmsid.ToString(), "jpg");
             var entity = new Resources();
             entity.CMSID = cmsid;
             int pageIndex = page.HasValue ? page.Value : 1;
             if (pageIndex < 1) pageIndex = 1;
             int pageSize = 10;
-            Resources[] dss = Resources.ApartPageQuery((pageIndex - 1) * pageSize + 1, pageSize, SortOrder.Desc, cmsid).ToModels<Resources>();
+            Resources[] resources = Resources.ApartPageQuery((pageIndex - 1) * pageSize + 1, pageSize, SortOrder.Desc, cmsid).ToModels<Resources>();
 
             ViewData["mvcSettingTypeID"] = mvcSettingTypeID;
-            if (dss == null)
+            if (resources == null)
             {
-                dss = new Resources[0];
+                resources = new Resources[0];
             }
-            return View(dss.ToPagedList(pageIndex, pageSize, Resources.ThenCMSIDIsQueryCount(cmsid)));
+            return View(resources.ToPagedList(pageIndex, pageSize, Resources.ThenCMSIDIsQueryCount(cmsid)));
         }
         /// <summary>
         /// 编辑文章资源
@@ -228,28 +224,28 @@ namespace H.CoWebSite.Controllers
         {
             Guid cmsid = new Guid(collection["cmsid"]);
             bool bl = false;
-            string path = DbAppSetting.GetValue("文件上传目录").TrimEnd('/') + "/" + cmsid.ToString();
+            string path = DbAppSetting.GetValue(DbAppSetting.KEY_UPLOADDIRECTORY).TrimEnd('/') + "/" + cmsid.ToString();
 
-            bool IsFileNumber = false;
-            bool.TryParse(DbAppSetting.GetValue("文件自动编号"), out IsFileNumber);
-            var files = UploadFile.UploadFiles(HttpContext, path, IsFileNumber, "*");
+            bool isFileAutoNumber = false;
+            bool.TryParse(DbAppSetting.GetValue(DbAppSetting.KEY_FILEAUTONUMBER), out isFileAutoNumber);
+            var files = UploadFile.UploadFiles(HttpContext, path, isFileAutoNumber, "*");
             ViewData["jpg"] = files;
             if (!(files.Length > 0))
                 return RedirectToAction("EditResourcesList", new { cmsid = cmsid, mvcSettingTypeID = int.Parse(collection["mvcSettingTypeID"]) });
 
             using (CMS dbentity = new CMS())
             {
-                var ds = new Resources();
-                ds.CMSID = cmsid;
-                ds.Title = collection["Title"];
+                var resource = new Resources();
+                resource.CMSID = cmsid;
+                resource.Title = collection["Title"];
                 if (files[0] != null)
                 {
-                    ds.Path = files[0].VirtualDirectory + files[0].Name;
-                    ds.ContentLength = files[0].Length;
-                    ds.Description = collection["Description"];
-                    ds.EditTime = DateTime.Now;
-                    ds.State = 0;
-                    bl = ds.Insert();
+                    resource.Path = files[0].VirtualDirectory + files[0].Name;
+                    resource.ContentLength = files[0].Length;
+                    resource.Description = collection["Description"];
+                    resource.EditTime = DateTime.Now;
+                    resource.State = 0;
+                    bl = resource.Insert();
                 }
                 else
                     return RedirectToAction("EditResourcesList", new { cmsid = cmsid, mvcSettingTypeID = int.Parse(collection["mvcSettingTypeID"]) });
@@ -296,14 +292,14 @@ namespace H.CoWebSite.Controllers
             Guid cmsid = new Guid(collection["cmsid"]);
             int mvcSettingTypeID = int.Parse(collection["mvcSettingTypeID"]);
             bool bl = false;
-            using (var ds = new Resources())
+            using (var resource = new Resources())
             {
-                ds.ID = id;
-                ds.Reader();
-                ds.Title = collection["Title"];
-                ds.Description = collection["Description"];
-                ds.EditTime = DateTime.Now;
-                bl = ds.Edit();
+                resource.ID = id;
+                resource.Reader();
+                resource.Title = collection["Title"];
+                resource.Description = collection["Description"];
+                resource.EditTime = DateTime.Now;
+                bl = resource.Edit();
             }
             if (bl)
                 return RedirectToAction("EditResourcesList", new { cmsid = cmsid, mvcSettingTypeID = mvcSettingTypeID });

@@ -26,9 +26,9 @@ namespace H.CoWebSite.Controllers
 		{
 			if (!id.HasValue) id = Dictionary.GetTopID();
 			Dictionary father = Dictionary.Reader(id.Value).ToModel<Dictionary>();
-			Dictionary[] fathers = Dictionary.ThenKeyNumberReaderChilds(father.KeyNumber).ToModels<Dictionary>();
+			Dictionary[] children = Dictionary.ThenKeyNumberReaderChilds(father.KeyNumber).ToModels<Dictionary>();
 			ViewData["father"] = father;
-			return View(fathers);
+			return View(children);
 		}
 
 		[Authorize, AcceptVerbs(HttpVerbs.Get)]
@@ -46,7 +46,7 @@ namespace H.CoWebSite.Controllers
 			using (var dictionary = new Dictionary())
 			{
 				dictionary.KeyNumber = collection["KeyNumber"];
-				dictionary.Name = collection["Name"].ToString();
+				dictionary.Name = collection["Name"];
 				dictionary.State = 0;
 				dictionary.Description = collection["Description"];
 				dictionary.EditTime = DateTime.Now;
@@ -73,7 +73,7 @@ namespace H.CoWebSite.Controllers
 				dictionary.Reader();
 
 				dictionary.KeyNumber = collection["KeyNumber"];
-				dictionary.Name = collection["Name"].ToString();
+				dictionary.Name = collection["Name"];
 				dictionary.Description = collection["Description"];
 				dictionary.EditTime = DateTime.Now;
 				if (dictionary.Edit()) return RedirectToAction("Index", new { id = collection["fid"] });

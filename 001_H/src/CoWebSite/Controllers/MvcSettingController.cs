@@ -37,7 +37,6 @@ namespace H.CoWebSite.Controllers
 				mvcSetting.ViewName = collection["ViewName"];
 				mvcSetting.MasterName = collection["MasterName"];
 				mvcSetting.RouteName = collection["RouteName"];
-				mvcSetting.MasterName = collection["MasterName"];
 				mvcSetting.Enable = Convert.ToBoolean(collection["Enable"]);
 				mvcSetting.MenuSequence = collection["MenuSequence"];
 				mvcSetting.EditTime = DateTime.Now;
