@@ -6,13 +6,13 @@ using System.Linq;
 using System.Text;
 
 namespace H.Models {
-    /// <summary>Continue public , partial class RouteSetting</summary>
+    /// <summary>Model of the RouteSetting table, one row per route setting</summary>
     public class RouteSetting : IDisposable
     {
-        #region proeprty
+        #region property
 
         private H.Database.SqlDataAccess da;
-        /// <summary>Create or Get a SqlDataAccess objectbe (DA)</summary>
+        /// <summary>Create or Get a SqlDataAccess object (DA)</summary>
         public virtual H.Database.SqlDataAccess DA
         {
             // Created on first read and then reused by Insert, Edit, Remove and Dispose on this
@@ -109,7 +109,7 @@ namespace H.Models {
 
         #region static method
 
-		/// <summary>readerisQuery</summary>
+		/// <summary>Select the rows whose Enable equals enable</summary>
 		public static System.Data.DataTable Query( System.Boolean enable){
 			// Rows whose Enable is NULL match neither true nor false, so neither call returns
 			// them.
@@ -117,18 +117,18 @@ namespace H.Models {
 			using (var da=new DA()) return da.ExecuteDataSet( sql, da.CreateDbParameter("enable",enable )).Tables[0];
 			}
 		
-		/// <summary>readerisFirstUnit</summary>
+		/// <summary>Read the row with the lowest ID as a model</summary>
 		public static RouteSetting GetFirstRouteSetting( ){
 			var sql="select top 1 * from RouteSetting order by id ;" ;
 			using (var da=new DA()) return da.ExecuteDataSet( sql).Tables[0].ToModel<RouteSetting>( );
 			}
 		
-		/// <summary>是否应用，id|id of Unit</summary>
+		/// <summary>是否应用: set Enable of the row with this id</summary>
 		public static bool ChangEnable(int id,System.Boolean enable){
 			  // EditTime is stamped with the server clock (getdate()), unlike Edit, which writes
 			  // the instance's own EditTime. '1=1 and' is an always-true prefix.
 			  var sql="update [RouteSetting] set		 \r\n						[Enable]=@enable\r\n						,[EditTime]=getdate()\r\n						where 1=1  and [ID]=@ID ;" ;
-    			 var result=0;using (var da=new DA()) result= da.ExecuteNonQuery(sql, da.CreateDbParameter("ID",id ),da.CreateDbParameter("enable",enable ) );
+    			 int result;using (var da=new DA()) result= da.ExecuteNonQuery(sql, da.CreateDbParameter("ID",id ),da.CreateDbParameter("enable",enable ) );
 						// An ID that matches no row still returns true. Only -1 counts as failure.
 						return result != -1;
 			}
@@ -410,7 +410,7 @@ namespace H.Models {
     			}
     		}
 
-    		/// <summary>Execute data reader as use this model's instance (remove RouteSetting use where ID  instance.ID=ID)</summary>
+    		/// <summary>Execute data reader as use this model's instance (read RouteSetting where ID=instance.ID)</summary>
     		public virtual bool Reader()
     		{
     			// With no ID no query runs; CopyToMyself is given a fresh instance and false is
@@ -421,7 +421,7 @@ namespace H.Models {
     			}
 
     			var sql = "select * from [RouteSetting] where 1=1  and ID=@ID ;";
-    			var dt = new DataTable();
+    			DataTable dt;
     			using(var da=new DA())
     				dt = da.ExecuteDataSet(sql,da.CreateDbParameter("ID",this.ID)).Tables[0];
 
@@ -455,7 +455,7 @@ namespace H.Models {
     			}
     		}
 
-    		/// <summary>Select all data by ID (select * from [RouteSetting] where ID=instanc.ID)</summary>
+    		/// <summary>Select all data by ID (select * from [RouteSetting] where ID=@ID)</summary>
     		public static DataTable Reader(int ID)
     		{
     			var sql = "select * from [RouteSetting] where 1=1  and [ID]=@ID ;";
@@ -465,7 +465,7 @@ namespace H.Models {
     			}
     		}
 
-    		/// <summary>Select resultColumns data by Properties[1] (select [PropertiesNames] from [RouteSetting] where Properties[1]=@Properties[1])</summary>
+    		/// <summary>Select resultColumns data by ID (select [resultColumns] from [RouteSetting] where ID=@ID)</summary>
 			public static DataTable Reader(int ID, params string[] resultColumns)
 			{
 				var sb = new StringBuilder();
