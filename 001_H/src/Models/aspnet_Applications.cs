@@ -154,7 +154,7 @@ namespace H.Models
 		/// according to request 修改語句
 		/// </summary>
 		/// <param name="targetPropertiesNameAndValue">條件的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
-		/// <param name="changePropertiesNameAndValue">之後努力的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
+		/// <param name="changePropertiesNameAndValue">修改後的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
 			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_Applications>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
@@ -191,7 +191,7 @@ namespace H.Models
 			}			
 		}
 		/// <summary>
-		/// 執行更新
+		/// 執行插入
 		/// </summary>
 		public virtual bool Insert()
 		{
@@ -246,7 +246,7 @@ namespace H.Models
 			// The row is picked by the ApplicationId already set on this object, so set it before
 			// calling.
 			var strCmd = @"select * from [aspnet_Applications] where 1=1  and ApplicationId=@ApplicationId ;";
-			DataTable dataTable = new DataTable();
+			DataTable dataTable;
 			using (DA da = new DA())
 			{
 				dataTable = da.ExecuteDataSet(strCmd, da.CreateDbParameter("ApplicationId",ApplicationId)).Tables[0]; 
@@ -262,7 +262,7 @@ namespace H.Models
 			return false;			
 		}
 		/// <summary>
-		/// 效驗是否存在
+		/// 校驗是否存在
 		/// </summary>
 		public bool IsExists()
 		{
@@ -275,7 +275,7 @@ namespace H.Models
 			}
 		}
 		/// <summary>
-		/// 效驗是否存在
+		/// 校驗是否存在
 		/// </summary>
 		public static bool IsExists(Guid ApplicationId)
 		{
