@@ -338,7 +338,7 @@ namespace H.Models
 		/// <summary>
 		/// Backing cache for ApplicationId_MappedObject.
 		/// </summary>
-		private aspnet_Applications ____aspnet_Applications;
+		private aspnet_Applications applicationId_MappedObject;
 		/// <summary>
 		/// Loaded on first read using this object's current ApplicationId, then cached. Later
 		/// changes to ApplicationId do not reload it; setting the property replaces the cache, and
@@ -346,16 +346,16 @@ namespace H.Models
 		/// </summary>
 		public aspnet_Applications ApplicationId_MappedObject {
 			get {
-				if(____aspnet_Applications==null){
-					using(var ______aspnet_Applications=____aspnet_Applications=new aspnet_Applications()){
-					____aspnet_Applications.ApplicationId = this.ApplicationId;
-					____aspnet_Applications.Reader();
+				if(applicationId_MappedObject==null){
+					using(applicationId_MappedObject=new aspnet_Applications()){
+					applicationId_MappedObject.ApplicationId = this.ApplicationId;
+					applicationId_MappedObject.Reader();
 					}
 				}
-				return ____aspnet_Applications;	
+				return applicationId_MappedObject;	
 			}
 			set {
-				____aspnet_Applications=value;
+				applicationId_MappedObject=value;
 			}
 		}
 		/// <summary>
@@ -367,23 +367,23 @@ namespace H.Models
 			return aspnet_Applications.Reader(ApplicationIdEntityValue).ToModel<aspnet_Applications>();
 		}
 		
-		private aspnet_Users ____aspnet_Users;
+		private aspnet_Users userId_MappedObject;
 		/// <summary>
 		/// Loaded on first read using the current UserId, then cached. Setting null forces a reload
 		/// on the next read.
 		/// </summary>
 		public aspnet_Users UserId_MappedObject {
 			get {
-				if(____aspnet_Users==null){
-					using(var ______aspnet_Users=____aspnet_Users=new aspnet_Users()){
-					____aspnet_Users.UserId = this.UserId;
-					____aspnet_Users.Reader();
+				if(userId_MappedObject==null){
+					using(userId_MappedObject=new aspnet_Users()){
+					userId_MappedObject.UserId = this.UserId;
+					userId_MappedObject.Reader();
 					}
 				}
-				return ____aspnet_Users;	
+				return userId_MappedObject;	
 			}
 			set {
-				____aspnet_Users=value;
+				userId_MappedObject=value;
 			}
 		}
 		#endregion
@@ -571,7 +571,7 @@ namespace H.Models
         public virtual  bool Reader()
         {
             var commandText = @"select * from [aspnet_Membership] where 1=1  and UserId=@UserId ;";
-            var dt = new DataTable();
+            DataTable dt;
             using (var da = new DA())
             { 
                 // The query runs on the local da, which is disposed at the end of the using block.
@@ -633,7 +633,7 @@ namespace H.Models
         /// </summary>
         public static  DataTable Reader(Guid UserId,params string[] resultColumns)
         { 
-			var cloumnSb = new StringBuilder();
+			var columnSb = new StringBuilder();
             for (int i = 0; i < resultColumns.Length; i++)
             {
                 // Each name is wrapped in [ ] with any "]" doubled, so a name cannot end the
@@ -643,12 +643,12 @@ namespace H.Models
                 // The comma goes before every name but the first. For example, {"Email","Comment"}
                 // gives [Email],[Comment].
                 if (i == 0)
-                    cloumnSb.AppendFormat("[{0}]", column);
+                    columnSb.AppendFormat("[{0}]", column);
                 else
-                    cloumnSb.AppendFormat(",[{0}]", column);
+                    columnSb.AppendFormat(",[{0}]", column);
             }
 			var commandText = string.Format(@"select {0} from [aspnet_Membership] where 1=1  and [UserId]=@UserId ;"
-					, string.IsNullOrEmpty(cloumnSb.ToString()) ? "*" : cloumnSb.ToString()
+					, string.IsNullOrEmpty(columnSb.ToString()) ? "*" : columnSb.ToString()
 			);
 			using (var da = new DA())
             { 
