@@ -96,11 +96,11 @@ namespace H.Models
         /// </summary> 
         public static Guid GetApplicationId(Guid PathId)
         {
-            var dr = Reader(PathId, "ApplicationId");
-            if (dr.Rows.Count > 0)
+            var dt = Reader(PathId, "ApplicationId");
+            if (dt.Rows.Count > 0)
             {
                 object reval;
-				return Convert.IsDBNull(reval = dr.Rows[0]["ApplicationId"]) ? default(Guid) : (Guid)reval;
+				return Convert.IsDBNull(reval = dt.Rows[0]["ApplicationId"]) ? default(Guid) : (Guid)reval;
             }
 			return default(Guid);
         }
@@ -112,10 +112,10 @@ namespace H.Models
         /// </summary> 
         public static string GetPath(Guid PathId)
         {
-            var dr = Reader(PathId, "Path");
-            if (dr.Rows.Count > 0)
+            var dt = Reader(PathId, "Path");
+            if (dt.Rows.Count > 0)
             {
-                object reval = dr.Rows[0]["Path"];
+                object reval = dt.Rows[0]["Path"];
                 return Convert.IsDBNull(reval) ? null : (string)reval;
             }
             return null;
@@ -128,10 +128,10 @@ namespace H.Models
         /// </summary> 
         public static string GetLoweredPath(Guid PathId)
         {
-            var dr = Reader(PathId, "LoweredPath");
-            if (dr.Rows.Count > 0)
+            var dt = Reader(PathId, "LoweredPath");
+            if (dt.Rows.Count > 0)
             {
-                object reval = dr.Rows[0]["LoweredPath"];
+                object reval = dt.Rows[0]["LoweredPath"];
                 return Convert.IsDBNull(reval) ? null : (string)reval;
             }
             return null;
@@ -162,7 +162,7 @@ namespace H.Models
 
 		/// <summary>
 		/// 依照该实体类,获取查询数据,返回查询结果集的条数
-        /// <param name="value">需要添加的实体类</param>
+        /// <param name="queryPropertiesNameAndValue">查询条件的属性名和属性值</param>
 		/// <returns>查询结果集的条数</returns>
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
@@ -172,7 +172,7 @@ namespace H.Models
 
 		/// <summary>
 		/// 依照该实体类,获取查询数据,返回查询结果集
-        /// <param name="query">表达式树</param>
+        /// <param name="queryPropertiesNameAndValue">查询条件的属性名和属性值</param>
 		/// <returns>查询结果集</returns>
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
@@ -182,7 +182,7 @@ namespace H.Models
 
 		/// <summary>
 		/// 添加该实体类的存储过程执行后成功的条数(已完成动态sql添加数据)
-        /// <param name="value">需要添加的实体类</param>
+        /// <param name="propertiesNameAndValue">需要添加的属性名和属性值</param>
 		/// <returns>执行后成功的结果</returns>
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
@@ -192,7 +192,7 @@ namespace H.Models
 
         /// <summary>
         /// 修改该实体类的存储过程执行后成功的条数(已完成动态sql修改数据)
-        /// <param name="value">需要修改的实体类</param>
+        /// <param name="changePropertiesNameAndValue">需要修改的属性名和属性值</param>
         /// <returns>执行后成功的结果</returns>
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
@@ -202,7 +202,7 @@ namespace H.Models
 
         /// <summary>
         /// 删除该实体类的存储过程执行后成功的条数(已完成动态sql删除数据)
-        /// <param name="value">需要删除的实体类</param>
+        /// <param name="targetPropertiesNameAndValue">删除条件的属性名和属性值</param>
         /// <returns>执行后成功的结果</returns>
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
@@ -318,14 +318,14 @@ namespace H.Models
         public virtual bool Reader()
         {
             string spText = "select * from [aspnet_Paths] where 1=1 " + " and PathId=@PathId" + " ;";
-            var dr = new DataTable();
+            DataTable dt;
             using (var da = new DA())
             {
-                dr = da.ExecuteDataSet(spText, da.CreateDbParameter("PathId", PathId)).Tables[0];
+                dt = da.ExecuteDataSet(spText, da.CreateDbParameter("PathId", PathId)).Tables[0];
             }
-            if (dr.Rows.Count > 0)
+            if (dt.Rows.Count > 0)
             {
-                ModelConvert.CopyToMyself(this, dr);
+                ModelConvert.CopyToMyself(this, dt);
                 return true;
             }
             return false;
