@@ -103,10 +103,10 @@ namespace H.Models
         /// </summary> 
         public static string GetPropertyNames(Guid UserId)
         {
-            var dr = Reader(UserId, "PropertyNames");
-            if (dr.Rows.Count > 0)
+            var dt = Reader(UserId, "PropertyNames");
+            if (dt.Rows.Count > 0)
             {
-                object reval = dr.Rows[0]["PropertyNames"];
+                object reval = dt.Rows[0]["PropertyNames"];
                 return Convert.IsDBNull(reval) ? null : (string)reval;
             }
             return null;
@@ -119,10 +119,10 @@ namespace H.Models
         /// </summary> 
         public static string GetPropertyValuesString(Guid UserId)
         {
-            var dr = Reader(UserId, "PropertyValuesString");
-            if (dr.Rows.Count > 0)
+            var dt = Reader(UserId, "PropertyValuesString");
+            if (dt.Rows.Count > 0)
             {
-                object reval = dr.Rows[0]["PropertyValuesString"];
+                object reval = dt.Rows[0]["PropertyValuesString"];
                 return Convert.IsDBNull(reval) ? null : (string)reval;
             }
             return null;
@@ -135,10 +135,10 @@ namespace H.Models
         /// </summary> 
         public static object GetPropertyValuesBinary(Guid UserId)
         {
-            var dr = Reader(UserId, "PropertyValuesBinary");
-            if (dr.Rows.Count > 0)
+            var dt = Reader(UserId, "PropertyValuesBinary");
+            if (dt.Rows.Count > 0)
             {
-                object reval = dr.Rows[0]["PropertyValuesBinary"];
+                object reval = dt.Rows[0]["PropertyValuesBinary"];
                 return Convert.IsDBNull(reval) ? null : reval;
             }
             return null;
@@ -151,11 +151,11 @@ namespace H.Models
         /// </summary> 
         public static DateTime? GetLastUpdatedDate(Guid UserId)
         {
-            var dr = Reader(UserId, "LastUpdatedDate");
-            if (dr.Rows.Count > 0)
+            var dt = Reader(UserId, "LastUpdatedDate");
+            if (dt.Rows.Count > 0)
             {
                 object reval;
-				return Convert.IsDBNull(reval = dr.Rows[0]["LastUpdatedDate"]) ? default(DateTime?) : (DateTime?)reval;
+				return Convert.IsDBNull(reval = dt.Rows[0]["LastUpdatedDate"]) ? default(DateTime?) : (DateTime?)reval;
             }
 			return default(DateTime?);
         }
@@ -174,7 +174,7 @@ namespace H.Models
 
 		/// <summary>
 		/// 依照该实体类,获取查询数据,返回查询结果集的条数
-        /// <param name="value">需要添加的实体类</param>
+        /// <param name="queryPropertiesNameAndValue">查询条件的属性名和属性值</param>
 		/// <returns>查询结果集的条数</returns>
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
@@ -184,7 +184,7 @@ namespace H.Models
 
 		/// <summary>
 		/// 依照该实体类,获取查询数据,返回查询结果集
-        /// <param name="query">表达式树</param>
+        /// <param name="queryPropertiesNameAndValue">查询条件的属性名和属性值</param>
 		/// <returns>查询结果集</returns>
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
@@ -194,7 +194,7 @@ namespace H.Models
 
 		/// <summary>
 		/// 添加该实体类的存储过程执行后成功的条数(已完成动态sql添加数据)
-        /// <param name="value">需要添加的实体类</param>
+        /// <param name="propertiesNameAndValue">需要添加的属性名和属性值</param>
 		/// <returns>执行后成功的结果</returns>
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
@@ -204,7 +204,7 @@ namespace H.Models
 
         /// <summary>
         /// 修改该实体类的存储过程执行后成功的条数(已完成动态sql修改数据)
-        /// <param name="value">需要修改的实体类</param>
+        /// <param name="changePropertiesNameAndValue">需要修改的属性名和属性值</param>
         /// <returns>执行后成功的结果</returns>
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
@@ -214,7 +214,7 @@ namespace H.Models
 
         /// <summary>
         /// 删除该实体类的存储过程执行后成功的条数(已完成动态sql删除数据)
-        /// <param name="value">需要删除的实体类</param>
+        /// <param name="targetPropertiesNameAndValue">删除条件的属性名和属性值</param>
         /// <returns>执行后成功的结果</returns>
         /// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
@@ -334,14 +334,14 @@ namespace H.Models
         public virtual bool Reader()
         {
             string spText = "select * from [aspnet_Profile] where 1=1 " + " and UserId=@UserId" + " ;";
-            var dr = new DataTable();
+            DataTable dt;
             using (var da = new DA())
             {
-                dr = da.ExecuteDataSet(spText, da.CreateDbParameter("UserId", UserId)).Tables[0];
+                dt = da.ExecuteDataSet(spText, da.CreateDbParameter("UserId", UserId)).Tables[0];
             }
-            if (dr.Rows.Count > 0)
+            if (dt.Rows.Count > 0)
             {
-                ModelConvert.CopyToMyself(this, dr);
+                ModelConvert.CopyToMyself(this, dt);
                 return true;
             }
             return false;
