@@ -28,10 +28,10 @@ namespace H.Models
 		}
 		SqlDataAccess da;
 		
-		aspnet_Paths ____aspnet_Paths;
+		aspnet_Paths _PathId_MappedObject;
 		///<summary>
 		///References:aspnet_Paths
-		///Mapping property on database column:<see cref="M:PathId"/>
+		///Mapping property on database column:<see cref="PathId"/>
 		///</summary>
 		public aspnet_Paths PathId_MappedObject
 		{
@@ -39,19 +39,19 @@ namespace H.Models
 		  {
 		    // The mapped path is loaded only on first access and then cached. Changing PathId
 		    // afterwards does not reload it; assign the setter to replace it.
-		    if (____aspnet_Paths==null)
+		    if (_PathId_MappedObject==null)
 		    {
-					using(____aspnet_Paths=new aspnet_Paths())
+					using(_PathId_MappedObject=new aspnet_Paths())
 					{
-						____aspnet_Paths.PathId=PathId;
-						____aspnet_Paths.Reader();
+						_PathId_MappedObject.PathId=PathId;
+						_PathId_MappedObject.Reader();
 					}
 				}
-				return ____aspnet_Paths;
+				return _PathId_MappedObject;
 			}
 			set
 			{
-				____aspnet_Paths=value;
+				_PathId_MappedObject=value;
 			}
 		}
 
@@ -150,7 +150,6 @@ namespace H.Models
 
 		/// <summary>
 		/// 获取当前所有数据行数
-		/// <para> Summary description for this method</para>
 		/// <para> 返回数据表格所有数据行数</para>
 		/// </summary>
 		public static decimal AllRowsCount()
@@ -165,7 +164,6 @@ namespace H.Models
 
 		/// <summary>
 		/// 返回当前所有数据
-		/// <para> Summary description for this method</para>
 		/// <para> 返回数据表格 aspnet_PersonalizationAllUsers 中所有数据</para>
 		/// </summary>
 		public static DataTable Query()
@@ -183,7 +181,6 @@ namespace H.Models
 
 		/// <summary>
 		/// 根据主键向数据表格中插入数据
-		/// <para> Summary description for this method</para>
 		/// <para> 添加当前类型中所有属性值到数据表格 aspnet_PersonalizationAllUsers 对应的列中</para>
 		/// </summary>
 		public virtual bool Insert()
@@ -191,18 +188,17 @@ namespace H.Models
 			// The row is stored under this object's PathId.
 			string safeSqlLiteral =@"insert into [aspnet_PersonalizationAllUsers] ([PathId],[PageSettings],[LastUpdatedDate])
 					values (@PathId,@PageSettings,@LastUpdatedDate);";
-			int t = DA.ExecuteNonQuery(safeSqlLiteral,
+			int result = DA.ExecuteNonQuery(safeSqlLiteral,
 				DA.CreateDbParameter("PathId",PathId)
 				,DA.CreateDbParameter("PageSettings",PageSettings)
 				,DA.CreateDbParameter("LastUpdatedDate",LastUpdatedDate)
 			);
 			// Only -1 is treated as failure. A statement that touches no row still returns true.
-			return t == -1 ? false: true;
+			return result == -1 ? false: true;
 		}
 
 		/// <summary>
 		/// 根据主键更新相关数据
-		/// <para> Summary description for this method</para>
 		/// <para> 使用当前类型中所有属性值（除了主键）更新数据表格 aspnet_PersonalizationAllUsers 列中的数据，其中列中主键与对象主键相同</para>
 		/// </summary>
 		public virtual bool Edit()
@@ -211,32 +207,30 @@ namespace H.Models
 						[PageSettings]=@PageSettings
 						,[LastUpdatedDate]=@LastUpdatedDate
 						where 1=1  and [PathId]=@PathId ;";
-			int t = DA.ExecuteNonQuery(safeSqlLiteral,
+			int result = DA.ExecuteNonQuery(safeSqlLiteral,
 				DA.CreateDbParameter("PathId",PathId)
 				,DA.CreateDbParameter("PageSettings",PageSettings)
 				,DA.CreateDbParameter("LastUpdatedDate",LastUpdatedDate)
 			);
-			return t == -1 ? false: true;
+			return result == -1 ? false: true;
 		}
 
 		/// <summary>
 		/// 根据主键从表中移除当前信息
-		/// <para> Summary description for this method</para>
 		/// <para> 从表 aspnet_PersonalizationAllUsers 中删除当前类型的所有信息，其中列主键值与对象主键值相同</para>
 		/// </summary>
 		public virtual bool Remove()
 		{
 			string safeSqlLiteral =
 				 "delete [aspnet_PersonalizationAllUsers] where 1=1  and [PathId]=@PathId ;";
-			int t = DA.ExecuteNonQuery(safeSqlLiteral, 
+			int result = DA.ExecuteNonQuery(safeSqlLiteral, 
 				DA.CreateDbParameter("PathId",PathId)
 			);
-			return t == -1 ? false : true;
+			return result == -1 ? false : true;
 		}
 
 		/// <summary>
 		/// 根据主键值从表中移除信息
-		/// <para> Summary description for this method</para>
 		/// <para> 从表 aspnet_PersonalizationAllUsers 中删除信息</para>
 		/// </summary>
 		public static bool Remove(System.Guid PathId)
@@ -245,23 +239,22 @@ namespace H.Models
 				 "delete [aspnet_PersonalizationAllUsers] where 1=1  and [PathId]=@PathId ;";
 			using (DA da = new DA())
 			{
-				int t = da.ExecuteNonQuery(safeSqlLiteral,
+				int result = da.ExecuteNonQuery(safeSqlLiteral,
 					 da.CreateDbParameter("PathId",PathId)
 				);
-				return t == -1 ? false : true;
+				return result == -1 ? false : true;
 			}
 		}
 
 		/// <summary>
 		/// 根据主键从表中读取相关数据
-		/// <para> Summary description for this method</para>
 		/// <para> 通过主键值匹配数据表格 aspnet_PersonalizationAllUsers 中的数据到当前的对象，其中列中主键与对象主键相同</para>
 		/// </summary>
 		public virtual bool Reader()
 		{
 			string safeSqlLiteral =
 			 "select * from [aspnet_PersonalizationAllUsers] where 1=1  and PathId=@PathId ;";
-		    DataTable dt = new DataTable();
+		    DataTable dt;
 			using (DA da = new DA())
 			{
 				dt = da.ExecuteDataSet(safeSqlLiteral, 
@@ -284,7 +277,6 @@ namespace H.Models
 
 		/// <summary>
 		/// 判断表 aspnet_PersonalizationAllUsers 中是否存在当前数据
-		/// <para> Summary description for this method</para>
 		/// <para> 检测当前对象是否存在。（通过匹配列,与该列数据是否与对象主键值相同）</para>
 		/// </summary>
 		public bool IsExists()
@@ -304,7 +296,6 @@ namespace H.Models
 
 		/// <summary>
 		/// 判断表 aspnet_PersonalizationAllUsers 中是否存在指定的数据
-		/// <para> Summary description for this method</para>
 		/// <para> 检测当前对象是否存在。（通过匹配列,与该列数据是否与该对象主键值相同）</para>
 		/// </summary>
 		public static bool IsExists(System.Guid PathId)
@@ -321,7 +312,6 @@ namespace H.Models
 		}
 		/// <summary>
 		/// 从数据表格 aspnet_PersonalizationAllUsers 中读取信息
-		/// <para> Summary description for this method</para>
 		/// <para> 读取数据表格中列为 'PathId' 的值与主键值相同的记录</para>
 		/// </summary>
 		public static DataTable Reader(System.Guid PathId)
@@ -336,7 +326,7 @@ namespace H.Models
 		}
 		public static DataTable Reader(System.Guid PathId,params string[] resultColumns)
 		{
-			System.Text.StringBuilder s = new System.Text.StringBuilder();
+			System.Text.StringBuilder sbColumns = new System.Text.StringBuilder();
 			for (int i = 0; i < resultColumns.Length; i++)
 			{
 				// Doubling "]" keeps each name inside a single bracketed identifier, so "a]b"
@@ -344,15 +334,15 @@ namespace H.Models
 				string column = (resultColumns[i] ?? string.Empty).Replace("]", "]]");
 				if (i == 0)
 				{
-					s.AppendFormat("[{0}]", column);
+					sbColumns.AppendFormat("[{0}]", column);
 				}
 				else
 				{
-					s.AppendFormat(",[{0}]", column);
+					sbColumns.AppendFormat(",[{0}]", column);
 				}
 			}
 			// Only an empty resultColumns array selects every column with "*".
-			string safeSqlLiteral = string.Format("select {0} from [aspnet_PersonalizationAllUsers] where 1=1  and [PathId]=@PathId ;",string.IsNullOrEmpty(s.ToString()) ? "*" : s.ToString());
+			string safeSqlLiteral = string.Format("select {0} from [aspnet_PersonalizationAllUsers] where 1=1  and [PathId]=@PathId ;",string.IsNullOrEmpty(sbColumns.ToString()) ? "*" : sbColumns.ToString());
 			using (DA da = new DA())
 			{
 				return da.ExecuteDataSet(safeSqlLiteral,
