@@ -63,7 +63,7 @@ namespace H.Models
         ///</summary>
         public virtual System.Nullable<System.DateTime> LastUpdatedDate { get; set; }
 
-        private aspnet_Paths ____aspnet_Paths;
+        private aspnet_Paths _PathId_MappedObject;
         /// <summary>
         /// 关联关系，引用外键：PathId，子表aspnet_PersonalizationPerUser的外键对应父表aspnet_Paths。
         /// </summary>
@@ -73,27 +73,27 @@ namespace H.Models
             {
                 // Cached after the first read. A later change to PathId is not reflected; assign
                 // null to force a fresh query.
-                if (____aspnet_Paths == null)
+                if (_PathId_MappedObject == null)
                 {
                     // The loaded instance is disposed when this block ends but remains cached and
                     // is returned. With no matching row, it holds the PathId set below and is
                     // otherwise as constructed.
-                    using (____aspnet_Paths = new aspnet_Paths())
+                    using (_PathId_MappedObject = new aspnet_Paths())
                     {
-                        ____aspnet_Paths.PathId = this.PathId;
-                        ____aspnet_Paths.Reader();
+                        _PathId_MappedObject.PathId = this.PathId;
+                        _PathId_MappedObject.Reader();
                     }
                 }
 
-                return ____aspnet_Paths;
+                return _PathId_MappedObject;
             }
             set
             {
-                ____aspnet_Paths = value;
+                _PathId_MappedObject = value;
             }
         }
 
-        private aspnet_Users ____aspnet_Users;
+        private aspnet_Users _UserId_MappedObject;
         /// <summary>
         /// 关联关系，引用外键：UserId，子表aspnet_PersonalizationPerUser的外键对应父表aspnet_Users。
         /// </summary>
@@ -103,22 +103,22 @@ namespace H.Models
             {
                 // Cached the same way as PathId_MappedObject. Changing UserId afterwards does not
                 // reload it.
-                if (____aspnet_Users == null)
+                if (_UserId_MappedObject == null)
                 {
                     // aspnet_Users.Reader() looks up by UserId. On no match it returns false,
                     // which is ignored here, and the object keeps only the UserId set below.
-                    using (____aspnet_Users = new aspnet_Users())
+                    using (_UserId_MappedObject = new aspnet_Users())
                     {
-                        ____aspnet_Users.UserId = this.UserId;
-                        ____aspnet_Users.Reader();
+                        _UserId_MappedObject.UserId = this.UserId;
+                        _UserId_MappedObject.Reader();
                     }
                 }
 
-                return ____aspnet_Users;
+                return _UserId_MappedObject;
             }
             set
             {
-                ____aspnet_Users = value;
+                _UserId_MappedObject = value;
             }
         }
 
@@ -197,24 +197,24 @@ namespace H.Models
         }
 
         /// <summary>
-        /// 根据聚合键，获取 PathId
+        /// 根据聚合键，获取 PathId 对应的 aspnet_Paths
         /// </summary>
         public static aspnet_Paths GetPathId_MappedObject(System.Guid Id)
         {
             // An unknown Id gives Guid.Empty, which is then used as the PathId to look up.
-            System.Guid ____tempobj____ = GetPathId(Id);
-            return aspnet_Paths.Reader(____tempobj____).ToModel<aspnet_Paths>();
+            System.Guid pathId = GetPathId(Id);
+            return aspnet_Paths.Reader(pathId).ToModel<aspnet_Paths>();
         }
 
         /// <summary>
-        /// 根据聚合键，获取 UserId
+        /// 根据聚合键，获取 UserId 对应的 aspnet_Users
         /// </summary>
         public static aspnet_Users GetUserId_MappedObject(System.Guid Id)
         {
             // An unknown Id gives Guid.Empty. aspnet_Users.Reader(Guid) then returns an empty
             // table unless a user has that key.
-            System.Guid ____tempobj____ = GetUserId(Id);
-            return aspnet_Users.Reader(____tempobj____).ToModel<aspnet_Users>();
+            System.Guid userId = GetUserId(Id);
+            return aspnet_Users.Reader(userId).ToModel<aspnet_Users>();
         }
 
         #endregion
@@ -312,7 +312,7 @@ namespace H.Models
         /// </summary>
         public virtual bool Insert()
         {
-            int result = 1;
+            int result;
 
             #region SQL
 
@@ -338,7 +338,7 @@ namespace H.Models
         /// </summary>
         public virtual bool Edit()
         {
-            int result = 1;
+            int result;
 
             #region SQL
 
@@ -368,7 +368,7 @@ namespace H.Models
         /// </summary>
         public virtual bool Remove()
         {
-            int result = 1;
+            int result;
 
             #region SQL
 
@@ -388,7 +388,7 @@ namespace H.Models
         public static bool Remove(System.Guid Id)
         {
             // A key that matches nothing still returns true, because only -1 means failure.
-            int result = 1;
+            int result;
 
             #region SQL
 
@@ -416,7 +416,7 @@ namespace H.Models
             string sql = @"select * from [aspnet_PersonalizationPerUser] where 1=1  and Id=@Id ;";
 
 
-            DataTable dt = new DataTable();
+            DataTable dt;
             using (DA da = new DA())
             {
                 dt = da.ExecuteDataSet(sql,
