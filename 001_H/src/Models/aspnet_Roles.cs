@@ -65,7 +65,7 @@ namespace H.Models
 
                 
 
-        aspnet_Applications ____aspnet_Applications;	
+        aspnet_Applications _ApplicationId_MappedObject;	
 		/// <summary>
 		/// Loads the application once on first get and caches it. Later changes to ApplicationId do
 		/// not refresh the cache; assigning null forces a reload on the next get.
@@ -74,20 +74,20 @@ namespace H.Models
 		{
 			get 
 			{
-			    if (____aspnet_Applications == null)
+			    if (_ApplicationId_MappedObject == null)
 			    {
-				    ____aspnet_Applications = new aspnet_Applications ();
+				    _ApplicationId_MappedObject = new aspnet_Applications ();
 				    // The object is disposed right after Reader, yet the same reference stays
 				    // cached and is returned by later gets.
-				    using (____aspnet_Applications)
+				    using (_ApplicationId_MappedObject)
 				    {
-					    ____aspnet_Applications.ApplicationId = this.ApplicationId;
-					    ____aspnet_Applications.Reader();
+					    _ApplicationId_MappedObject.ApplicationId = this.ApplicationId;
+					    _ApplicationId_MappedObject.Reader();
 				    }
 			    }
-			    return ____aspnet_Applications;
+			    return _ApplicationId_MappedObject;
 			} 
-			set { ____aspnet_Applications = value; }
+			set { _ApplicationId_MappedObject = value; }
 		}
 				
         /// <summary>
@@ -272,7 +272,7 @@ namespace H.Models
         public virtual bool Reader()
         {
 			string sqlStr = @"select * from [aspnet_Roles] where 1=1  and RoleId=@RoleId ;";
-	        DataTable dt = new DataTable();
+	        DataTable dt;
 	        using (SqlDataAccess da = new DA())
 	        {
 	            dt = da.ExecuteDataSet(sqlStr,new SqlParameter[]{da.CreateDbParameter("RoleId", RoleId)}).Tables[0];
