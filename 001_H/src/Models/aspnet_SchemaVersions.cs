@@ -191,7 +191,7 @@ namespace H.Models
         public virtual bool Reader()
         {
 			string sqlStr = @"select * from [aspnet_SchemaVersions] where 1=1  and CompatibleSchemaVersion=@CompatibleSchemaVersion  and Feature=@Feature ;";
-	        DataTable dt = new DataTable();
+	        DataTable dt;
 	        using (SqlDataAccess da = new DA())
 	        {
 	            dt = da.ExecuteDataSet(sqlStr,new SqlParameter[]{
