@@ -74,7 +74,7 @@ namespace H.Models
         ///</summary>
         public virtual System.Nullable<System.DateTime> LastActivityDate { get; set; }
 
-        private aspnet_Applications ____aspnet_Applications;
+        private aspnet_Applications applicationId_MappedObject;
         /// <summary>
         /// 关联关系，引用外键：ApplicationId，子表aspnet_Users的外键对应父表aspnet_Applications。
         /// </summary>
@@ -84,23 +84,23 @@ namespace H.Models
             {
                 // Loaded once and then cached. Changing ApplicationId afterwards does not reload
                 // it; assign null to make the next read query again.
-                if (____aspnet_Applications == null)
+                if (applicationId_MappedObject == null)
                 {
                     // The loaded instance is disposed when this block ends but stays cached and is
                     // still returned. If no row matches, it keeps the ApplicationId set below and
                     // is otherwise as constructed.
-                    using (____aspnet_Applications = new aspnet_Applications())
+                    using (applicationId_MappedObject = new aspnet_Applications())
                     {
-                        ____aspnet_Applications.ApplicationId = this.ApplicationId;
-                        ____aspnet_Applications.Reader();
+                        applicationId_MappedObject.ApplicationId = this.ApplicationId;
+                        applicationId_MappedObject.Reader();
                     }
                 }
 
-                return ____aspnet_Applications;
+                return applicationId_MappedObject;
             }
             set
             {
-                ____aspnet_Applications = value;
+                applicationId_MappedObject = value;
             }
         }
 
@@ -213,14 +213,14 @@ namespace H.Models
         }
 
         /// <summary>
-        /// 根据聚合键，获取 ApplicationId
+        /// 根据聚合键，获取 ApplicationId 对应的 aspnet_Applications
         /// </summary>
         public static aspnet_Applications GetApplicationId_MappedObject(System.Guid UserId)
         {
             // An unknown UserId gives Guid.Empty here, and that value is then looked up as an
             // ApplicationId.
-            System.Guid ____tempobj____ = GetApplicationId(UserId);
-            return aspnet_Applications.Reader(____tempobj____).ToModel<aspnet_Applications>();
+            System.Guid applicationId = GetApplicationId(UserId);
+            return aspnet_Applications.Reader(applicationId).ToModel<aspnet_Applications>();
         }
 
         #endregion
@@ -319,7 +319,7 @@ namespace H.Models
         /// </summary>
         public virtual bool Insert()
         {
-            int result = 1;
+            int result;
 
             #region SQL
 
@@ -347,7 +347,7 @@ namespace H.Models
         /// </summary>
         public virtual bool Edit()
         {
-            int result = 1;
+            int result;
 
             #region SQL
 
@@ -381,7 +381,7 @@ namespace H.Models
         /// </summary>
         public virtual bool Remove()
         {
-            int result = 1;
+            int result;
 
             #region SQL
 
@@ -402,7 +402,7 @@ namespace H.Models
         {
             // Same outcome rule as the instance Remove: a key that matches nothing still returns
             // true.
-            int result = 1;
+            int result;
 
             #region SQL
 
@@ -431,7 +431,7 @@ namespace H.Models
             string sql = @"select * from [aspnet_Users] where 1=1  and UserId=@UserId ;";
 
 
-            DataTable dt = new DataTable();
+            DataTable dt;
             using (DA da = new DA())
             {
                 dt = da.ExecuteDataSet(sql,
