@@ -77,7 +77,7 @@ namespace H.Models
 		/// <summary>
 		/// 映射表RoleId_AspnetRoles的對象
 		/// </summary>
-		private aspnet_Roles ____aspnet_Roles;
+		private aspnet_Roles roleId_MappedObject;
 		/// <summary>
 		/// 映射表RoleId_AspnetRoles的對象
 		/// </summary>
@@ -87,27 +87,27 @@ namespace H.Models
 			{
 				// The object is loaded on the first read from the current RoleId and then kept.
 				// Changing RoleId afterwards does not reload it.
-				if (____aspnet_Roles == null)
+				if (roleId_MappedObject == null)
 				{
-					using(____aspnet_Roles = new aspnet_Roles())
+					using(roleId_MappedObject = new aspnet_Roles())
 					{
-						____aspnet_Roles.RoleId = RoleId;
-						____aspnet_Roles.Reader();
+						roleId_MappedObject.RoleId = RoleId;
+						roleId_MappedObject.Reader();
 					}
 				}
-				return ____aspnet_Roles;
+				return roleId_MappedObject;
 			}
 			set
 			{
 				// Assigning replaces the cached object; assigning null makes the next read load it
 				// again.
-				____aspnet_Roles = value;
+				roleId_MappedObject = value;
 			}
 		}
 		/// <summary>
 		/// 映射表UserId_AspnetUsers的對象
 		/// </summary>
-		private aspnet_Users ____aspnet_Users;
+		private aspnet_Users userId_MappedObject;
 		/// <summary>
 		/// 映射表UserId_AspnetUsers的對象
 		/// </summary>
@@ -117,20 +117,20 @@ namespace H.Models
 			{
 				// Loaded on the first read from the current UserId and then kept. A later change
 				// to UserId does not reload it.
-				if (____aspnet_Users == null)
+				if (userId_MappedObject == null)
 				{
-					using(____aspnet_Users = new aspnet_Users())
+					using(userId_MappedObject = new aspnet_Users())
 					{
-						____aspnet_Users.UserId = UserId;
-						____aspnet_Users.Reader();
+						userId_MappedObject.UserId = UserId;
+						userId_MappedObject.Reader();
 					}
 				}
-				return ____aspnet_Users;
+				return userId_MappedObject;
 			}
 			set
 			{
 				// Assigning replaces the cached object; null makes the next read load it again.
-				____aspnet_Users = value;
+				userId_MappedObject = value;
 			}
 		}
 		#endregion
@@ -165,7 +165,7 @@ namespace H.Models
 		/// according to request 修改語句
 		/// </summary>
 		/// <param name="targetPropertiesNameAndValue">條件的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
-		/// <param name="changePropertiesNameAndValue">之後努力的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
+		/// <param name="changePropertiesNameAndValue">修改後的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
 			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<aspnet_UsersInRoles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
@@ -202,7 +202,7 @@ namespace H.Models
 			}			
 		}
 		/// <summary>
-		/// 執行更新
+		/// 執行插入
 		/// </summary>
 		public virtual bool Insert()
 		{
@@ -250,7 +250,7 @@ namespace H.Models
 			// Both RoleId and UserId must be set before reading, since the row is matched on the
 			// pair.
 			var strCmd = @"select * from [aspnet_UsersInRoles] where 1=1  and RoleId=@RoleId  and UserId=@UserId ;";
-			DataTable dataTable = new DataTable();
+			DataTable dataTable;
 			using (DA da = new DA())
 			{
 				dataTable = da.ExecuteDataSet(strCmd, da.CreateDbParameter("RoleId",RoleId),da.CreateDbParameter("UserId",UserId)).Tables[0]; 
@@ -266,7 +266,7 @@ namespace H.Models
 			return false;			
 		}
 		/// <summary>
-		/// 效驗是否存在
+		/// 校驗是否存在
 		/// </summary>
 		public bool IsExists()
 		{
@@ -278,7 +278,7 @@ namespace H.Models
 			}
 		}
 		/// <summary>
-		/// 效驗是否存在
+		/// 校驗是否存在
 		/// </summary>
 		public static bool IsExists(Guid RoleId, Guid UserId)
 		{
