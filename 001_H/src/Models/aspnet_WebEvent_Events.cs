@@ -325,7 +325,7 @@ namespace H.Models
             // after the insert.
             string sql = @"insert into [aspnet_WebEvent_Events] ([EventTimeUtc],[EventTime],[EventType],[EventSequence],[EventOccurrence],[EventCode],[EventDetailCode],[Message],[ApplicationPath],[ApplicationVirtualPath],[MachineName],[RequestUrl],[ExceptionType],[Details])
 					values (@EventTimeUtc,@EventTime,@EventType,@EventSequence,@EventOccurrence,@EventCode,@EventDetailCode,@Message,@ApplicationPath,@ApplicationVirtualPath,@MachineName,@RequestUrl,@ExceptionType,@Details);";
-            int i = DA.ExecuteNonQuery(sql,
+            int result = DA.ExecuteNonQuery(sql,
 						DA.CreateDbParameter("EventTimeUtc", EventTimeUtc),
 						DA.CreateDbParameter("EventTime", EventTime),
 						DA.CreateDbParameter("EventType", EventType),
@@ -342,7 +342,7 @@ namespace H.Models
 						DA.CreateDbParameter("Details", Details));
             // Only an ExecuteNonQuery result of -1 maps to false. Any other count, including 0
             // rows affected, maps to true.
-            return (i == -1 ? 0 : 1) == 0 ? false : true;
+            return result == -1 ? false : true;
         }
         public virtual bool Edit()
         {
@@ -364,7 +364,7 @@ namespace H.Models
 						,[ExceptionType]=@ExceptionType
 						,[Details]=@Details
 						where 1=1  and [EventId]=@EventId ;";
-            int i = DA.ExecuteNonQuery(sql,
+            int result = DA.ExecuteNonQuery(sql,
 						DA.CreateDbParameter("EventId", EventId),
 						DA.CreateDbParameter("EventTimeUtc", EventTimeUtc),
 						DA.CreateDbParameter("EventTime", EventTime),
@@ -382,13 +382,13 @@ namespace H.Models
 						DA.CreateDbParameter("Details", Details));
             // The same mapping as Insert applies, so an EventId that matches no row still yields
             // true.
-            return (i == -1 ? 0 : 1) == 0 ? false : true;
+            return result == -1 ? false : true;
         }
         public virtual bool Remove()
         {
             string sql = @"delete [aspnet_WebEvent_Events] where 1=1  and [EventId]=@EventId ;";
-            int i = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("EventId", EventId));
-            return (i == -1 ? 0 : 1) == 0 ? false : true;
+            int result = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("EventId", EventId));
+            return result == -1 ? false : true;
         }
         /// <summary>
         /// This deletes by id without loading the row first. It uses the same result mapping as the
@@ -399,14 +399,14 @@ namespace H.Models
             string sql = @"delete [aspnet_WebEvent_Events] where 1=1  and [EventId]=@EventId ;";
             using (SqlDataAccess da = new DA())
             {
-                int i = da.ExecuteNonQuery(sql, da.CreateDbParameter("EventId", EventId));
-                return (i == -1 ? 0 : 1) == 0 ? false : true;
+                int result = da.ExecuteNonQuery(sql, da.CreateDbParameter("EventId", EventId));
+                return result == -1 ? false : true;
             }
         }
         public virtual bool Reader()
         {
             string sql = @"select * from [aspnet_WebEvent_Events] where 1=1  and EventId=@EventId ;";
-            DataTable dt = new DataTable();
+            DataTable dt;
             using (SqlDataAccess da = new DA())
             {
                 dt = da.ExecuteDataSet(sql, da.CreateDbParameter("EventId", EventId)).Tables[0];
