@@ -99,7 +99,7 @@ namespace H.Models
         public static decimal AllRowsCount()
         {
             string sqlCmd = "select count(0) from [vw_aspnet_Applications];";
-            using (var da = (new DA()))
+            using (var da = new DA())
             {
                 return Convert.ToDecimal(da.ExecuteScaler(sqlCmd));
             }
@@ -109,7 +109,7 @@ namespace H.Models
         {
             string sqlCmd = "select * from [vw_aspnet_Applications] ;";
 
-            using (var da = (new DA()))
+            using (var da = new DA())
             {
                 // Only the first result table is returned, and it stays readable after the DA is
                 // disposed.

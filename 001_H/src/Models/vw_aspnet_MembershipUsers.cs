@@ -249,7 +249,7 @@ namespace H.Models
         {
             // count(0) counts every row, whatever its columns hold.
             string sqlCmd = "select count(0) from [vw_aspnet_MembershipUsers];";
-            using (var da = (new DA()))
+            using (var da = new DA())
             {
                 return Convert.ToDecimal(da.ExecuteScaler(sqlCmd));
             }
@@ -259,7 +259,7 @@ namespace H.Models
         {
             string sqlCmd = "select * from [vw_aspnet_MembershipUsers] ;";
 
-            using (var da = (new DA()))
+            using (var da = new DA())
             {
                 // Only the first table of the result is returned. A DataTable stays readable after
                 // the DA that filled it is disposed.
