@@ -5,13 +5,13 @@ using System.Data;
 using System.Linq;
 
 namespace H.Models {
-    /// <summary>Continue public , partial class vw_aspnet_Profiles</summary>
+    /// <summary>Record for one row of vw_aspnet_Profiles.</summary>
     public class vw_aspnet_Profiles : IDisposable
     {
-        #region proeprty
+        #region property
 
         private H.Database.SqlDataAccess da;
-        /// <summary>Create or Get a SqlDataAccess objectbe (DA)</summary>
+        /// <summary>Gets the SqlDataAccess object (DA), creating it on first use</summary>
         public virtual H.Database.SqlDataAccess DA
         {
             // Created on first read and kept, so Insert and Dispose on one instance share the same
@@ -49,7 +49,7 @@ namespace H.Models {
         #region static method
         /// <summary>ThenPropertiesNameAndValueIsCount,return int value
     			/// <para>Result is : select count(0) from [TableName] where prop1=value1 and prop2=value2 ...  and propN=valueN</para></summary>
-    			/// <param name="queryPropertiesNameAndValue">public class A{ public string PropertyName = "xx" ; public object[] Value = {"Zhangsan",18};  }	<para></para>All of the value need match condition,the  Properties[0]=Value[0] and Properties[1]=Value[1] ... </param>
+    			/// <param name="queryPropertiesNameAndValue">An object such as new { UserId = id }; each of its properties adds [Name]=@Name to the where clause, joined with and.</param>
     			public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue){
     				 // Each static call opens and disposes its own instance, so nothing is held
     				 // between calls.
@@ -58,7 +58,7 @@ namespace H.Models {
     		
     			/// <summary>ThenPropertiesNameAndValueIsQuery,return DataTable 
     			/// <para>Result is : select * from [TableName] where prop1=value1 and prop2=value2 ...  and propN=valueN</para></summary>
-    			/// <param name="queryPropertiesNameAndValue">public class A{ public string PropertyName = "xx" ; public object[] Value = {"Zhangsan",18};  }	<para></para>All of the value need match condition,the  Properties[0]=Value[0] and Properties[1]=Value[1] ... </param>
+    			/// <param name="queryPropertiesNameAndValue">An object such as new { UserId = id }; each of its properties adds [Name]=@Name to the where clause, joined with and.</param>
     			public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue){
     				 using (var da=new DA()) return da.ThenPropertiesNameAndValueExecuteIsQuery<vw_aspnet_Profiles>(queryPropertiesNameAndValue);
     				}
@@ -66,24 +66,24 @@ namespace H.Models {
     			/// <summary>propertiesNameAndValue,return boolean 
     			/// <para>Result is : insert into [TableName] (prop1,prop2,... ,propN) values (value1,value2,...,valueN)  </para>
     			/// </summary>
-    			/// <param name="propertiesNameAndValue">public class A{ public string PropertyName = "xx" ; public object[] Value = {"Zhangsan",18};  }	<para></para>All of the value are insert,the target table's column is Properties[0]=Value[0] and Properties[1]=Value[1] ... </param>
+    			/// <param name="propertiesNameAndValue">An object such as new { UserId = id, DataSize = 0 }; each of its properties gives one column and its value.</param>
     			public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue){
     				 using (var da=new DA()) return da.ThenPropertiesNameAndValueExecuteIsInsert<vw_aspnet_Profiles>(propertiesNameAndValue);
     				}
     		
     			/// <summary>propertiesNameAndValue,return boolean 
-    			/// <para> Result is : update [TableName] set prop1=value1,prop2=value2,...,propN=valueN where targetPropertiesNameAndValue and change propertyNameAndValue</para>
+    			/// <para> Result is : update [TableName] set prop1=value1,prop2=value2,...,propN=valueN where the target properties match; the set list comes from the change properties</para>
     			/// </summary>
-    			/// <param name="targetPropertiesNameAndValue">public class A{ public string PropertyName = "xx" ; public object[] Value = {"Zhangsan",18};  }	<para></para>All of the value are target condition,the where Properties[0]=Value[0] and Properties[1]=Value[1] ... </param>
-    			///<param name="changePropertiesNameAndValue">also use the class A for value set to other</param>
+    			/// <param name="targetPropertiesNameAndValue">An object whose properties pick the rows, each as [Name]=@Name joined with and.</param>
+    			///<param name="changePropertiesNameAndValue">An object whose properties give the new values; no name may appear in both objects.</param>
     			public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue){
     				 using (var da=new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_Profiles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
     				}
     		
     			/// <summary>targetPropertiesNameAndValue,return boolean 
-    			/// <para> Result is : update [TableName] set prop1=value1,prop2=value2,...,propN=valueN<br/>  where targetPropertiesNameAndValue|all is remove the conditional rows </para>
+    			/// <para> Result is : delete [TableName] where prop1=value1 and prop2=value2 ...  and propN=valueN</para>
     			/// </summary>
-    			/// <param name="targetPropertiesNameAndValue">if is all ,the will be remove all of rows , else is rows by query row</param>
+    			/// <param name="targetPropertiesNameAndValue">An object whose properties pick the rows to delete; one with no properties, such as new { }, deletes every row.</param>
     			public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue){
     				 using (var da=new DA()) return da.ThenPropertiesNameAndValueExecuteIsRemove<vw_aspnet_Profiles>(targetPropertiesNameAndValue);
     				}
