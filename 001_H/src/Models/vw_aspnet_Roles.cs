@@ -132,7 +132,7 @@ namespace H.Models
 		/// according to request 修改語句
 		/// </summary>
 		/// <param name="targetPropertiesNameAndValue">條件的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
-		/// <param name="changePropertiesNameAndValue">之後努力的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
+		/// <param name="changePropertiesNameAndValue">修改後的屬性名和屬性值  "{{\"Sex\",\"女\"}}"</param>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
 			using (DA da = new DA()) return da.ThenPropertiesNameAndValueExecuteIsUpdate<vw_aspnet_Roles>(targetPropertiesNameAndValue, changePropertiesNameAndValue);
@@ -172,7 +172,7 @@ namespace H.Models
 			}			
 		}
 		/// <summary>
-		/// 執行更新
+		/// 執行插入
 		/// </summary>
 		public virtual bool Insert()
 		{
