@@ -45,7 +45,7 @@ namespace H.Models
             set { this._LoweredPath = value; }
         }
         /// <summary>
-        /// 根据实体creater的属性返回查询指定计数
+        /// 根据实体creator的属性返回查询指定计数
         /// </summary>
         /// <param name="queryPropertiesNameAndValue"></param>
         /// <returns></returns>
@@ -57,7 +57,7 @@ namespace H.Models
         }
 
         /// <summary>
-        /// 根据实体creater的属性返回查询指定实体
+        /// 根据实体creator的属性返回查询指定实体
         /// </summary>
         /// <param name="queryPropertiesNameAndValue"></param>
         /// <returns></returns>
@@ -71,9 +71,9 @@ namespace H.Models
 
 
         /// <summary>
-        /// 根据实体creater的属性值和模型的属性名一致赋值，返回插入是否成功的bool值
+        /// 根据实体creator的属性值和模型的属性名一致赋值，返回插入是否成功的bool值
         /// 用法如下:
-        /// bool _isSucceed = Model.CentrePermission.ThenPropertiesNameAndValueIsInsert(new {PActivityID="7BC3BA95-32BB-4322-BE35-E859B3A8B6C4",PCentreID="18DAE428-683B-46E8-A9A0-4E57DD61F27A"});
+        /// bool _isSucceed = vw_aspnet_WebPartState_Paths.ThenPropertiesNameAndValueIsInsert(new {ApplicationId="7BC3BA95-32BB-4322-BE35-E859B3A8B6C4",PathId="18DAE428-683B-46E8-A9A0-4E57DD61F27A"});
         /// </summary>
         /// <param name="propertiesNameAndValue"></param>
         /// <returns></returns>
@@ -84,9 +84,9 @@ namespace H.Models
         }
 
         /// <summary>
-        /// 根据实体creater的targetPropertiesNameAndValue的属性值和modle的targetPropertiesNameAndValue属性名一致赋值，修改模型的changePropertiesNameAndValue属性名一致值，返回修改是否成功的bool值
+        /// 根据实体creator的targetPropertiesNameAndValue的属性值和model的targetPropertiesNameAndValue属性名一致赋值，修改模型的changePropertiesNameAndValue属性名一致值，返回修改是否成功的bool值
         /// 用法如下:
-        /// bool _isSucceed = Model.CentrePermission.ThenPropertiesNameAndValueIsUpdate(new{PActivityID="7BC3BA95-32BB-4322-BE35-E859B3A8B6C4",PCentreID="18DAE428-683B-46E8-A9A0-4E57DD61F27A"},new {ID = "F287F280-650C-435C-94BD-71D0190BC8C2"});
+        /// bool _isSucceed = vw_aspnet_WebPartState_Paths.ThenPropertiesNameAndValueIsUpdate(new{ApplicationId="7BC3BA95-32BB-4322-BE35-E859B3A8B6C4",PathId="18DAE428-683B-46E8-A9A0-4E57DD61F27A"},new {Path = "~/default.aspx"});
         /// </summary>
         /// <param name="targetPropertiesNameAndValue"></param>
         /// <param name="changePropertiesNameAndValue"></param>
@@ -98,9 +98,9 @@ namespace H.Models
         }
 
         /// <summary>
-        /// 根据实体creater的targetPropertiesNameAndValue的属性值和modle的targetPropertiesNameAndValue属性名一致值，删除满足条件的的多条记录，返回修改是否成功的bool值
+        /// 根据实体creator的targetPropertiesNameAndValue的属性值和model的targetPropertiesNameAndValue属性名一致值，删除满足条件的多条记录，返回修改是否成功的bool值
         /// 用法如下:
-        /// bool _isSucceed = Model.CentrePermission.ThenPropertiesNameAndValueIsRemove(new{PActivityID="7BC3BA95-32BB-4322-BE35-E859B3A8B6C4",PCentreID="18DAE428-683B-46E8-A9A0-4E57DD61F27A"});
+        /// bool _isSucceed = vw_aspnet_WebPartState_Paths.ThenPropertiesNameAndValueIsRemove(new{ApplicationId="7BC3BA95-32BB-4322-BE35-E859B3A8B6C4",PathId="18DAE428-683B-46E8-A9A0-4E57DD61F27A"});
         /// </summary>
         /// <param name="targetPropertiesNameAndValue"></param>
         /// <returns></returns>
@@ -137,7 +137,7 @@ namespace H.Models
         }
 
         /// <summary>
-        /// object Model
+        /// Inserts this object's values as a new row
         /// </summary>
         /// <returns></returns>
         virtual public bool Insert()
