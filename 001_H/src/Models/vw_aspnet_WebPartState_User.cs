@@ -7,7 +7,7 @@ using H.Database;
 namespace H.Models
 {
 	/// <summary>
-	/// Table Layout Analysis
+	/// Record for one row of vw_aspnet_WebPartState_User
 	/// </summary>
 	public class vw_aspnet_WebPartState_User : IDisposable
 	{
@@ -66,7 +66,7 @@ namespace H.Models
 
         #region 静态操作
         /// <summary>
-		/// queryPropertiesNameAndValue is ID, Model or else, Query the num of data
+		/// Counts the rows whose columns equal the properties of queryPropertiesNameAndValue
 		/// </summary>
 		public static int ThenPropertiesNameAndValueIsCount(object queryPropertiesNameAndValue)
 		{
@@ -75,7 +75,7 @@ namespace H.Models
 		}
 
 		/// <summary>
-		/// queryPropertiesNameAndValue is ID, Model or else, Query the data
+		/// Returns the rows whose columns equal the properties of queryPropertiesNameAndValue
 		/// </summary>
 		public static DataTable ThenPropertiesNameAndValueIsQuery(object queryPropertiesNameAndValue)
 		{
@@ -84,7 +84,7 @@ namespace H.Models
 		}
 
 		/// <summary>
-		/// propertiesNameAndValue is ID, Model or else, Insert the data
+		/// Inserts one row built from the properties of propertiesNameAndValue
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsInsert(object propertiesNameAndValue)
 		{
@@ -93,7 +93,7 @@ namespace H.Models
 		}
 
 		/// <summary>
-		/// targetPropertiesNameAndValue is target property list, changePropertiesNameAndValue is after the change of the attribute list, To that may have the same property names separate, Update the data
+		/// Sets the properties of changePropertiesNameAndValue on the rows matching those of targetPropertiesNameAndValue; the two may not share a property name
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsUpdate(object targetPropertiesNameAndValue, object changePropertiesNameAndValue)
 		{
@@ -102,7 +102,7 @@ namespace H.Models
 		}
 
 		/// <summary>
-		/// targetPropertiesNameAndValue is ID, Model or else, Delete the data
+		/// Deletes the rows whose columns equal the properties of targetPropertiesNameAndValue
 		/// </summary>
 		public static bool ThenPropertiesNameAndValueIsRemove(object targetPropertiesNameAndValue)
 		{
@@ -142,7 +142,7 @@ namespace H.Models
         #region 实例操作
 
         /// <summary>
-        /// Insert the currently explicit data
+        /// Inserts this object's values as a new row
         /// </summary>
         /// <returns></returns>
         public virtual bool Insert()
