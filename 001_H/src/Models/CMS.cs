@@ -21,89 +21,89 @@ namespace H.Models
         }
 
         #region field properites
-        private System.Guid ch;
+        private System.Guid _ID;
         public virtual System.Guid ID
         {
-            get { return ch; }
-            set { ch = value; }
+            get { return _ID; }
+            set { _ID = value; }
         }
-        private System.Nullable<int> ci;
+        private System.Nullable<int> _MvcSettingTypeID;
         public virtual System.Nullable<int> MvcSettingTypeID
         {
-            get { return ci; }
-            set { ci = value; }
+            get { return _MvcSettingTypeID; }
+            set { _MvcSettingTypeID = value; }
         }
-        private System.Nullable<int> cj;
+        private System.Nullable<int> _SourceTypeID;
         public virtual System.Nullable<int> SourceTypeID
         {
-            get { return cj; }
-            set { cj = value; }
+            get { return _SourceTypeID; }
+            set { _SourceTypeID = value; }
         }
-        private string ck;
+        private string _Title;
         public virtual string Title
         {
-            get { return ck; }
-            set { ck = value; }
+            get { return _Title; }
+            set { _Title = value; }
         }
-        private string cl;
+        private string _ImagePath;
         public virtual string ImagePath
         {
-            get { return cl; }
-            set { cl = value; }
+            get { return _ImagePath; }
+            set { _ImagePath = value; }
         }
-        private string cm;
+        private string _Overview;
         public virtual string Overview
         {
-            get { return cm; }
-            set { cm = value; }
+            get { return _Overview; }
+            set { _Overview = value; }
         }
-        private System.Guid cn;
+        private System.Guid _Author;
         public virtual System.Guid Author
         {
-            get { return cn; }
-            set { cn = value; }
+            get { return _Author; }
+            set { _Author = value; }
         }
-        private System.Nullable<DateTime> co;
+        private System.Nullable<DateTime> _ReleaseData;
         public virtual System.Nullable<DateTime> ReleaseData
         {
-            get { return co; }
-            set { co = value; }
+            get { return _ReleaseData; }
+            set { _ReleaseData = value; }
         }
-        private string cp;
+        private string _KeyWord;
         public virtual string KeyWord
         {
-            get { return cp; }
-            set { cp = value; }
+            get { return _KeyWord; }
+            set { _KeyWord = value; }
         }
-        private string cq;
+        private string _Content;
         public virtual string Content
         {
-            get { return cq; }
-            set { cq = value; }
+            get { return _Content; }
+            set { _Content = value; }
         }
-        private System.Nullable<int> cr;
+        private System.Nullable<int> _AccessCount;
         public virtual System.Nullable<int> AccessCount
         {
-            get { return cr; }
-            set { cr = value; }
+            get { return _AccessCount; }
+            set { _AccessCount = value; }
         }
-        private System.Nullable<System.Byte> cs;
+        private System.Nullable<System.Byte> _State;
         public virtual System.Nullable<System.Byte> State
         {
-            get { return cs; }
-            set { cs = value; }
+            get { return _State; }
+            set { _State = value; }
         }
-        private System.Nullable<DateTime> ct;
+        private System.Nullable<DateTime> _EditTime;
         public virtual System.Nullable<DateTime> EditTime
         {
-            get { return ct; }
-            set { ct = value; }
+            get { return _EditTime; }
+            set { _EditTime = value; }
         }
-        private string cu;
+        private string _Discription;
         public virtual string Discription
         {
-            get { return cu; }
-            set { cu = value; }
+            get { return _Discription; }
+            set { _Discription = value; }
         }
 
         #endregion field properites
@@ -112,48 +112,48 @@ namespace H.Models
         /// <summary>
         /// Gets the MvcSetting mapped by the field MvcSettingTypeID.
         /// </summary>
-        private MvcSetting ____MvcSetting = null;
+        private MvcSetting _MvcSettingTypeID_MappedObject = null;
         public MvcSetting MvcSettingTypeID_MappedObject
         {
             get
             {
-                if (____MvcSetting == null)
+                if (_MvcSettingTypeID_MappedObject == null)
                 {
-                    using (____MvcSetting = new MvcSetting())
+                    using (_MvcSettingTypeID_MappedObject = new MvcSetting())
                     {
-                        ____MvcSetting.ID = this.MvcSettingTypeID;
-                        ____MvcSetting.Reader();
+                        _MvcSettingTypeID_MappedObject.ID = this.MvcSettingTypeID;
+                        _MvcSettingTypeID_MappedObject.Reader();
                     }
                 }
-                return ____MvcSetting;
+                return _MvcSettingTypeID_MappedObject;
             }
             set
             {
-                ____MvcSetting = value;
+                _MvcSettingTypeID_MappedObject = value;
             }
         }
 
         /// <summary>
         /// Gets the Dictionary mapped by the field SourceTypeID.
         /// </summary>
-        private Dictionary ____Dictionary = null;
+        private Dictionary _SourceTypeID_MappedObject = null;
         public Dictionary SourceTypeID_MappedObject
         {
             get
             {
-                if (____Dictionary == null)
+                if (_SourceTypeID_MappedObject == null)
                 {
-                    using (____Dictionary = new Dictionary())
+                    using (_SourceTypeID_MappedObject = new Dictionary())
                     {
-                        ____Dictionary.ID = this.SourceTypeID;
-                        ____Dictionary.Reader();
+                        _SourceTypeID_MappedObject.ID = this.SourceTypeID;
+                        _SourceTypeID_MappedObject.Reader();
                     }
                 }
-                return ____Dictionary;
+                return _SourceTypeID_MappedObject;
             }
             set
             {
-                ____Dictionary = value;
+                _SourceTypeID_MappedObject = value;
             }
         }
         public static int? GetMvcSettingTypeID(System.Guid ID)
@@ -395,7 +395,7 @@ namespace H.Models
         public virtual bool Reader()
         {
             string sql = "select * from [CMS] where 1=1  and ID=@ID ;";
-            DataTable dt = new DataTable();
+            DataTable dt;
             using (H.Database.SqlDataAccess s = new DA())
             {
                 dt = s.ExecuteDataSet(sql, s.CreateDbParameter("ID", ID)).Tables[0];

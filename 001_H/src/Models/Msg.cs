@@ -20,17 +20,17 @@ namespace H.Models
 		#region Overridable 虚拟属性        
 		private global::H.Database.SqlDataAccess da;
 
-		private Guid fh;
-		private Guid fi;
-		private int? fj;
-		private string fk;
-		private string fl;
-		private string fm;
-		private DateTime? fn;
-		private byte? fo;
-		private DateTime? fp;
-		private byte? fq;
-		private string fr;
+		private Guid _ID;
+		private Guid _ParamentID;
+		private int? _MsgTypeID;
+		private string _Title;
+		private string _Author;
+		private string _Content;
+		private DateTime? _ReleaseData;
+		private byte? _Examine;
+		private DateTime? _EditTime;
+		private byte? _State;
+		private string _Description;
 		public global::H.Models.Dictionary MsgType
 		{
 			get
@@ -79,11 +79,10 @@ namespace H.Models
 		public static int ThenStateApartPageQueryCount(ExamineType examine)
 		{
 			string query_template = @"select  count(0) as rc from Msg where examine=@examine;";
-			string query_cmdText = string.Format(query_template);
 			using (H.Database.SqlDataAccess da = new DA())
 			{
 				// The count arrives as a scalar object and is parsed through its string form.
-				return int.Parse(da.ExecuteScaler(query_cmdText, da.CreateDbParameter("examine", Convert.ToByte(examine))).ToString());
+				return int.Parse(da.ExecuteScaler(query_template, da.CreateDbParameter("examine", Convert.ToByte(examine))).ToString());
 			}
 		}
 		public virtual H.Database.SqlDataAccess DA
@@ -105,8 +104,8 @@ namespace H.Models
 		/// </summary>
 		public virtual Guid ID
         {
-            get { return this.fh; }
-            set { this.fh = value; }
+            get { return this._ID; }
+            set { this._ID = value; }
         }
 
 		/// <summary>
@@ -114,8 +113,8 @@ namespace H.Models
 		/// </summary>
 		public virtual Guid ParamentID
         {
-            get { return this.fi; }
-            set { this.fi = value; }
+            get { return this._ParamentID; }
+            set { this._ParamentID = value; }
         }
 
 		/// <summary>
@@ -123,8 +122,8 @@ namespace H.Models
 		/// </summary>
 		public virtual int? MsgTypeID
         {
-            get { return this.fj; }
-            set { this.fj = value; }
+            get { return this._MsgTypeID; }
+            set { this._MsgTypeID = value; }
         }
 
 		/// <summary>
@@ -132,8 +131,8 @@ namespace H.Models
 		/// </summary>
 		public virtual string Title
         {
-            get { return this.fk; }
-            set { this.fk = value; }
+            get { return this._Title; }
+            set { this._Title = value; }
         }
 
 		/// <summary>
@@ -141,8 +140,8 @@ namespace H.Models
 		/// </summary>
 		public virtual string Author
         {
-            get { return this.fl; }
-            set { this.fl = value; }
+            get { return this._Author; }
+            set { this._Author = value; }
         }
 
 		/// <summary>
@@ -150,8 +149,8 @@ namespace H.Models
 		/// </summary>
 		public virtual string Content
         {
-            get { return this.fm; }
-            set { this.fm = value; }
+            get { return this._Content; }
+            set { this._Content = value; }
         }
 
 		/// <summary>
@@ -159,8 +158,8 @@ namespace H.Models
 		/// </summary>
 		public virtual DateTime? ReleaseData
         {
-            get { return this.fn; }
-            set { this.fn = value; }
+            get { return this._ReleaseData; }
+            set { this._ReleaseData = value; }
         }
 
 		/// <summary>
@@ -168,8 +167,8 @@ namespace H.Models
 		/// </summary>
 		public virtual byte? Examine
         {
-            get { return this.fo; }
-            set { this.fo = value; }
+            get { return this._Examine; }
+            set { this._Examine = value; }
         }
 
 		/// <summary>
@@ -177,8 +176,8 @@ namespace H.Models
 		/// </summary>
 		public virtual DateTime? EditTime
         {
-            get { return this.fp; }
-            set { this.fp = value; }
+            get { return this._EditTime; }
+            set { this._EditTime = value; }
         }
 
 		/// <summary>
@@ -186,8 +185,8 @@ namespace H.Models
 		/// </summary>
 		public virtual byte? State
         {
-            get { return this.fq; }
-            set { this.fq = value; }
+            get { return this._State; }
+            set { this._State = value; }
         }
 
 		/// <summary>
@@ -195,8 +194,8 @@ namespace H.Models
 		/// </summary>
 		public virtual string Description
         {
-            get { return this.fr; }
-            set { this.fr = value; }
+            get { return this._Description; }
+            set { this._Description = value; }
         }
 		#endregion
 
@@ -465,7 +464,7 @@ namespace H.Models
 		public virtual bool Reader()
 		{
 			string cmdText = @"select * from [Msg] where 1=1 " + @" and ID=@ID ;";
-			DataTable dt = new DataTable();
+			DataTable dt;
 			using (H.Database.SqlDataAccess da = new DA())
 			{
 				dt = da.ExecuteDataSet(cmdText, 
