@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 
-//templateEgine:csharpModel
+//templateEngine:csharpModel
 //templateEginVersion:3.1
 //2014-05-01 21:15:31
 namespace H.Models
@@ -75,7 +75,7 @@ namespace H.Models
 		/// finding rows saved under the old text.
 		/// </summary>
 		public const string KEY_DESCRIPTION = "网站描述"; 
-		public const string KEY_WEBKEYWROD = "网站关键字";
+		public const string KEY_WEBKEYWORD = "网站关键字";
 		public const string KEY_CONAME = "公司名称";
 		public const string KEY_COWEBSITEURL = "公司网址";
 		public const string KEY_EMAIL = "EMAIL";
@@ -312,15 +312,15 @@ namespace H.Models
 				return false;
 			}
 			string sql=@"select * from [DbAppSetting] where 1=1  and ID=@ID ;" ;
-			DataTable ds=new DataTable();
+			DataTable dt;
 			using(H.Database.SqlDataAccess da=new DA())
 			{	
-				ds=da.ExecuteDataSet(sql,new SqlParameter[]{
+				dt=da.ExecuteDataSet(sql,new SqlParameter[]{
 				 da.CreateDbParameter("ID",ID)}).Tables[0];
 			} 
 			// false when no row has this ID.
-			if(ds.Rows.Count>0){
-				ModelConvert.CopyToMyself<DbAppSetting>(this,ds);
+			if(dt.Rows.Count>0){
+				ModelConvert.CopyToMyself<DbAppSetting>(this,dt);
 				return true;
 			}
 			else

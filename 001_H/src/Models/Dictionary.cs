@@ -68,7 +68,7 @@ namespace H.Models
         public static int? GetID(string keyNumber)
         {
             string commandText = @"select top 1 * from Dictionary where keyNumber=@keyNumber;";
-            Dictionary dic = new Dictionary();
+            Dictionary dic;
             using (DA da = new DA())
             {
                 dic = da.ExecuteDataSet(commandText, da.CreateDbParameter("keyNumber", keyNumber)).Tables[0].ToModel<Dictionary>();
@@ -560,7 +560,7 @@ namespace H.Models
 			}
 
 			string commandText = @"select * from [Dictionary] where 1=1  and ID=@ID ;";
-				DataTable dt = new DataTable();
+				DataTable dt;
         using (SqlDataAccess da = new DA())
         {
             dt = da.ExecuteDataSet(commandText, da.CreateDbParameter("ID", ID)).Tables[0];

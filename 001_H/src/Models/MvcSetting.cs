@@ -205,22 +205,22 @@ namespace H.Models
         public virtual string Description { get; set; }
         #endregion
         #region Mapped
-        private Dictionary ____Dictionary;
+        private Dictionary _MTypeID_MappedObject;
         public Dictionary MTypeID_MappedObject
         {
             get
             {
                 // The lookup runs once and the result is cached. Changing MTypeID later does not
                 // reload it unless the setter replaces the cached object.
-                if (this.____Dictionary == null)
-                    using (this.____Dictionary = new Dictionary())
+                if (this._MTypeID_MappedObject == null)
+                    using (this._MTypeID_MappedObject = new Dictionary())
                     {
-                        this.____Dictionary.ID = this.MTypeID;
-                        this.____Dictionary.Reader();
+                        this._MTypeID_MappedObject.ID = this.MTypeID;
+                        this._MTypeID_MappedObject.Reader();
                     }
-                return this.____Dictionary;
+                return this._MTypeID_MappedObject;
             }
-            set { ____Dictionary = value; }
+            set { _MTypeID_MappedObject = value; }
         }
         #endregion
         #region Specific先Reader获得SqlDataReader再取得
@@ -486,7 +486,7 @@ namespace H.Models
                 return false;
             }
             string sql = @"select * from [MvcSetting] where 1=1  and ID=@ID ;";
-            DataTable dt = new DataTable();
+            DataTable dt;
             using (Database.SqlDataAccess db = new DA())
             { dt = db.ExecuteDataSet(sql, db.CreateDbParameter("ID", ID)).Tables[0]; }
             if (dt.Rows.Count > 0)

@@ -314,7 +314,7 @@ sda.CreateDbParameter("ID", ID));
 		///<returns> </returns>
 		public virtual bool Reader(){
 			string strSql = @"select * from [Resources] where 1=1  and ID=@ID ;";
-			DataTable dt = new DataTable();
+			DataTable dt;
 			using(SqlDataAccess sda = new DA()){
 				dt = sda.ExecuteDataSet(strSql, 
 					sda.CreateDbParameter("ID", ID)
