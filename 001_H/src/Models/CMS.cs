@@ -162,7 +162,7 @@ namespace H.Models
             if (Table.Rows.Count > 0)
             {
                 object obj = Table.Rows[0]["MvcSettingTypeID"];
-                return (System.Convert.IsDBNull(obj)) ? (int?)null : (int?)obj;
+                return (System.Convert.IsDBNull(obj)) ? null : (int?)obj;
             }
             return null;
         }
@@ -172,7 +172,7 @@ namespace H.Models
             if (Table.Rows.Count > 0)
             {
                 object obj = Table.Rows[0]["SourceTypeID"];
-                return (System.Convert.IsDBNull(obj)) ? (int?)null : (int?)obj;
+                return (System.Convert.IsDBNull(obj)) ? null : (int?)obj;
             }
             return null;
         }
@@ -222,7 +222,7 @@ namespace H.Models
             if (Table.Rows.Count > 0)
             {
                 object obj = Table.Rows[0]["ReleaseData"];
-                return (System.Convert.IsDBNull(obj)) ? (DateTime?)null : (DateTime?)obj;
+                return (System.Convert.IsDBNull(obj)) ? null : (DateTime?)obj;
             }
             return null;
         }
@@ -252,7 +252,7 @@ namespace H.Models
             if (Table.Rows.Count > 0)
             {
                 object obj = Table.Rows[0]["AccessCount"];
-                return (System.Convert.IsDBNull(obj)) ? (int?)null : (int?)obj;
+                return (System.Convert.IsDBNull(obj)) ? null : (int?)obj;
             }
             return null;
         }
@@ -262,7 +262,7 @@ namespace H.Models
             if (Table.Rows.Count > 0)
             {
                 object obj = Table.Rows[0]["State"];
-                return (System.Convert.IsDBNull(obj)) ? (System.Byte?)null : (System.Byte?)obj;
+                return (System.Convert.IsDBNull(obj)) ? null : (System.Byte?)obj;
             }
             return null;
         }
@@ -272,7 +272,7 @@ namespace H.Models
             if (Table.Rows.Count > 0)
             {
                 object obj = Table.Rows[0]["EditTime"];
-                return (System.Convert.IsDBNull(obj)) ? (DateTime?)null : (DateTime?)obj;
+                return (System.Convert.IsDBNull(obj)) ? null : (DateTime?)obj;
             }
             return null;
         }

@@ -119,7 +119,7 @@ namespace H.Models
 			if(tempDT.Rows.Count>0){
 				object obj=tempDT.Rows[0]["EditTime"];
 				// A non-null EditTime must arrive as DateTime for the cast to succeed.
-				return  Convert.IsDBNull(obj)?(DateTime? ) null:(DateTime? )obj;
+				return  Convert.IsDBNull(obj)?null:(DateTime? )obj;
 			}else{
 				return null;
 			}
@@ -134,7 +134,7 @@ namespace H.Models
 				object obj=tempDT.Rows[0]["State"];
 				// A non-null State must arrive as a byte, matching the byte? property, for the
 				// unboxing cast to succeed.
-				return  Convert.IsDBNull(obj)?(byte? ) null:(byte? )obj;
+				return  Convert.IsDBNull(obj)?null:(byte? )obj;
 			}else{
 				return null;
 			}

@@ -234,7 +234,7 @@ namespace H.Models
             DataTable dt = MvcSetting.Reader(ID, "KeyNumber");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["KeyNumber"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static int? GetMTypeID(int ID)
         {
@@ -243,77 +243,77 @@ namespace H.Models
             object o = dt.Rows[0]["MTypeID"];
             // Unboxing needs the column to come back as exactly int. A different numeric type
             // throws InvalidCastException.
-            return Convert.IsDBNull(o) ? (int?)null : (int?)o;
+            return Convert.IsDBNull(o) ? null : (int?)o;
         }
         public static string GetName(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "Name");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["Name"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static string GetControllerName(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "ControllerName");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["ControllerName"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static string GetActionName(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "ActionName");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["ActionName"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static string GetRouteValues(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "RouteValues");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["RouteValues"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static string GetViewName(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "ViewName");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["ViewName"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static string GetMasterName(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "MasterName");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["MasterName"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static string GetRouteName(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "RouteName");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["RouteName"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static string GetMenuSequence(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "MenuSequence");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["MenuSequence"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         public static bool? GetEnable(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "Enable");
             if (dt.Rows.Count <= 0) { return default(bool?); }
             object o = dt.Rows[0]["Enable"];
-            return Convert.IsDBNull(o) ? (bool?)null : (bool?)o;
+            return Convert.IsDBNull(o) ? null : (bool?)o;
         }
         public static System.DateTime? GetEditTime(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "EditTime");
             if (dt.Rows.Count <= 0) { return default(System.DateTime?); }
             object o = dt.Rows[0]["EditTime"];
-            return Convert.IsDBNull(o) ? (System.DateTime?)null : (System.DateTime?)o;
+            return Convert.IsDBNull(o) ? null : (System.DateTime?)o;
         }
         public static byte? GetState(int ID)
         {
@@ -321,14 +321,14 @@ namespace H.Models
             if (dt.Rows.Count <= 0) { return default(byte?); }
             object o = dt.Rows[0]["State"];
             // The column must come back as a byte (tinyint) for this unboxing to succeed.
-            return Convert.IsDBNull(o) ? (byte?)null : (byte?)o;
+            return Convert.IsDBNull(o) ? null : (byte?)o;
         }
         public static string GetDescription(int ID)
         {
             DataTable dt = MvcSetting.Reader(ID, "Description");
             if (dt.Rows.Count <= 0) { return null; }
             object o = dt.Rows[0]["Description"];
-            return Convert.IsDBNull(o) ? (string)null : (string)o;
+            return Convert.IsDBNull(o) ? null : (string)o;
         }
         #endregion
         public static Dictionary GetMTypeID_MappedObject(int ID)
