@@ -204,7 +204,7 @@ namespace H.Models
 		/// 获取范文
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>范文</returns>
+		/// <returns>范文</returns>
 		public static Guid GetParamentID(Guid ID)
 		{
 			// A missing row and a NULL column both give Guid.Empty, so callers cannot tell them
@@ -220,7 +220,7 @@ namespace H.Models
 		/// 获取类别
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>类别</returns>
+		/// <returns>类别</returns>
 		public static int? GetMsgTypeID(Guid ID)
 		{
 			// Null covers both a missing row and a NULL column. The column must hold an int for
@@ -236,7 +236,7 @@ namespace H.Models
 		/// 获取标题
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>标题</returns>
+		/// <returns>标题</returns>
 		public static string GetTitle(Guid ID)
 		{
 			DataTable dt = Msg.Reader(ID, "Title");
@@ -250,7 +250,7 @@ namespace H.Models
 		/// 获取作者
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>作者</returns>
+		/// <returns>作者</returns>
 		public static string GetAuthor(Guid ID)
 		{
 			DataTable dt = Msg.Reader(ID, "Author");
@@ -264,7 +264,7 @@ namespace H.Models
 		/// 获取内容
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>内容</returns>
+		/// <returns>内容</returns>
 		public static string GetContent(Guid ID)
 		{
 			DataTable dt = Msg.Reader(ID, "Content");
@@ -278,7 +278,7 @@ namespace H.Models
 		/// 获取发表时间
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>发表时间</returns>
+		/// <returns>发表时间</returns>
 		public static DateTime? GetReleaseData(Guid ID)
 		{
 			DataTable dt = Msg.Reader(ID, "ReleaseData");
@@ -292,7 +292,7 @@ namespace H.Models
 		/// 获取审核 1审核 2不通过
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>审核 1审核 2不通过</returns>
+		/// <returns>审核 1审核 2不通过</returns>
 		public static byte? GetExamine(Guid ID)
 		{
 			DataTable dt = Msg.Reader(ID, "Examine");
@@ -306,7 +306,7 @@ namespace H.Models
 		/// 获取编辑时间
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>编辑时间</returns>
+		/// <returns>编辑时间</returns>
 		public static DateTime? GetEditTime(Guid ID)
 		{
 			DataTable dt = Msg.Reader(ID, "EditTime");
@@ -320,7 +320,7 @@ namespace H.Models
 		/// 获取处理状态 0未处理 1已处理
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>处理状态 0未处理 1已处理</returns>
+		/// <returns>处理状态 0未处理 1已处理</returns>
 		public static byte? GetState(Guid ID)
 		{
 			DataTable dt = Msg.Reader(ID, "State");
@@ -334,7 +334,7 @@ namespace H.Models
 		/// 获取描述
 		/// </summary>
 		/// <param name="ID">编码</param>
-		/// <]returns>描述</returns>
+		/// <returns>描述</returns>
 		public static string GetDescription(Guid ID)
 		{
 			DataTable dt = Msg.Reader(ID, "Description");
@@ -371,7 +371,7 @@ namespace H.Models
 		/// <summary>
 		/// 查询所有记录的行数
 		/// </summary>
-		/// <]returns>总行数</returns>
+		/// <returns>总行数</returns>
 		public static decimal AllRowsCount()
 		{
 			 // The count is returned as a decimal, unlike the int returned by
@@ -535,7 +535,7 @@ namespace H.Models
 		/// <summary>
 		/// 分页方法代码
 		/// </summary>
-		/// <]returns>返回该页的DataTable</returns>
+		/// <returns>返回该页的DataTable</returns>
 		public static DataTable ApartPageQuery(int startIndex, int recodeSize, H.Database.SortOrder sort)
 		{
 			// This uses the same 1-based window as ThenStateApartPageQuery, but over all messages
