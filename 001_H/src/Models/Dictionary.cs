@@ -233,49 +233,49 @@ namespace H.Models
     /// </summary>
     /// <remarks>
     /// column: [ID][int]
-    /// <remarks>
+    /// </remarks>
     public virtual Nullable<int> ID {get{return id;}set{id = value;}}
     /// <summary>
     /// 注释：[关键字码]。
     /// </summary>
     /// <remarks>
     /// column: [KeyNumber][nchar](16)
-    /// <remarks>
+    /// </remarks>
     public virtual string KeyNumber {get{return keyNumber;}set{keyNumber = value;}}
     /// <summary>
     /// 注释：[编号]头部后4位为节点类型。
     /// </summary>
     /// <remarks>
     /// column: [Name][nvarchar](128)
-    /// <remarks>
+    /// </remarks>
     public virtual string Name {get{return name;}set{name = value;}}
     /// <summary>
     /// 注释：[编辑时间]。
     /// </summary>
     /// <remarks>
     /// column: [EditTime][datetime]
-    /// <remarks>
+    /// </remarks>
     public virtual Nullable<System.DateTime> EditTime {get{return editTime;}set{editTime = value;}}
     /// <summary>
     /// 注释：[状态]信息状态（发布，存档，草稿，提交审核）。
     /// </summary>
     /// <remarks>
     /// column: [State][tinyint]
-    /// <remarks>
+    /// </remarks>
     public virtual Nullable<byte> State {get{return state;}set{state = value;}}
     /// <summary>
     /// 注释：[描述]。
     /// </summary>
     /// <remarks>
     /// column: [Description][nvarchar](128)
-    /// <remarks>
+    /// </remarks>
     public virtual string Description {get{return description;}set{description = value;}}
     /// <summary>
     /// 注释：[可用性]可用性对字段设置为1，显示记录，对字段设置为0，冻结记录。缺省为1。。
     /// </summary>
     /// <remarks>
     /// column: [Enable][bit]
-    /// <remarks>
+    /// </remarks>
     public virtual Nullable<bool> Enable {get{return enable;}set{enable = value;}}
         #region Select
         /// <summary>
