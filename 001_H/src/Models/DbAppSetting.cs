@@ -373,7 +373,7 @@ namespace H.Models
         /// </summary>
         public static DataTable Reader(int ID,params string[] resultColumns)
         {
-			string ColumnsTemp=new StringBuilder().ToString();
+			string ColumnsTemp=string.Empty;
 			// Each name is bracketed and any ']' doubled so it is quoted as one identifier, e.g.
 			// {"Key","Value"} gives "[Key],[Value]" and "a]b" gives "[a]]b]"; a null entry becomes
 			// "[]".
@@ -385,7 +385,7 @@ namespace H.Models
 			}
 
 			// An empty column list falls back to "*".
-			string sql=string.Format(@"select {0} from [DbAppSetting] where 1=1  and [ID]=@ID ;",string.IsNullOrEmpty(ColumnsTemp.ToString())?"*":ColumnsTemp.ToString() );
+			string sql=string.Format(@"select {0} from [DbAppSetting] where 1=1  and [ID]=@ID ;",string.IsNullOrEmpty(ColumnsTemp)?"*":ColumnsTemp );
 			using(H.Database.SqlDataAccess da=new DA())
 			{	
 				return da.ExecuteDataSet(sql,new SqlParameter[]{
