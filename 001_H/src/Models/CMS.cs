@@ -529,12 +529,12 @@ namespace H.Models
             List<SqlParameter> sqlParams = new List<SqlParameter>();
             if (mvcSettingTypeID != null)
             {
-                sb.AppendFormat(" and mvcSettingTypeID=@mvcSettingTypeID");
+                sb.Append(" and mvcSettingTypeID=@mvcSettingTypeID");
                 sqlParams.Add(new SqlParameter("mvcSettingTypeID", mvcSettingTypeID));
             }
             if (sourcesTypeID != null)
             {
-                sb.AppendFormat(" and SourceTypeID=@sourcesTypeID");
+                sb.Append(" and SourceTypeID=@sourcesTypeID");
                 sqlParams.Add(new SqlParameter("sourcesTypeID", sourcesTypeID));
             }
             string sql = sb.ToString();
@@ -555,12 +555,12 @@ namespace H.Models
             List<SqlParameter> sqlParams = new List<SqlParameter>();
             if (mvcSettingTypeID != null)
             {
-                sb.AppendFormat(" and mvcSettingTypeID=@mvcSettingTypeID");
+                sb.Append(" and mvcSettingTypeID=@mvcSettingTypeID");
                 sqlParams.Add(new SqlParameter("mvcSettingTypeID", mvcSettingTypeID));
             }
             if (sourcesTypeID != null)
             {
-                sb.AppendFormat(" and SourceTypeID=@sourcesTypeID");
+                sb.Append(" and SourceTypeID=@sourcesTypeID");
                 sqlParams.Add(new SqlParameter("sourcesTypeID", sourcesTypeID));
             }
             string sql = sb.ToString();
