@@ -287,13 +287,13 @@ namespace H.Models
         }
         public static MvcSetting GetMvcSettingTypeID_MappedObject(System.Guid ID)
         {
-            int? cnID = GetMvcSettingTypeID(ID);
-            return cnID.HasValue ? MvcSetting.Reader(cnID.Value).ToModel<MvcSetting>() : null;
+            int? mvcSettingTypeID = GetMvcSettingTypeID(ID);
+            return mvcSettingTypeID.HasValue ? MvcSetting.Reader(mvcSettingTypeID.Value).ToModel<MvcSetting>() : null;
         }
         public static Dictionary GetSourceTypeID_MappedObject(System.Guid ID)
         {
-            int? cnID = GetSourceTypeID(ID);
-            return cnID.HasValue ? Dictionary.Reader(cnID.Value).ToModel<Dictionary>() : null;
+            int? sourceTypeID = GetSourceTypeID(ID);
+            return sourceTypeID.HasValue ? Dictionary.Reader(sourceTypeID.Value).ToModel<Dictionary>() : null;
         }
         #endregion Mapped routines
 
@@ -353,7 +353,7 @@ namespace H.Models
         {
             string sql = @"insert into [CMS] ([MvcSettingTypeID],[SourceTypeID],[Title],[ImagePath],[Overview],[Author],[ReleaseData],[KeyWord],[Content],[AccessCount],[State],[EditTime],[Discription])
 					values (@MvcSettingTypeID,@SourceTypeID,@Title,@ImagePath,@Overview,@Author,@ReleaseData,@KeyWord,@Content,@AccessCount,@State,@EditTime,@Discription);";
-            int cn = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("MvcSettingTypeID", this.MvcSettingTypeID), DA.CreateDbParameter("SourceTypeID", this.SourceTypeID), DA.CreateDbParameter("Title", this.Title), DA.CreateDbParameter("ImagePath", this.ImagePath), DA.CreateDbParameter("Overview", this.Overview), DA.CreateDbParameter("Author", this.Author), DA.CreateDbParameter("ReleaseData", this.ReleaseData), DA.CreateDbParameter("KeyWord", this.KeyWord), DA.CreateDbParameter("Content", this.Content), DA.CreateDbParameter("AccessCount", this.AccessCount), DA.CreateDbParameter("State", this.State), DA.CreateDbParameter("EditTime", this.EditTime), DA.CreateDbParameter("Discription", this.Discription)); return cn != -1;
+            int count = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("MvcSettingTypeID", this.MvcSettingTypeID), DA.CreateDbParameter("SourceTypeID", this.SourceTypeID), DA.CreateDbParameter("Title", this.Title), DA.CreateDbParameter("ImagePath", this.ImagePath), DA.CreateDbParameter("Overview", this.Overview), DA.CreateDbParameter("Author", this.Author), DA.CreateDbParameter("ReleaseData", this.ReleaseData), DA.CreateDbParameter("KeyWord", this.KeyWord), DA.CreateDbParameter("Content", this.Content), DA.CreateDbParameter("AccessCount", this.AccessCount), DA.CreateDbParameter("State", this.State), DA.CreateDbParameter("EditTime", this.EditTime), DA.CreateDbParameter("Discription", this.Discription)); return count != -1;
         }
         public virtual bool Edit()
         {
@@ -372,19 +372,19 @@ namespace H.Models
 						,[EditTime]=@EditTime
 						,[Discription]=@Discription
 						where 1=1  and [ID]=@ID ;";
-            int cn = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("ID", this.ID), DA.CreateDbParameter("MvcSettingTypeID", this.MvcSettingTypeID), DA.CreateDbParameter("SourceTypeID", this.SourceTypeID), DA.CreateDbParameter("Title", this.Title), DA.CreateDbParameter("ImagePath", this.ImagePath), DA.CreateDbParameter("Overview", this.Overview), DA.CreateDbParameter("Author", this.Author), DA.CreateDbParameter("ReleaseData", this.ReleaseData), DA.CreateDbParameter("KeyWord", this.KeyWord), DA.CreateDbParameter("Content", this.Content), DA.CreateDbParameter("AccessCount", this.AccessCount), DA.CreateDbParameter("State", this.State), DA.CreateDbParameter("EditTime", this.EditTime), DA.CreateDbParameter("Discription", this.Discription)); return cn != -1;
+            int count = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("ID", this.ID), DA.CreateDbParameter("MvcSettingTypeID", this.MvcSettingTypeID), DA.CreateDbParameter("SourceTypeID", this.SourceTypeID), DA.CreateDbParameter("Title", this.Title), DA.CreateDbParameter("ImagePath", this.ImagePath), DA.CreateDbParameter("Overview", this.Overview), DA.CreateDbParameter("Author", this.Author), DA.CreateDbParameter("ReleaseData", this.ReleaseData), DA.CreateDbParameter("KeyWord", this.KeyWord), DA.CreateDbParameter("Content", this.Content), DA.CreateDbParameter("AccessCount", this.AccessCount), DA.CreateDbParameter("State", this.State), DA.CreateDbParameter("EditTime", this.EditTime), DA.CreateDbParameter("Discription", this.Discription)); return count != -1;
         }
         public virtual bool Remove()
         {
             string sql = "delete [CMS] where 1=1  and [ID]=@ID ;";
-            int cn = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("ID", this.ID)); return cn != -1;
+            int count = DA.ExecuteNonQuery(sql, DA.CreateDbParameter("ID", this.ID)); return count != -1;
         }
         public static bool Remove(System.Guid ID)
         {
             string sql = "delete [CMS] where 1=1  and [ID]=@ID ;";
             using (H.Database.SqlDataAccess s = new DA())
             {
-                int cn = s.ExecuteNonQuery(sql, s.CreateDbParameter("ID", ID)); return cn != -1;
+                int count = s.ExecuteNonQuery(sql, s.CreateDbParameter("ID", ID)); return count != -1;
             }
         }
 
