@@ -19,7 +19,7 @@ namespace H.Models
             set { da = value; }
         }
 
-        #region field properites
+        #region field properties
         private System.Guid _ID;
         public virtual System.Guid ID
         {
@@ -105,7 +105,7 @@ namespace H.Models
             set { _Discription = value; }
         }
 
-        #endregion field properites
+        #endregion field properties
 
         #region Mapped routines
         /// <summary>
